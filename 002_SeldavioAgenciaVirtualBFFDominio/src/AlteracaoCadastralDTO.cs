@@ -1,0 +1,11 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio
+{
+    /// <summary>
+    /// Request for a registration-change verification, with the same default theme colour.
+    /// </summary>
+    public class AlteracaoCadastralDTO
+    {
+        public EnumValidacaoToken TipoVerificacao { get; set; }
+        public string CorDoTema { get; set; } = "#022840";
+    }
+}

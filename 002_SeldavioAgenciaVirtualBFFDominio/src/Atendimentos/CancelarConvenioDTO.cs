@@ -1,0 +1,7 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos
+{
+    public class CancelarConvenioDTO
+    {
+        public int CodigoConvenio { get; set; }
+    }
+}

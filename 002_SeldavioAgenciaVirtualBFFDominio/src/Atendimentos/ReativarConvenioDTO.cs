@@ -1,0 +1,7 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos
+{
+    public class ReativarConvenioDTO
+    {
+        public int CodigoConvenio { get; set; }
+    }
+}

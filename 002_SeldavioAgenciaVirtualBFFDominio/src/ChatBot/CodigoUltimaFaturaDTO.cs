@@ -1,0 +1,7 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.ChatBot
+{
+    public class CodigoUltimaFaturaDTO
+    {
+        public int CodigoFatura { get; set; }
+    }
+}

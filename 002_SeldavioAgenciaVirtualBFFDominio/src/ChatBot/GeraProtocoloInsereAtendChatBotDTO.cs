@@ -1,0 +1,7 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.ChatBot
+{
+    public class GeraProtocoloInsereAtendChatBotDTO
+    {
+        public long CodigoUc { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using Seldavio.NetCore.Infra.Base;
+
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
+{
+    /// <summary>
+    /// Duplicates EnumTipoServicoSolicitadoAtendimento letter for letter.
+    /// </summary>
+    public class EnumProcedenteAtendimento : IEnumeradores
+    {
+        [Descricao("Cancelado")]
+        public const string Cancelado = "C";
+
+        [Descricao("Não analisado")]
+        public const string NaoAnalisado = "D";
+
+        [Descricao("Improcedente")]
+        public const string Improcedente = "N";
+
+        [Descricao("Procedente")]
+        public const string Procedente = "S";
+
+        [Descricao("Não se aplica")]
+        public const string NaoSeAplica = "X";
+    }
+}

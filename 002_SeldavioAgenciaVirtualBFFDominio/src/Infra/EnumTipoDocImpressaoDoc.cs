@@ -1,0 +1,46 @@
+using Seldavio.NetCore.Infra.Base;
+
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
+{
+    /// <summary>
+    /// Codes 1 to 12; 10 and 11 map to the two EnumContratoAdesaoImpressaoOrigemContrato origins.
+    /// </summary>
+    public enum EnumTipoDocImpressaoDoc
+    {
+        [Descricao("Fatura")]
+        Fatura = 1,
+
+        [Descricao("2ª via")]
+        SegundaVia = 2,
+
+        [Descricao("Barra de arrecadação")]
+        BarraDeArrecadacao = 3,
+
+        [Descricao("Fatura de saldo")]
+        FaturaDeSaldo = 4,
+
+        [Descricao("Reaviso de débito")]
+        ReavisoDeDebito = 5,
+
+        [Descricao("Adimplência")]
+        Adimplencia = 6,
+
+        [Descricao("Outras faturas")]
+        OutrasFaturas = 7,
+
+        [Descricao("Vistoria de UC")]
+        VistoriaDeUc = 8,
+
+        [Descricao("Memoria de massa")]
+        MemoriaDeMassa = 9,
+
+        [Descricao("Contrato Aneel - BCC")]
+        ContratoAneelBCC = 10,
+
+        [Descricao("Contrato Aneel - Boletim troca morador")]
+        ContratoAneelBoletimTrocaMorador = 11,
+
+        [Descricao("Relatório de microgeração")]
+        RelatorioDeMicrogeração = 12
+    }
+}

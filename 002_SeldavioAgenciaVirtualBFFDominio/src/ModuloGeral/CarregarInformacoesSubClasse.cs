@@ -1,0 +1,7 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
+{
+    public class CarregarInformacoesSubClasse
+    {
+        public int CodigoClasse { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
+{
+    public class SolicitacaoFornecimentoEmailAddDTO
+    {
+        public string Email { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
+{
+    public class Solicitacoes
+    {
+        public int Id { get; set;}
+    }
+}

@@ -1,0 +1,10 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio
+{
+    /// <summary>
+    /// Holds a token issued for outside use.
+    /// </summary>
+    public class RetTokenExterno
+    {
+        public string TokenExterno { get; set; }
+    }
+}

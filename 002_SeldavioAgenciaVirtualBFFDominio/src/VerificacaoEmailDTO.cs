@@ -1,0 +1,13 @@
+namespace Seldavio.AgenciaVirtual.BFF.Dominio
+{
+    /// <summary>
+    /// Request for a verification e-mail; the theme colour defaults to the portal's dark blue when
+    /// not sent.
+    /// </summary>
+    public class VerificacaoEmailDTO
+    {
+        public string Email { get; set; }
+        public EnumValidacaoToken TipoVerificacao { get; set; }
+        public string CorDoTema { get; set; } = "#022840";
+    }
+}
