@@ -1,4 +1,3 @@
-using Seldavio.NetCore.Domain.Base.DomainObjects;
 using Seldavio.NetCore.Domain.Base.Entidades;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 

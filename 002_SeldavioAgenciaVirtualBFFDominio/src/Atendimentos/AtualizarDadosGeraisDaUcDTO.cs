@@ -1,5 +1,4 @@
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
-using static Seldavio.AgenciaVirtual.BFF.Dominio.Infra.HelperConstant;
 
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos
 {

@@ -1,4 +1,3 @@
-using Seldavio.NetCore.Domain.Base.DomainObjects;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos

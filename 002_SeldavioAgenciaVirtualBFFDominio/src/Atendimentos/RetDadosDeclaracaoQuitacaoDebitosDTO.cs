@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Seldavio.NetCore.Domain.Base.DomainObjects;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos

@@ -1,4 +1,3 @@
-using Seldavio.NetCore.Domain.Base.DomainObjects;
 
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos
 {

@@ -1,5 +1,4 @@
 using System;
-using Seldavio.NetCore.Domain.Base.DomainObjects;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Seldavio.NetCore.Infra.Base;
-using Seldavio.AgenciaVirtual.BFF.Infra.Mapeamentos.ModuloGeral;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ChatBot;
 

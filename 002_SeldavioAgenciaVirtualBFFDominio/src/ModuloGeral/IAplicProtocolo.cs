@@ -1,6 +1,5 @@
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.NetCore.Infra.Base;
-using Seldavio.AgenciaVirtual.BFF.Infra.Rotinas.Atendimento;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.Desligamentos;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.MotivoDesligamento;
 

@@ -1,4 +1,4 @@
-using Seldavio.AgenciaVirtual.BFF.Dominio.Infra.EnumeradoresHelper;
+using static Seldavio.AgenciaVirtual.BFF.Dominio.Infra.EnumeradoresHelper;
 
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
 {
