@@ -56,7 +56,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 CodigoUc = dto.CodigoUc,
                 CodigoAtendWeb = null,
                 CodigoLogin = null,
-                TipoInspecao = EnumTipoInspecaoCrmDanosEletricos.ConsumidorResidencial,
+                TipoInspecao = EnumTipoInspecaoCrmDanosEletricos.NaUnidadeConsumidora,
                 Inscricao = inscricao
             };
             helperE2Comercial.PostAsync<UseHttpResponse<object>, CrmDanosEletricos>(urlDanosEletricos, crmDanosEletricos);

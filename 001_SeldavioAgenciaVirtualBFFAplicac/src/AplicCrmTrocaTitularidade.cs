@@ -127,7 +127,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 DataHora = DateTime.Now,
                 InscricaoNovoConsumidor = inscricaoUsuario,
                 Inscricao = rsnovoConsumidor.Inscricao,
-                Status = EnumStatusAtendWeb.EMANALISE,
+                Status = EnumStatusAtendWeb.EmAnalise,
                 UsuarioAnalise = "AGENCIAVIRTUAL",
                 TipoInscricao = dto.TipoInscricao,
                 Nome = rsnovoConsumidor.Nome,

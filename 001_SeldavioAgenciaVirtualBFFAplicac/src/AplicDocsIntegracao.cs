@@ -71,7 +71,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             foreach (var e in retList)
             {
                 //Verifica se docInt é comum os dois usuarios
-                if (e.ObrigatoriedadeBairros.Equals(EnumeradoresHelper.EnumSimNao.N))
+                if (e.ObrigatoriedadeBairros.Equals(EnumeradoresHelper.EnumSimNao.Nao))
                 {
                     docsIntegracaoSemBairro.Add(e);
                 }

@@ -6,8 +6,6 @@ using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using Seldavio.NetCore.Infra.Base.Integracao;
-using Seldavio.Seldavio.Mensageria.Integracao;
-using Seldavio.NetCore.Infra.Base.Aplicacao;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 {

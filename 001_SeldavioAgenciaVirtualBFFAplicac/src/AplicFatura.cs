@@ -161,7 +161,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 faturaDadosDTO.Vcto = item.Vcto;
                 faturaDadosDTO.KwhReal = (int)item.ConsumoKwh;
                 faturaDadosDTO.KwhFaturado = kwhFaturadoDTO.KwhFaturado.ToString();
-                faturaDadosDTO.TipoFatura = TipoFaturaMobile.Normal;
+                faturaDadosDTO.TipoFatura = TipoFaturaMobile.Energia;
                 faturaDadosDTO.ValorTotal = item.ValorTotal;
 
 
@@ -228,7 +228,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                             Vcto = fatura.DataVencto,
                             KwhReal = 0,
                             KwhFaturado = "0",
-                            TipoFatura = TipoFaturaMobile.OutrasFaturas,
+                            TipoFatura = TipoFaturaMobile.Outras,
                             ValorTotal = fatura.ValorTotal
                         };
                     })
@@ -274,7 +274,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     CodigoConsumidor = fatura.CodigoConsumidor,
                     FaturaPix = fatura.OutrasFaturasPix,
                     Pagto = fatura.DataPagto,
-                    TipoFatura = TipoFaturaMobile.OutrasFaturas,
+                    TipoFatura = TipoFaturaMobile.Outras,
                     UsaPix = (fatura.OutrasFaturasPix != null && String.IsNullOrWhiteSpace(fatura.OutrasFaturasPix.CodigoPix)) ? "N" : "S",
                     ValorTotal = fatura.ValorTotal,
                     Vcto = fatura.DataVencto
@@ -283,7 +283,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             var returnDados = dados.Content.Select(fatura =>
             {
-                fatura.TipoFatura = TipoFaturaMobile.Normal;
+                fatura.TipoFatura = TipoFaturaMobile.Energia;
                 fatura.UsaPix = (fatura.FaturaPix != null && String.IsNullOrWhiteSpace(fatura.FaturaPix.CodigoPix)) ? "N" : "S";
                 return fatura;
             }).ToList();
@@ -411,7 +411,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             ExecutarExportarRelDTO executarExportarRelDTO = new ExecutarExportarRelDTO()
             {
-                TipoExportacao = Dominio.Infra.EnumTipoExportacaoModelo.PDF,
+                TipoExportacao = Dominio.Infra.EnumTipoExportacaoModelo.Pdf,
                 Identificacao = "e2_comercial_crm_demonstrativo_de_faturas_pagas__padrao",
                 NomeOrganizacao = organizacao.Nome,
                 Parametros = new List<ParametrosRelDTO>(),

@@ -243,7 +243,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 throw new Exception("Erro ao ler parâmetros no Comercial!");
 
             //Registro NF3e 
-            if (parametros.RegistrarNf3e != EnumRegistrarNf3e.NaoEmitir)
+            if (parametros.RegistrarNf3e != EnumRegistrarNf3e.NaoRealizarRegistro)
             {
                 var helperPainel = new HttpHelperPainelNF3e(_context, _configuracao, 1, 1);
 

@@ -56,7 +56,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         public int InformarFaltaEnergia(InformarFaltaEnergiaDTO dto)
         {
             // Servico da solicitação
-            var servico = _aplicCrmSolicitacoes.TrazServicoPorTipo(EnumCrmSolicitacoesTipo.InformarFaltaEnergia);
+            var servico = _aplicCrmSolicitacoes.TrazServicoPorTipo(EnumCrmSolicitacoesTipo.FaltaDeEnergia);
             int? codigoServicoCRM = servico.CodigoServico;
             string nomeServicoCRM = servico.NomeServico;
 
@@ -136,7 +136,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             Atendimento atendimentoSolicitacao = _aplicProtocolo.IniciaProtocolo("11", codigoAtendimentoPai);
 
             // Busca as informações de classificação do protocolo via CRM_SOLICITACOES
-            ClassificacaoAtendimentoDTO classificacaoAtendimento = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.InformarFaltaEnergia);
+            ClassificacaoAtendimentoDTO classificacaoAtendimento = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.FaltaDeEnergia);
 
             // Atualiza no atendimento as informações da classificação do atendimento
             string url2 = http.MontaUrlE2AgenciaVirtual("Uc", "AtualizarAtendimentoCrmSolicitacoes");
@@ -181,7 +181,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 CodigoBairro = uc.CodigoBairro,
                 Endereco = Endereco,
                 Descricao = dto.Observacao,
-                Tipo = EnumCrmSolicitacoesTipo.InformarFaltaEnergia,
+                Tipo = EnumCrmSolicitacoesTipo.FaltaDeEnergia,
                 Status = EnumStatusAtendWeb.SolicitacaoPendente,
                 CodigoAtendimento = atendimentoSolicitacao.Id
             };
@@ -222,7 +222,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         public int InformarFaltaEnergiaSemUc(InformarFaltaEnergiaSemUcDTO dto)
         {
             // Servico da solicitação
-            var servico = _aplicCrmSolicitacoes.TrazServicoPorTipo(EnumCrmSolicitacoesTipo.InformarFaltaEnergia);
+            var servico = _aplicCrmSolicitacoes.TrazServicoPorTipo(EnumCrmSolicitacoesTipo.FaltaDeEnergia);
 
             string telefone = dto.Telefone.TiraNaoNumerico();
             string celular = dto.Celular.TiraNaoNumerico();
@@ -250,7 +250,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             Atendimento atendimentoSolicitacao = _aplicProtocolo.IniciaProtocoloPaiAntesLogin("11");
 
             // Busca as informações de classificação do protocolo via CRM_SOLICITACOES
-            ClassificacaoAtendimentoDTO classificacaoAtendimento = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.InformarFaltaEnergia);
+            ClassificacaoAtendimentoDTO classificacaoAtendimento = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.FaltaDeEnergia);
 
             // Atualiza no atendimento as informações da classificação do atendimento
             string url2 = http.MontaUrlE2AgenciaVirtual("Uc", "AtualizarAtendimentoCrmSolicitacoes");
@@ -291,7 +291,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 CodigoBairro = dto.CodigoBairro,
                 Endereco = dto.Endereco,
                 Descricao = dto.Observacao + "\nCEP: " + dto.Cep,
-                Tipo = EnumCrmSolicitacoesTipo.InformarFaltaEnergia,
+                Tipo = EnumCrmSolicitacoesTipo.FaltaDeEnergia,
                 Status = EnumStatusAtendWeb.SolicitacaoPendente,
                 CodigoAtendimento = atendimentoSolicitacao.Id,
                 Inscricao = " "

@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
-using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.Enderecos;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using Seldavio.NetCore.Infra.Base.Integracao;
 

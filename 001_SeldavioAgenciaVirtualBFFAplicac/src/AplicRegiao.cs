@@ -7,7 +7,6 @@ using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using Seldavio.NetCore.Infra.Base.Integracao;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
-using Google.Apis.Util;
 
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao

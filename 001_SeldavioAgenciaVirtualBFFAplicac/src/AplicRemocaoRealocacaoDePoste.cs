@@ -5,7 +5,6 @@ using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using Seldavio.NetCore.Infra.Base.Integracao;
-using static Seldavio.NetCore.Infra.Base.Extensao.ExtensaoString;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos;
 
@@ -64,7 +63,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 Endereco = MetodosDeExtensao.TrazEndereco(uc.Ruas.Tipo, uc.Ruas.Nome, uc.NumeroEndereco),
                 Descricao = dto.Descricao + "\nCEP: " + dto.Cep,              
 
-                Tipo = EnumCrmSolicitacoesTipo.RealocacaoPoste,
+                Tipo = EnumCrmSolicitacoesTipo.PedidosDeRemocaoRelocacaoDePoste,
                 Status = EnumStatusAtendWeb.Pendente,
 
                 Email = dto.Email,

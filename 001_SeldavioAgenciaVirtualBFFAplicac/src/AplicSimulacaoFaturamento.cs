@@ -9,7 +9,6 @@ using Microsoft.Extensions.Configuration;
 using Seldavio.NetCore.Infra.Base.Integracao;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using System.Web;
-using static Seldavio.NetCore.Infra.Base.Extensao.ExtensaoString;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 {
@@ -201,7 +200,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var tipoBeneficioTsee = 0;
             // B2, or a group "B" unit with any irrigation setting other than Padrao, is forced to
             // class 4, subclass 1.
-            if (tarifa.Equals("B2") || (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Padrao && dto.Grupo.Equals("B")))
+            if (tarifa.Equals("B2") || (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao && dto.Grupo.Equals("B")))
             {
                 dto.CodigoClasse = 4;
                 dto.CodigoSubclasse = 1;
@@ -248,7 +247,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     tipoBeneficioTsee = 4;
                     dto.CodigoClasse = 1;
                     dto.CodigoSubclasse = 2;
-                    dto.EnergiaIrrigacao = EnumEnergiaIrrigacao.Padrao;
+                    dto.EnergiaIrrigacao = EnumEnergiaIrrigacao.Nao;
                     dto.Modalidade = EnumModalidadeTarifa.Convencional;
                 }
             }

@@ -110,7 +110,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             {
                 switch (item.Bandeira)
                 {
-                    case EnumBandeira.VERDE:
+                    case EnumBandeira.Verde:
                         // Peak values come from the "s" fields (EnergiaPs*) and off-peak values
                         // from EnergiaFs*. The "u" variants are requested but not used.
                         tarifasBandeiras.RetTarifasBandeiraVerde.ValorTePonta = item.EnergiaPsTe;
@@ -122,7 +122,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         tarifasBandeiras.RetTarifasBandeiraVerde.DemandaPonta = item.DemandaP;
                         tarifasBandeiras.RetTarifasBandeiraVerde.DemandaForaPonta = item.DemandaF;
                         break;
-                    case EnumBandeira.AMARELA:
+                    case EnumBandeira.Amarela:
                         tarifasBandeiras.RetTarifasBandeiraAmarela.ValorTePonta = item.EnergiaPsTe;
                         tarifasBandeiras.RetTarifasBandeiraAmarela.ValorTusdPonta = item.EnergiaPsTusd;
                         tarifasBandeiras.RetTarifasBandeiraAmarela.TarifaAplicadaPonta = item.EnergiaPs;
@@ -132,7 +132,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         tarifasBandeiras.RetTarifasBandeiraAmarela.DemandaPonta = item.DemandaP;
                         tarifasBandeiras.RetTarifasBandeiraAmarela.DemandaForaPonta = item.DemandaF;
                         break;
-                    case EnumBandeira.VERMELHA:
+                    case EnumBandeira.Vermelha:
                         tarifasBandeiras.RetTarifasBandeiraVermelha.ValorTePonta = item.EnergiaPsTe;
                         tarifasBandeiras.RetTarifasBandeiraVermelha.ValorTusdPonta = item.EnergiaPsTusd;
                         tarifasBandeiras.RetTarifasBandeiraVermelha.TarifaAplicadaPonta = item.EnergiaPs;
@@ -149,7 +149,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                
             }
             // Marks the result as blue tariff-post pricing after the values are copied.
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.POSTO_TARIFARIO_AZUL;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.HoroSazonalAzul;
             return tarifasBandeiras;
         }
     }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
-using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.Base;
 using Seldavio.NetCore.Infra.Base.Integracao;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao

@@ -89,7 +89,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             {
                 switch (item.Bandeira)
                 {
-                    case EnumBandeira.VERDE:
+                    case EnumBandeira.Verde:
                         // This tariff has no TE/TUSD split, so the single peak value fills both
                         // ValorTusdPonta and TarifaAplicadaPonta. ValorTe fields are left as they
                         // were.
@@ -106,7 +106,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         tarifasBandeiras.RetTarifasBandeiraVerde.EncargoContaCovid = item.EncargoContaCovid;
                         tarifasBandeiras.RetTarifasBandeiraVerde.EscassezHidrica = item.EscassezHidrica;
                         break;
-                    case EnumBandeira.AMARELA:
+                    case EnumBandeira.Amarela:
                         tarifasBandeiras.RetTarifasBandeiraAmarela.ValorTusdPonta = item.EnergiaPs;
                         tarifasBandeiras.RetTarifasBandeiraAmarela.TarifaAplicadaPonta = item.EnergiaPs;
                         tarifasBandeiras.RetTarifasBandeiraAmarela.ValorTusdForaPonta = item.EnergiaFs;
@@ -116,7 +116,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         tarifasBandeiras.RetTarifasBandeiraAmarela.EncargoContaCovid = item.EncargoContaCovid;
                         tarifasBandeiras.RetTarifasBandeiraAmarela.EscassezHidrica = item.EscassezHidrica;
                         break;
-                    case EnumBandeira.VERMELHA:
+                    case EnumBandeira.Vermelha:
                         tarifasBandeiras.RetTarifasBandeiraVermelha.ValorTusdPonta = item.EnergiaPs;
                         tarifasBandeiras.RetTarifasBandeiraVermelha.TarifaAplicadaPonta = item.EnergiaPs;
                         tarifasBandeiras.RetTarifasBandeiraVermelha.ValorTusdForaPonta = item.EnergiaFs;
@@ -134,7 +134,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             }
             // Set even when no rows came back, so the type can be marked free-consumption with the
             // values left unchanged.
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.POSTO_TARIFARIO_CONSUMO_LIVRE;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.Livre;
             return tarifasBandeiras;
         }
     }

@@ -357,9 +357,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             {
                 // Captive units are priced here; every other TipoUcLivre value is treated as free
                 // supply and reads uc.UcLivre, which must then be set.
-                if (uc.TipoUcLivre == EnumTipoUcLivre.Cativa)
+                if (uc.TipoUcLivre == EnumTipoUcLivre.Nao)
                 {
-                    if (uc.ContratoEnergiaEspecial != EnumContratoEnergiaEspecial.Nenhum)
+                    if (uc.ContratoEnergiaEspecial != EnumContratoEnergiaEspecial.Nao)
                     {
                         _aplicTarifasEspecial.BuscarTarifasAtEspecial(uc, codigoTabela, ref tarifasBandeiras);
                     }
@@ -384,7 +384,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
                     // The irrigation step runs after the base tariffs so it can add to the values
                     // just filled, whatever path was chosen above.
-                    if (uc.EnergiaIrrigacao != EnumEnergiaIrrigacao.NaoAplica)
+                    if (uc.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao)
                     {
                         _aplicTarifasIrrigacao.BuscarTarifasAtIrrigacao(uc, codigoTabela, ref tarifasBandeiras);
                     }
@@ -441,7 +441,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         break;
                 }
             }
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.TarifasConvencional;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.ConvencionalBt;
         }
 
         /// <summary>
@@ -502,7 +502,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         break;
                 }
             }
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.TarifasBranca;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.TarifaBranca;
         }
 
         /// <summary>
@@ -563,7 +563,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         break;
                 }
             }
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.TarifasBaixaRenda;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.BaixaRenda;
         }
 
         /// <summary>
@@ -600,7 +600,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         break;
                 }
             }
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.TarifasAtConvencional;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.ConvencionalAt;
         }
 
         /// <summary>

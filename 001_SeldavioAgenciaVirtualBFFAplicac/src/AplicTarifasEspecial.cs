@@ -112,7 +112,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             // Set even when no rows matched, so the result is always marked with this price type
             // after the call.
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.TE_TUSD_SEMIH;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.Especial;
 
             return tarifasBandeiras;
         }

@@ -105,7 +105,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             // Marks every result from this path as a total without ICMS, even if no rows were
             // returned.
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.TOTAL_SEM_ICMS;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.LivreConcessionaria;
 
             return tarifasBandeiras;
         }

@@ -104,7 +104,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             }
 
             // Set even when no rows matched, so callers always see this price type after the call.
-            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.TE_TUSD_COM_ICMS;
+            tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.HoroSazonalVerde;
 
             return tarifasBandeiras;
         }

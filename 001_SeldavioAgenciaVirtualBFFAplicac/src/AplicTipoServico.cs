@@ -3,7 +3,6 @@ using Microsoft.Extensions.Configuration;
 using System.Collections.Generic;
 using System.Linq;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
-using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloConvenio;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.NetCore.Infra.Base;
 using Seldavio.NetCore.Infra.Base.Integracao;

@@ -78,7 +78,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // literal "N", so any other value excludes the motive.
             var desligamentoComercial = httpHelperComercial.PostAsync<UseHttpResponse<List<MotivoDesligamento>>, QueryParamsAv>(urlMotivoDesligamento, paramsMotivoDesligamento).Content
                 .Where(d => (d.SituacaoUc == EnumSituacaoUc.Ligado && d.DesligamentoTecnico == "N" &&
-                             d.DesligamentoProgramado == "N" && d.ImpedimentoAcesso == "N") || d.SituacaoUc == EnumSituacaoUc.Cortado).ToList();
+                             d.DesligamentoProgramado == "N" && d.ImpedimentoAcesso == "N") || d.SituacaoUc == EnumSituacaoUc.Suspenso).ToList();
 
             List<int> idsDesligamentos = desligamentoComercial.Select(d => d.Id).ToList();
 

@@ -116,7 +116,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 // its own PercentualFatUcGeradora.
                 retorno.PercentualFatUcGeradora = dadosUcMicrogeracaoVincVinc.PercentualFatMicroger;
                 var totalGrupo = "S";
-                var dadosSaldos = BuscarDadosSaldosGd(retorno, dadosUcMicrogeracaoVincVinc2.Modalidade, dadosUcMicrogeracaoVincVinc2.Grupo, totalGrupo);
+                var dadosSaldos = BuscarDadosSaldosGd(retorno, (EnumModalidadeTarifa)dadosUcMicrogeracaoVincVinc2.Modalidade, dadosUcMicrogeracaoVincVinc2.Grupo, totalGrupo);
                 retorno.DadosSaldoCompetencia = dadosSaldos.DadosSaldoCompetencia;
                 return dadosSaldos;
             }

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
-using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloUC;
 using Seldavio.NetCore.Infra.Base.Integracao;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao

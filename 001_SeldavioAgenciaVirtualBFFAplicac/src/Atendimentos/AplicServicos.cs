@@ -232,7 +232,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
             {
                 var gerarCrmSolicitacoesDTO = new GerarCrmSolicitacoesDTO
                 {
-                    Tipo = EnumCrmSolicitacoesTipo.OutrosServicos,
+                    Tipo = EnumCrmSolicitacoesTipo.Outros,
                     Status = EnumStatusAtendWeb.Aberto,
                     CodigoAtendimento = atendimento.Id,
                     CodigoUc = dto.CodigoUc,
@@ -266,7 +266,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
             {
                 var gerarCrmSolicitacoesDTO = new GerarCrmSolicitacoesDTO
                 {
-                    Tipo = EnumCrmSolicitacoesTipo.CopiaGravacaoTelefonica,
+                    Tipo = EnumCrmSolicitacoesTipo.PedidoDeCopiaGravacaoTelefonica,
                     Status = EnumStatusAtendWeb.Aberto,
                     CodigoAtendimento = atendimento.Id,
                     CodigoUc = dto.CodigoUc,
@@ -453,7 +453,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                 var gerarCrmSolicitacoesDTO = new GerarCrmSolicitacoesDTO
                 {
-                    Tipo = EnumCrmSolicitacoesTipo.AfericaoDeMedidor,
+                    Tipo = EnumCrmSolicitacoesTipo.AfericaoDoMedidor,
                     Status = EnumStatusAtendWeb.Aberto,
                     CodigoAtendimento = atendimento.Id,
                     CodigoUc = dto.CodigoUc,
@@ -485,14 +485,14 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
             if (dto.Modalidade == EnumModalidadeTarifa.Branca)
             {
                 if (dto.Leitura > 0) { leitura = "Leitura: " + dto.Leitura.ToString("###,###,##0.000"); }
-                if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.NaoPossui)
+                if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao)
                 {
                     if (dto.LeituraReservado > 0) { leitura += " Leitura irrig.: " + dto.LeituraReservado.ToString("###,###,##0.000"); }
                 }
                 if (dto.MicroGeracao.Equals("S"))
                 {
                     if (dto.LeituraInjetada > 0) { leitura += " Leitura injetada: " + dto.LeituraInjetada.ToString("###,###,##0.000"); }
-                    if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.NaoPossui)
+                    if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao)
                     {
                         if (dto.LeituraInjetadaReservado > 0) { leitura += " Leitura injetada irrig.: " + dto.LeituraInjetadaReservado.ToString("###,###,##0.000"); }
                     }
@@ -503,7 +503,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                 if (dto.LeituraNaPonta > 0) { leitura = "Leitura na ponta: " + dto.LeituraNaPonta.ToString("###,###,##0.000"); }
                 if (dto.LeituraIntermediario > 0) { leitura += " Leitura int.: " + dto.LeituraIntermediario.ToString("###,###,##0.000"); }
                 if (dto.LeituraForaPonta > 0) { leitura += " Leitura fora ponta: " + dto.LeituraForaPonta.ToString("###,###,##0.000"); }
-                if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.NaoPossui)
+                if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao)
                 {
                     if (dto.LeituraReservado > 0) { leitura += " Leitura irrig.: " + dto.LeituraReservado.ToString("###,###,##0.000"); }
                 }
@@ -512,7 +512,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                     if (dto.LeituraInjetadaNaPonta > 0) { leitura += " Leitura injetada na ponta: " + dto.LeituraInjetadaNaPonta.ToString("###,###,##0.000"); }
                     if (dto.LeituraInjetadaIntermediario > 0) { leitura += " Leitura injetada int.: " + dto.LeituraInjetadaIntermediario.ToString("###,###,##0.000"); }
                     if (dto.LeituraInjetadaForaPonta > 0) { leitura += " Leitura injetada fora ponta: " + dto.LeituraInjetadaForaPonta.ToString("###,###,##0.000"); }
-                    if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.NaoPossui)
+                    if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao)
                     {
                         if (dto.LeituraInjetadaReservado > 0) { leitura += " Leitura injetada irrig.: " + dto.LeituraInjetadaReservado.ToString("###,###,##0.000"); }
                     }
@@ -810,7 +810,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                 }
 
                 //integração tarifas
-                var servicoDTO = _aplicCrmSolicitacoes.TrazServicoPorTipo(EnumCrmSolicitacoesTipo.ReparoIluminacaoPublica);
+                var servicoDTO = _aplicCrmSolicitacoes.TrazServicoPorTipo(EnumCrmSolicitacoesTipo.ReparoNaIluminacaoPublica);
                 var fone = dto.Fone.TiraNaoNumerico();
                 var cellphone = dto.Celular.TiraNaoNumerico();
 
@@ -848,7 +848,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                 atendimento = _aplicProtocolo.IniciaProtocolo("11", dto.CodigoAtendimentoPai);
 
-                var classificacao = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.ReparoIluminacaoPublica);
+                var classificacao = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.ReparoNaIluminacaoPublica);
                 var urlAtualizar = httpHelperE2AgenciaVirtual.MontaUrlE2AgenciaVirtual("Uc", "AtualizarAtendimentoCrmSolicitacoes");
                 var sbDescricaoCrmSolicitacoes = servicoDTO.NomeServico + " - " + descricao;
                 sbDescricaoCrmSolicitacoes = sbDescricaoCrmSolicitacoes.Length > 254 ? sbDescricaoCrmSolicitacoes.Substring(0, 254) : sbDescricaoCrmSolicitacoes;
@@ -882,7 +882,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                 var gerarCrmSolicitacoesDTO = new GerarCrmSolicitacoesDTO
                 {
-                    Tipo = EnumCrmSolicitacoesTipo.ReparoIluminacaoPublica,
+                    Tipo = EnumCrmSolicitacoesTipo.ReparoNaIluminacaoPublica,
                     Status = EnumStatusAtendWeb.Encaminhado,
                     CodigoAtendimento = atendimento.Id,
                     CodigoUc = dto.CodigoUc,

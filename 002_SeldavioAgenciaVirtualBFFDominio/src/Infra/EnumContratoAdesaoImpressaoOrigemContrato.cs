@@ -11,6 +11,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
         BoletimCadastro = 0,
 
         [Descricao("Boletim troca morador")]
-        BoletimTrocaMorador = 1
+        BoletimTrocaMorador = 1,
+
+        [Descricao("Fatura débito")]
+        FaturaDebito = 2
     }
 }

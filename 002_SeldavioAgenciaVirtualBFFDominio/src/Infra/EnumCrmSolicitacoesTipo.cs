@@ -24,6 +24,24 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
         Outros = 32,
 
         [Descricao("Copia da gravação telefônica")]
-        PedidoDeCopiaGravacaoTelefonica = 33
+        PedidoDeCopiaGravacaoTelefonica = 33,
+
+        [Descricao("Atualização cadastral")]
+        AtualizacaoCadastral = 34,
+
+        [Descricao("Atualização cadastral - falta documentação")]
+        AtualizacaoCadastralFaltaDocum = 35,
+
+        [Descricao("Segunda via de fatura")]
+        SegundaViaFatura = 36,
+
+        [Descricao("Necessita ajuste")]
+        NecessitaAjuste = 37,
+
+        [Descricao("Solicitação sem contestação")]
+        SolicitacaoSemContestacao = 38,
+
+        [Descricao("Web ChatBot")]
+        WebChatBot = 39
     }
 }

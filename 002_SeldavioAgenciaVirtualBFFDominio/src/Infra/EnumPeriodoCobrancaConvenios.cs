@@ -14,6 +14,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
         MesDefinido = 2,
 
         [Descricao("Um único mês")]
-        UmUnicoMes = 3
+        UmUnicoMes = 3,
+
+        [Descricao("Anual")]
+        Anual = 4
     }
 }

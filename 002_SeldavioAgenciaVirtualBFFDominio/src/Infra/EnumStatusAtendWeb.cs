@@ -20,6 +20,33 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
         Reprovado = 15,
 
         [Descricao("Cancelado")]
-        Cancelado = 20
+        Cancelado = 20,
+
+        [Descricao("Incluso")]
+        Incluso = 25,
+
+        [Descricao("Pendente")]
+        Pendente = 30,
+
+        [Descricao("Aberto")]
+        Aberto = 35,
+
+        [Descricao("Solicitação pendente")]
+        SolicitacaoPendente = 40,
+
+        [Descricao("Em desenvolvimento")]
+        Desenvolvimento = 45,
+
+        [Descricao("Salvo")]
+        Salvo = 50,
+
+        [Descricao("Inclusão BFF")]
+        InclusaoBff = 55,
+
+        [Descricao("Encaminhado")]
+        Encaminhado = 60,
+
+        [Descricao("Concluído")]
+        Concluido = 65
     }
 }

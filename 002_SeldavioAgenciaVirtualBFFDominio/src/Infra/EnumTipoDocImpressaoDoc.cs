@@ -41,6 +41,15 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
         ContratoAneelBoletimTrocaMorador = 11,
 
         [Descricao("Relatório de microgeração")]
-        RelatorioDeMicrogeração = 12
+        RelatorioDeMicrogeração = 12,
+
+        [Descricao("Declaração de quitação de débitos")]
+        DeclaracaoQuitacaoDebitos = 13,
+
+        [Descricao("Contrato Aneel - Fatura débito")]
+        ContratoAneelFaturaDebito = 14,
+
+        [Descricao("Contrato Aneel - Proposta")]
+        ContratoAneelProposta = 15
     }
 }

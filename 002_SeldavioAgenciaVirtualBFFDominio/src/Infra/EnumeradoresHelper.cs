@@ -91,6 +91,15 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
             Provisoria = 3,
             [Descricao("Irregularidade")]
             Irregularidade = 4,
+
+            [Descricao("Parcelamento")]
+            Parcelamento = 5,
+
+            [Descricao("Indenização")]
+            Indenizacao = 6,
+
+            [Descricao("Cosip")]
+            Cosip = 7
         }
     }
 }

@@ -56,6 +56,17 @@ namespace Seldavio.AgenciaVirtual.BFF.Infra
                 propriedade.SetValue(objeto, ((string)propriedade.GetValue(objeto) ?? string.Empty).Trim());
             }
         }
+
+        /// <summary>
+        /// Turns every null writable string property of the object into a single space.
+        /// </summary>
+        public static void SubstituirStringsNulasPorEspaco(this object objeto)
+        {
+            foreach (var propriedade in objeto.GetType().GetProperties().Where(x => x.PropertyType == typeof(string) && x.CanRead && x.CanWrite))
+            {
+                propriedade.SetValue(objeto, (string)propriedade.GetValue(objeto) ?? " ");
+            }
+        }
     }
 
     public static class ExtensaoException

@@ -11,6 +11,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
         Convencional = 1,
 
         [Descricao("Branca")]
-        Branca = 2
+        Branca = 2,
+
+        [Descricao("Verde")]
+        Verde = 3
     }
 }

@@ -18,6 +18,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
 
         [Descricao("Fatura de irregularidade")]
         FaturaDeIrrigularidade ,
+
+        [Descricao("Em aberto")]
+        EmAberto ,
     }
 
     /// <summary>

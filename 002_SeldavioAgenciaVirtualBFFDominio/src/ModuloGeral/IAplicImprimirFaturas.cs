@@ -33,7 +33,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
         /// tipoDoc is nullable, so callers may omit the document type; gerarAtendimento lets a
         /// caller request the link with or without opening a service record.
         /// </summary>
-        string GerarLinkPdfFatura(long codigoUc, int codigoFatura, bool gerarAtendimento, int? tipoDoc);
+        string GerarLinkPdfFatura(long codigoUc, int codigoFatura, bool gerarAtendimento, int? tipoDoc = null);
 
         /// <summary>
         /// Recupera o xml de uma nota fiscal 3E

@@ -10,11 +10,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
     public class UcMicrogeracao
     {
         public long Id { get; set; }
-        public EnumGrupoTransicaoLei14300 GrupoTransicaoLei14300 { get; set; }
+        public ModuloGeral.EnumGrupoTransicaoLei14300 GrupoTransicaoLei14300 { get; set; }
         public decimal PotenciaInstalada { get; set; }
-        public EnumModalidadeMicroGeracao Modalidade { get; set; }
-        public EnumFonteUtilizadaGD FonteUtilizadaGd { get; set; }
-        public EnumFormaCreditoMicrogeracao FormaCreditoMicrogeracao { get; set; }
+        public ModuloGeral.EnumModalidadeMicroGeracao Modalidade { get; set; }
+        public ModuloGeral.EnumFonteUtilizadaGD FonteUtilizadaGd { get; set; }
+        public ModuloGeral.EnumFormaCreditoMicrogeracao FormaCreditoMicrogeracao { get; set; }
         /// <summary>
         /// Decimal share of the generating unit's own billing. The scale, whether 0-1 or 0-100, is
         /// not fixed here.

@@ -151,7 +151,7 @@ namespace Aplicacao.Infra
 
             // Each branch sets all six labels, so every label is assigned before use whichever
             // flow is chosen.
-            if (tipoVerificacao == EnumValidacaoToken.RecuperarSenha)
+            if (tipoVerificacao == EnumValidacaoToken.RedefinicaoSenha)
             {
                 templateLabelRecuperarSenha = "recuperar-senha";
                 templateLabelVerificarEmailTip = "redefinição de senha";
@@ -160,7 +160,7 @@ namespace Aplicacao.Infra
                 templateLabelRecuperarSenhaTip = "Redefinição de senha";
                 templateLabelVerificarEmail = "Redefinir minha senha";
             }
-            else if (tipoVerificacao == EnumValidacaoToken.ConfirmarEmail)
+            else if (tipoVerificacao == EnumValidacaoToken.VerificacaoEmail)
             {
                 templateLabelRecuperarSenha = "verificar-email";
                 templateLabelVerificarEmailTip = "verificação de endereço de e-mail";
@@ -192,7 +192,7 @@ namespace Aplicacao.Infra
             // In Development the link points at the local front end instead of the configured URL.
             string baseUrl = isDevelopment ? "http://localhost:5173/agenciavirtual3" : urlFrontAgenciaVirtual;
             
-            if (tipoVerificacao == EnumValidacaoToken.RecuperarSenha)
+            if (tipoVerificacao == EnumValidacaoToken.RedefinicaoSenha)
             {
                 // For password reset the token is expected as colon-separated parts, with the code
                 // shown to the user in the third; e.g. "a:b:123456" shows 1 2 3 4 5 6.

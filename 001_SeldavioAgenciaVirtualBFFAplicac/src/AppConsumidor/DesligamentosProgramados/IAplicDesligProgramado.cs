@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using Seldavio.AgenciaVirtual.BFF.Dominio.Enums;
-using Seldavio.AgenciaVirtual.BFF.Dominio.Extensions;
-using Seldavio.AgenciaVirtual.BFF.Dominio.Iservice.IRepository.IReadValueObject;
-using Seldavio.AgenciaVirtual.BFF.Dominio.Iservice.IRepository;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.DesligamentosProgramados
 {

@@ -1,8 +1,3 @@
-using Seldavio.AgenciaVirtual.BFF.Dominio.Enums;
-using Seldavio.AgenciaVirtual.BFF.Dominio.Extensions;
-using Seldavio.AgenciaVirtual.BFF.Dominio.Iservice.IRepository.IReadValueObject;
-using Seldavio.AgenciaVirtual.BFF.Dominio.Iservice.IRepository.IUnitOfWork;
-using Seldavio.AgenciaVirtual.BFF.Dominio.ValueObject;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.ParamCrmApp
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Seldavio.NetCore.Domain.Base.Entidades;
-using Seldavio.NetCore.Domain.Base.Entidades.Extensao;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.UcsMobiles
 {

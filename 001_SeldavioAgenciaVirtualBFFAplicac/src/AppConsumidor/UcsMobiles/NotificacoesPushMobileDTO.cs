@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using Seldavio.AgenciaVirtual.BFF.Dominio.ValueObject;
 using Seldavio.NetCore.Domain.Base.Entidades;
-using Seldavio.NetCore.Domain.Base.Entidades.ValueObject;
 using Seldavio.NetCore.Infra.Base;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.UcsMobiles

@@ -10,7 +10,6 @@ using Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.DesligamentosProgramad
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.BandeirasTarifariasMensais;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.NetCore.Domain.Base.Entidades;
-using Seldavio.NetCore.Domain.Base.Entidades.Extensao;
 
 namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.UcsSemEnergias
 {

@@ -3,7 +3,7 @@ using Seldavio.NetCore.Infra.Base;
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.MotivoDesligamento
 {
     /// <summary>
-    /// Explicit values 1 to 3; 0 has no member, so a default value matches none.
+    /// Explicit values 1 to 4; 0 has no member, so a default value matches none.
     /// </summary>
     public enum EnumSituacaoUc
     {
@@ -13,6 +13,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.MotivoDesligamento
         [Descricao("Desligado a pedido")]
         DesligadoAPedido = 2,
         [Descricao("Suprimido")]
-        Suprimido = 3
+        Suprimido = 3,
+        [Descricao("Ligado")]
+        Ligado = 4
     }
 }
