@@ -51,6 +51,14 @@ namespace Seldavio.AgenciaVirtual.BFF.Infra
             return Numero("ProtocoloChatBot");
         }
 
+        /// <summary>
+        /// Tax number of a chatbot token; a portal token doesn't carry it.
+        /// </summary>
+        public string RecuperarInscricao()
+        {
+            return Valor("Inscricao");
+        }
+
         public List<long> RecuperarUCs()
         {
             var lista = Valor("ListaUc");
