@@ -27,8 +27,10 @@ sealed class Dados
     readonly object _lock = new();
     readonly Dictionary<string, JArray> _tables = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, JToken> _routes = new(StringComparer.OrdinalIgnoreCase);
+    readonly Dictionary<string, string> _inserts = new(StringComparer.OrdinalIgnoreCase);
     readonly string _dir;
 
+    // "inserts" names the table of an insert route whose rows are not of its controller.
     // "include" names more data files (a * matches any name) whose rows and routes join this file's.
     public Dados(JObject root, string dir)
     {
@@ -42,6 +44,8 @@ sealed class Dados
                     _tables[p.Name] = _tables.TryGetValue(p.Name, out var rows) ? new JArray(rows.Concat(p.Value)) : p.Value as JArray ?? new JArray();
             if (part.GetValue("routes", Oic) is JObject r)
                 foreach (var p in r.Properties()) _routes[p.Name.TrimStart('/')] = p.Value;
+            if (part.GetValue("inserts", Oic) is JObject i)
+                foreach (var p in i.Properties()) _inserts[p.Name.TrimStart('/')] = (string)p.Value;
         }
     }
 
@@ -59,7 +63,7 @@ sealed class Dados
             if (post && seg.Length >= 2 && seg[^1].Equals("Listar", Oic))
                 await Json(ctx, Listagem.Listar(Snapshot(seg[^2]), body as JObject));
             else if (post && seg.Length >= 3 && Inserts.Any(p => seg[2].StartsWith(p, Oic)))
-                await Insert(ctx, path, query, seg[1], body);
+                await Insert(ctx, path, query, _inserts.GetValueOrDefault(path, seg[1]), body);
             else if (Route(path, query, out var v))
                 await Json(ctx, Resolve(v, null));
             else if (HttpMethods.IsGet(req.Method) && seg.Length == 2 && req.Query.ContainsKey("filter"))
