@@ -37,8 +37,11 @@ sealed class Dados
         _dir = dir;
         var files = (root.GetValue("include", Oic) as JArray ?? new JArray()).Select(i => (string)i)
             .SelectMany(i => Directory.GetFiles(Path.Combine(dir, Path.GetDirectoryName(i)), Path.GetFileName(i)).Order());
-        foreach (var part in files.Select(f => Listagem.Parse(File.ReadAllText(f), strict: true) as JObject).Prepend(root))
+        foreach (var (part, folder) in files.Select(f => (Listagem.Parse(File.ReadAllText(f), strict: true) as JObject, Path.GetDirectoryName(f))).Prepend((root, dir)))
         {
+            // a $file is named relative to the data file that names it
+            foreach (var f in part.Descendants().OfType<JProperty>().Where(x => x.Name == "$file").ToList())
+                f.Value = Path.Combine(folder, (string)f.Value);
             if (part.GetValue("tables", Oic) is JObject t)
                 foreach (var p in t.Properties())
                     _tables[p.Name] = _tables.TryGetValue(p.Name, out var rows) ? new JArray(rows.Concat(p.Value)) : p.Value as JArray ?? new JArray();
