@@ -1,0 +1,232 @@
+using System;
+using System.Linq;
+using System.Net;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Seldavio.AgenciaVirtual.BFF.Testes
+{
+    /// <summary>
+    /// J53–J62: service requests that open a protocol under the signed-in user's parent protocol and
+    /// post the request to the back office (consumer 7001, units 7010 and 7011 of atendimentos.json).
+    /// </summary>
+    [Collection(nameof(Ambiente))]
+    public class AtendimentosTestes
+    {
+        private readonly Ambiente _ambiente;
+
+        public AtendimentosTestes(Ambiente ambiente)
+        {
+            _ambiente = ambiente;
+        }
+
+        /// <summary>
+        /// Signs in the sample user; every sign-in opens a new parent protocol.
+        /// </summary>
+        private (string Token, int Protocolo) Entrar()
+        {
+            var resposta = _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "h7.maria@exemplo.com", Senha = "Senha@123" } });
+            return (resposta["Token"].ToString(), (int)resposta["Protocolo"]);
+        }
+
+        private JToken Linha(string tabela, int codigoAtendimento) => _ambiente.Tabela(tabela).Last(x => (int?)x["CodigoAtendimento"] == codigoAtendimento);
+
+        [Fact]
+        public void TrocaTelefoneNaWebENoApp()
+        {
+            var (_, protocolo) = Entrar();
+            var web = _ambiente.Resposta("CrmTrocaFone", "TrocarFone", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, Fone = "4733337100", FoneCelular = "47999997100", FoneAnt = "4733337001", FoneCelularAnt = "47999997001" } });
+            var (token, protocoloApp) = Entrar();
+            var app = _ambiente.Resposta("UcMobile", "TrocarTelefoneMobile", new { dto = new { CodigoUc = 7010, Fone = "4733337200", FoneCelular = "47999997200" } }, token);
+
+            Assert.Equal(protocolo, (int)web["CodigoAtendimento"]);
+            Assert.Equal("47999997100", web["FoneCelular"].ToString());
+            Assert.Equal((int)Linha("CrmTrocaFone", protocolo)["Id"], (int)web["CodigoSequencia"]);
+            Assert.Equal("4733337001", Linha("CrmTrocaFone", protocolo)["FoneAnt"].ToString());
+            Assert.Equal(protocoloApp, (int)app["CodigoAtendimento"]);
+            Assert.Equal("4733337200", Linha("CrmTrocaFone", protocoloApp)["Fone"].ToString());
+        }
+
+        [Fact]
+        public void TrocaEmailNaWebENoApp()
+        {
+            var (_, protocolo) = Entrar();
+            var web = _ambiente.Resposta("CrmTrocaEmail", "TrocarEmail", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, Email = "h7.nova@exemplo.com", EmailAnt = "h7.maria@exemplo.com", Fone = "4733337001" } });
+            var (token, protocoloApp) = Entrar();
+            var app = _ambiente.Resposta("UcMobile", "TrocarEmailMobile", new { dto = new { CodigoUc = 7011, Email = "h7.loja2@exemplo.com", EmailAnt = "h7.loja@exemplo.com" } }, token);
+
+            Assert.Equal("h7.nova@exemplo.com", web["Email"].ToString());
+            Assert.Equal((int)Linha("CrmTrocaEmail", protocolo)["Id"], (int)web["CodigoSequencia"]);
+            Assert.Equal(protocoloApp, (int)app["CodigoAtendimento"]);
+            Assert.Equal("h7.loja@exemplo.com", Linha("CrmTrocaEmail", protocoloApp)["EmailAnt"].ToString());
+        }
+
+        [Fact]
+        public void PedeFaturaPorEmailNaWebENoApp()
+        {
+            var (_, protocolo) = Entrar();
+            var web = _ambiente.Resposta("CrmEnvioEmail", "EnvioEmail", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, Requerente = "MARIA SOUZA", Email = "h7.maria@exemplo.com", Fone = "4733337001", DocumentoImpresso = "N", Observacao = " " } });
+            var (token, protocoloApp) = Entrar();
+            var app = _ambiente.Resposta("UcMobile", "EnviarEmailMobile", new { dto = new { CodigoUc = 7011, Requerente = "MARIA SOUZA", Email = "h7.loja@exemplo.com", DocumentoImpresso = "S" } }, token);
+
+            Assert.Equal("S", web["ReceberFaturaPorEmail"].ToString());
+            Assert.Equal((int)Linha("CrmEnvioEmail", protocolo)["Id"], (int)web["CodigoSequencia"]);
+            Assert.Equal("N", Linha("CrmEnvioEmail", protocolo)["ConfirmacaoEnvioEmail"].ToString());
+            Assert.Equal(protocoloApp, (int)app["CodigoAtendimento"]);
+            Assert.Equal(7011, (int)Linha("CrmEnvioEmail", protocoloApp)["CodigoUc"]);
+        }
+
+        [Fact]
+        public void TrocaClasseDaUc()
+        {
+            var (_, protocolo) = Entrar();
+            var resposta = _ambiente.Resposta("CrmTrocaClasse", "TrocarClasse", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, CodigoClasse = 2, CodigoSubClasse = 20, CodigoClasseAnt = 1, CodigoSubClasseAnt = 10, Fone = "4733337001" } });
+
+            Assert.Equal(protocolo, (int)resposta["CodigoAtendimento"]);
+            Assert.Equal(2, (int)resposta["CodigoClasse"]);
+            Assert.Equal(20, (int)resposta["CodigoSubClasse"]);
+            Assert.Equal(1, (int)Linha("CrmTrocaClasse", protocolo)["CodigoClasseAnt"]);
+        }
+
+        [Fact]
+        public void TrocaDiaDeVencimento()
+        {
+            var (_, protocolo) = Entrar();
+            var resposta = _ambiente.Resposta("CrmTrocaDiaVcto", "TrocarDiaVcto", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, CodigoDiaVencto = 20, CodigoDiaVenctoAnt = 5, Fone = "4733337001" } });
+
+            Assert.Equal(20, (int)resposta["CodigoDiaVencto"]);
+            Assert.Equal((int)Linha("CrmTrocaDiaVcto", protocolo)["Id"], (int)resposta["CodigoSequencia"]);
+            Assert.Equal(5, (int)Linha("CrmTrocaDiaVcto", protocolo)["CodigoDiaVenctoAnt"]);
+        }
+
+        [Fact]
+        public void TrocaEnderecoDeEntrega()
+        {
+            var (_, protocolo) = Entrar();
+            var direto = _ambiente.Resposta("CrmTrocaLe", "TrocarLe", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7011, Uf = "SC", Municipio = "JOINVILLE", Cep = "89201400", Bairro = "ATIRADORES", Complemento = "APTO 3", Endereco = "RUA ITAJAI, 70" } });
+            var (_, protocoloPerfil) = Entrar();
+            var perfil = _ambiente.Resposta("PerfilUsuario", "AtualizarDadosDeEntrega", new { dto = new { CodigoAtendimentoPai = protocoloPerfil, CodigoUc = 7010, Uf = "SC", Municipio = "ARAQUARI", Cep = "89245000", Bairro = "ITINGA", Complemento = " ", Endereco = "RUA XV DE NOVEMBRO, 12" } });
+
+            Assert.Equal("JOINVILLE", direto["Municipio"].ToString());
+            Assert.Equal("APTO 3", Linha("CrmTrocaLe", protocolo)["Complemento"].ToString());
+            Assert.Equal("ARAQUARI", perfil["Municipio"].ToString());
+            Assert.Equal(protocoloPerfil, (int)perfil["CodigoAtendimentoTrocaEntrega"]);
+            Assert.Equal("RUA DAS PALMEIRAS, 310", Linha("CrmTrocaLe", protocoloPerfil)["EnderecoAnt"].ToString());
+            Assert.Equal("CENTRO", Linha("CrmTrocaLe", protocoloPerfil)["BairroAnt"].ToString());
+        }
+
+        [Fact]
+        public void EntregaIgualAAtualNaoAbreProtocolo()
+        {
+            var (_, protocolo) = Entrar();
+            var resposta = _ambiente.Resposta("PerfilUsuario", "AtualizarDadosDeEntrega", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7011, Uf = "SC", Municipio = "JOINVILLE", Cep = "89201300", Bairro = "AMERICA", Complemento = "SALA 4", Endereco = "RUA OTTO BOEHM, 500" } });
+
+            Assert.Equal(0, (int)resposta["CodigoAtendimentoTrocaEntrega"]);
+            Assert.Equal("RUA OTTO BOEHM, 500", resposta["Endereco"].ToString());
+            Assert.DoesNotContain(_ambiente.Tabela("CrmTrocaLe"), x => (int?)x["CodigoAtendimento"] == protocolo);
+            Assert.Equal(HttpStatusCode.BadRequest, _ambiente.Chamar("PerfilUsuario", "AtualizarDadosDeEntrega", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7999, Uf = "SC" } }).StatusCode);
+        }
+
+        [Fact]
+        public void RegistraSegundaViaEImpressao()
+        {
+            var (_, protocolo) = Entrar();
+            var via = _ambiente.Resposta("Crm2Via", "SalvarCrm2Via", new { dto = new { CodigoAtendimento = protocolo, AnoMes = "2025-01-01", CodigoUc = 7010 } });
+            var log = _ambiente.Resposta("CrmLogsImpressao", "SalvarCrmLogsImpressao", new { dto = new { CodigoAtendimento = protocolo, Origem = 1, Tipo = 2, Codigo = 7506, CodigoUc = 7010 } });
+
+            var servicos = _ambiente.Tabela("Servicos");
+            Assert.Equal("AGENCIAG2", servicos.Single(x => (int)x["Id"] == (int)via["Id"])["UsuarioAnalise"].ToString());
+            Assert.Equal(7506, (int)servicos.Single(x => (int)x["Id"] == (int)log["Id"])["Codigo"]);
+        }
+
+        [Fact]
+        public void SolicitacaoGuardaOServicoDoTipo()
+        {
+            var (token, protocolo) = Entrar();
+            _ambiente.Resposta("CrmSolicitacoes", "GerarCrmSolicitacoes", new { dto = new { Tipo = 30, Status = 1, CodigoAtendimento = protocolo, CodigoUc = 7010, Descricao = "LAMPADA QUEIMADA", Requerente = "MARIA SOUZA", CodigoMunicipio = 7020, CodigoBairro = 7030 } }, token);
+            var outros = _ambiente.Resposta("CrmSolicitacoes", "TrazServicoPorTipo", new { tipo = 32 });
+
+            var linha = Linha("CrmSolicitacoes", protocolo);
+            Assert.Equal("REPARO NA ILUMINAÇÃO PÚBLICA", linha["NomeServico"].ToString());
+            Assert.Equal(7103, (int)linha["CodigoServico"]);
+            Assert.Equal("70000000744", linha["Inscricao"].ToString());
+            Assert.Equal(" ", linha["Email"].ToString());
+            Assert.Equal(7105, (int)outros["CodigoServico"]);
+        }
+
+        [Fact]
+        public void ServicoDoTipoVemDosParametros()
+        {
+            var postes = _ambiente.Resposta("ServCrmSolicitacoes", "TrazServicoPorTipo", new { paramAtendimento = new { CodigoServicoCcPostes = 44 }, tipo = 31 });
+            var semParametro = _ambiente.Resposta("ServCrmSolicitacoes", "TrazServicoPorTipo", new { paramAtendimento = new { }, tipo = 10 });
+            var desconhecido = _ambiente.Resposta("ServCrmSolicitacoes", "TrazServicoPorTipo", new { paramAtendimento = new { CodigoServicoCcOutros = 9 }, tipo = 39 });
+
+            Assert.Equal(44, (int)postes["CodigoServico"]);
+            Assert.Equal("AFERIÇÃO DE MEDIDOR", semParametro["NomeServico"].ToString());
+            Assert.Equal(0, (int)semParametro["CodigoServico"]);
+            Assert.Equal("SERVIÇO NÃO ENCONTRADO", desconhecido["NomeServico"].ToString());
+            Assert.Equal(0, (int)desconhecido["CodigoServico"]);
+        }
+
+        [Fact]
+        public void FaleConoscoNaWebENoApp()
+        {
+            var (token, protocolo) = Entrar();
+            var contato = new { CodigoAtendimentoPai = protocolo, NomeRequerente = "MARIA SOUZA", Email = "h7.maria@exemplo.com", Telefone = "4733337001" };
+            _ambiente.Resposta("FaleConosco", "CriarDuvida", new { dto = new { contato.CodigoAtendimentoPai, contato.NomeRequerente, contato.Email, contato.Telefone, Duvida = "Como leio o medidor?" } }, token);
+            _ambiente.Resposta("FaleConosco", "CriarElogio", new { dto = new { contato.CodigoAtendimentoPai, contato.NomeRequerente, contato.Email, contato.Telefone, Elogio = "Atendimento rapido" } }, token);
+            _ambiente.Resposta("FaleConosco", "CriarReclamacao", new { dto = new { contato.CodigoAtendimentoPai, contato.NomeRequerente, contato.Email, contato.Telefone, Reclamacao = "Conta alta", CodigoUc = 7010 } }, token);
+            _ambiente.Resposta("FaleConosco", "CriarSugestao", new { dto = new { contato.CodigoAtendimentoPai, contato.NomeRequerente, contato.Email, contato.Telefone, Sugestao = "Pix na fatura" } }, token);
+            var (tokenApp, protocoloApp) = Entrar();
+            _ambiente.Resposta("FaleConoscoMobile", "CriarReclamacaoBff", new { dto = new { NomeRequerente = "MARIA SOUZA", Reclamacao = "Queda de energia", CodigoUc = 7011, TipoReclamacao = 3 } }, tokenApp);
+            _ambiente.Resposta("FaleConoscoMobile", "CriarElogioBff", new { dto = new { NomeRequerente = "MARIA SOUZA", Elogio = "App bom" } }, tokenApp);
+
+            Assert.Equal("Como leio o medidor?", Linha("CrmDuvidas", protocolo)["Observacao"].ToString());
+            Assert.Equal(7001, (int)Linha("CrmElogios", protocolo)["CodigoConsumidor"]);
+            Assert.Equal("15", Linha("CrmReclamacoes", protocolo)["Tipo"].ToString());
+            Assert.Equal("70000000744", Linha("CrmSugestoes", protocolo)["Inscricao"].ToString());
+            Assert.Equal(3, (int)Linha("CrmReclamacoes", protocoloApp)["Tipo"]);
+            Assert.Equal(25, (int)Linha("CrmReclamacoes", protocoloApp)["Status"]);
+            Assert.Equal("App bom", Linha("CrmElogios", protocoloApp)["Observacao"].ToString());
+        }
+
+        [Fact]
+        public void DuvidaSemEntrarAbreProtocoloProprioSemConsumidor()
+        {
+            _ambiente.Resposta("FaleConosco", "CriarDuvida", new { dto = new { NomeRequerente = "VISITANTE H7", Email = "h7.visitante@exemplo.com", Duvida = "Qual o horario?" } });
+
+            var linha = _ambiente.Tabela("CrmDuvidas").Last(x => x["Email"]?.ToString() == "h7.visitante@exemplo.com");
+            Assert.Null(linha["CodigoConsumidor"]?.Value<int?>());
+            Assert.Equal("18", _ambiente.Tabela("Atendimento").Single(x => (int)x["Id"] == (int)linha["CodigoAtendimento"])["TipoAtendWeb"].ToString());
+        }
+
+        [Fact]
+        public void ConveniosDaContaListaCancelaEReativa()
+        {
+            var convenios = _ambiente.Resposta("ConveniosUc", "RecuperarConvenios", new { codigoUc = 7010 });
+            _ambiente.Resposta("ConveniosUc", "CancelarConvenio", new { dto = new { CodigoConvenio = 7205 } });
+            var cancelado = _ambiente.Tabela("ConveniosUc").Single(x => (int)x["Id"] == 7205);
+            _ambiente.Resposta("ConveniosUc", "ReativarConvenio", new { dto = new { CodigoConvenio = 7205 } });
+            var reativado = _ambiente.Tabela("ConveniosUc").Single(x => (int)x["Id"] == 7205);
+
+            Assert.Equal(new[] { 7201, 7202 }, convenios.Select(x => (int)x["CodigoConvenio"]));
+            Assert.Equal("MARIA SOUZA", convenios[0]["ResponsavelSolicitacao"].ToString());
+            Assert.Equal("JOAO SOUZA", convenios[1]["ResponsavelAutorizacao"].ToString());
+            Assert.Equal("N", cancelado["Ativo"].ToString());
+            Assert.Equal(DateTime.Today, (DateTime)cancelado["DataCancelamento"]);
+            Assert.Equal("Cancelado pela AV", cancelado["MotivoCancelamento"].ToString());
+            Assert.Equal("S", reativado["Ativo"].ToString());
+            Assert.Equal(new DateTime(1900, 1, 1), (DateTime)reativado["DataCancelamento"]);
+        }
+
+        [Fact]
+        public void ConvenioEmRotaDeFaturamentoNaoCancela()
+        {
+            var resposta = _ambiente.Chamar("ConveniosUc", "CancelarConvenio", new { dto = new { CodigoConvenio = 7206 } });
+
+            Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
+            Assert.Contains("em rota para faturamento", resposta.Content.ReadAsStringAsync().Result);
+            Assert.Equal("S", _ambiente.Tabela("ConveniosUc").Single(x => (int)x["Id"] == 7206)["Ativo"].ToString());
+        }
+    }
+}
