@@ -62,9 +62,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             if (ucInfo == null) { throw new Exception("Erro ao ler dados da UC " + codigoUc + "."); }
 			else
 			{
-                // This guard excludes "C", so the "C" branches below are never reached; only "A"
-                // and every other seasonal reading get values.
-                if(ucInfo.Grupo.Equals("A") && !ucInfo.LeituraSazonal.Equals("C"))
+                if(ucInfo.Grupo.Equals("A"))
 				{
                     
                     // Newest AnoMes first, so the first row holds the latest contracted demand.
