@@ -83,7 +83,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var solicitacao = Linha("CrmSolicitacoes", x => x["Descricao"]?.ToString() == falta);
             Assert.Equal(("CARLOS ALBERTO SOUZA", "4733338009", Servico("CodigoServicoCcFaltaEnergia"), "80001112223", Protocolo(token)),
                 (solicitacao["Requerente"].ToString(), solicitacao["Fone"].ToString(), (int)solicitacao["CodigoServico"], solicitacao["Inscricao"].ToString(), (int)solicitacao["CodigoAtendimento"]));
-            Assert.Contains(_ambiente.Tabela("Uc"), x => x["Descricao"]?.ToString() == falta && x["NomeServico"].ToString() == "FALTA DE ENERGIA");
+            Assert.Contains(_ambiente.Tabela("InsereSolicitacaoCrmSolicitacoes"), x => x["Descricao"]?.ToString() == falta && x["NomeServico"].ToString() == "FALTA DE ENERGIA");
 
             Assert.True((bool)_ambiente.Resposta("AtendChatBot", "InformarServicoIluminacaoPublica", new { dto = new { CodigoUc = 8001, Fone = "4733338001", Observacao = lampada } }, token));
             var iluminacao = Linha("CrmSolicitacoes", x => x["Descricao"]?.ToString() == lampada);

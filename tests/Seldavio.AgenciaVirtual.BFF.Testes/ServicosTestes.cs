@@ -143,7 +143,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(4321.5m, (decimal)leitura["LeituraKwh"]);
             Assert.Equal(120m, (decimal)leitura["LeituraGeracaoC1"]);
             Assert.Equal("4733336002", leitura["Fone"].ToString());
-            var foto = Linha("Uc", x => x["NomeArquivo"]?.ToString() == "leitura-6002.jpg" && (int)x["CodigoAtendimento"] == protocolo);
+            var foto = Linha("InserirDocsServicos", x => x["NomeArquivo"]?.ToString() == "leitura-6002.jpg" && (int)x["CodigoAtendimento"] == protocolo);
             Assert.Equal(6000, (int)foto["CodigoConsumidor"]);
             Assert.Equal("/9j/4A==", foto["Foto"].ToString());
 
@@ -166,11 +166,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var web = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && x["Descricao"].ToString() == "CEP: 89201100. Lâmpada apagada no poste 6001");
             Assert.Equal(60, (int)web["Status"]);
             Assert.Equal("REPARO NA ILUMINAÇÃO PÚBLICA", web["NomeServico"].ToString());
-            Assert.Equal("4733336001", Linha("Uc", x => x["Descricao"]?.ToString() == web["Descricao"].ToString())["Fone"].ToString());
+            Assert.Equal("4733336001", Linha("InsereSolicitacaoCrmSolicitacoes", x => x["Descricao"]?.ToString() == web["Descricao"].ToString())["Fone"].ToString());
 
             var app = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && x["Descricao"].ToString() == "CEP: 0. Poste 6002 sem luz");
             Assert.Equal(6011, (int)app["CodigoRegiao"]);
-            Assert.DoesNotContain(_ambiente.Tabela("Uc"), x => x["Descricao"]?.ToString() == "CEP: 0. Poste 6002 sem luz");
+            Assert.DoesNotContain(_ambiente.Tabela("InsereSolicitacaoCrmSolicitacoes"), x => x["Descricao"]?.ToString() == "CEP: 0. Poste 6002 sem luz");
         }
 
         [Fact]
