@@ -30,6 +30,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.DesligamentosProgr
             {
                 Fields = new List<string>()
                        {
+                           "Id",
                            "Cep",
                             "Ruas.Nome",
                             "CodigoBairro",
@@ -64,7 +65,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.DesligamentosProgr
 
             foreach (var uc in httpHelper.PostAsync<UseHttpResponse<List<Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.Uc>>, QueryParamsAv>(urlBase, queryParam).Content.ToList())
             {
-                var desligamentosProgramadosUc = _aplicVCrmSolicitacaoDeslig.BuscarDesligamentosProgramados(codigoUc);
+                var desligamentosProgramadosUc = _aplicVCrmSolicitacaoDeslig.BuscarDesligamentosProgramados(uc.Id);
 
                 var urlRuas = httpHelper.MontaUrlE2Comercial("Ruas","Listar");
                 QueryParamsAv queryParamRuas = new QueryParamsAv()
