@@ -17,11 +17,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
         public string Endereco { get; set; }
         public string ComplEndereco { get; set; }
         public string CodigoCidade { get; set; }
-        /// <summary>
-        /// The navigation property is Cidades here but Cidade in DTOEmpresa, so name-based mapping
-        /// will skip it.
-        /// </summary>
-        public Cidade Cidades { get; set; }
+        public Cidade Cidade { get; set; }
         public string Apelido { get; set; }
         public string RazaoSocial { get; set; }
         public string Inscricao { get; set; }
