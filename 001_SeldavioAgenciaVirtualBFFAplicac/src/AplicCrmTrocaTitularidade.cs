@@ -264,14 +264,13 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 
                 var uc = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<System.Collections.Generic.List< UcModel>>, QueryParamsAv>(url, q4).Content.FirstOrDefault();
 
-                // This call runs before the null check below, so a missing unit fails here rather
-                // than with the not-found message; either way the caller gets the prefixed error.
-                uc.SubstituirStringsNulasPorEspaco();
-
                 if (uc == null)
                 {
                     throw new Exception("Unidade consumidora informada não encontrada, verifique se digitou o numero corretamente");
                 }
+
+                uc.SubstituirStringsNulasPorEspaco();
+
                 // Only a unit switched off for a reason that is not a scheduled disconnection is
                 // rejected; units switched on, or off under a scheduled disconnection, pass.
                 if (uc.Ligado.Equals("N") && uc.MotivoDesligamento.DesligamentoProgramado.Equals("N"))

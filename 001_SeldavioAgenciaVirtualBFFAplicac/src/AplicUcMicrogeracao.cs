@@ -100,16 +100,14 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var dadosUcMicrogeracaoVincVinc = httpHelper.PostAsync<UseHttpResponse<List<UcMicroVinc>>, QueryParamsAv>(urlBusca, querParams).Content.ToList().FirstOrDefault();
             if (dadosUcMicrogeracaoVincVinc != null)
             {
-                urlBusca = httpHelper.MontaUrlE2Comercial("UcMicrogeracaoVinc", "Listar");
+                urlBusca = httpHelper.MontaUrlE2Comercial("Uc", "Listar");
                 var querParams2 = new QueryParamsAv();
                 var fieldsUcVincVinc2 = new List<string>() { "Modalidade", "Grupo" };
                 querParams2.Fields = fieldsUcVincVinc2;
                 var filters3 = new List<QueryParamsFilter>() { new QueryParamsFilter { Property = "Id", Operator = "equal", Value = codigoUc } };
                 querParams2.Filters = filters3;
-                // Filters are set on querParams2, but the call below posts querParams, the earlier
-                // query on CodigoUcVinc. This also reuses the "UcMicrogeracaoVinc" list endpoint
-                // with fields "Modalidade" and "Grupo".
-                var dadosUcMicrogeracaoVincVinc2 = httpHelper.PostAsync<UseHttpResponse<List<UcMicroVinc>>, QueryParamsAv>(urlBusca, querParams).Content.ToList().FirstOrDefault();
+                // The linked unit's own modality and group, read from its unit record.
+                var dadosUcMicrogeracaoVincVinc2 = httpHelper.PostAsync<UseHttpResponse<List<UcMicroVinc>>, QueryParamsAv>(urlBusca, querParams2).Content.ToList().FirstOrDefault();
                 retorno.CodigoUc = codigoUc;
                 retorno.Modalidade = dadosUcMicrogeracaoVincVinc2.Modalidade;
                 // A linked unit reports the billing percentage it receives from the generator as

@@ -73,7 +73,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.AuthApp
             return httpHelper.PostAsync<UseHttpResponse<List<UcModel>>, QueryParamsAv>(urlBase, queryParam).Content.Select(uc =>
             {
                 InserirLoginUcDtoModel dt = new InserirLoginUcDtoModel();
-                DadosRetornoUltimaFaturaUc ultimaFatura = _aplicImprimirFaturas.RecuperarResumoUltimaFaturaUc(uc.CodigoUc);
+                DadosRetornoUltimaFaturaUc ultimaFatura = _aplicImprimirFaturas.RecuperarResumoUltimaFaturaUc(uc.Id);
                 uc.ProximaLeitura = ultimaFatura.DataLProxima;
                 uc.Uf = uc.Consumidor.UfNascimento;
                 uc.Nome = uc.Consumidor.Nome;
@@ -126,7 +126,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.AuthApp
         }
         private bool ValidaGuidApp(Guid guid)
         {
-            return guid == Guid.Parse("<APP_GUID>");
+            return guid == Guid.Parse(_configuracao["GuidApp"]);
         }
         
     }

@@ -92,7 +92,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.UcsMobiles
                     CodigoFatura = dadosFatura.CodigoFatura,
                     Vcto = dadosFatura.DataLAtual,
                     Valor = dadosFatura.ValorFatura,
-                    Pago = !dadosFatura.DataPagto.Equals("01/01/1900")
+                    Pago = !dadosFatura.DataPagto.Equals(new DateTime(1900, 01, 01))
                 };
                 retorno.ProximaLeitura = dadosFatura.DataLProxima;
             }
