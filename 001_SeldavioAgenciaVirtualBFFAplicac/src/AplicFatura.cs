@@ -128,7 +128,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             if (resultRecFaturas.Count > 0)
             {
-                var media = Convert.ToDecimal(resultRecFaturas.Average(x => x.ConsumoKwh));
+                historicoFaturasMobileDto.MediaKwh = Convert.ToDecimal(resultRecFaturas.Average(x => x.ConsumoKwh));
             }
 
             var httpHelper = new HttpHelperE2Comercial(_context, _configuracao);
@@ -186,7 +186,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 #region Somando os valores Cob.Terceiros, Energia, OutrasCob
 
 
-                historicoFaturasMobileDto.TotEnergia += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao != 1 && x.Classificacao != 3).Sum(x => x.Valor));
+                historicoFaturasMobileDto.TotEnergia += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao == 1).Sum(x => x.Valor));
                 historicoFaturasMobileDto.TotCobTerceiros += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao == 3).Sum(x => x.Valor));
                 historicoFaturasMobileDto.TotOutrasCob += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao != 1 && x.Classificacao != 3).Sum(x => x.Valor));
 
@@ -201,7 +201,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var urlApi2 = httpHelper.MontaUrlE2Comercial("OutrasFaturas", "Listar");
             var queryParams2 = new QueryParamsAv()
             {
-                Fields = new List<string> { "Id", "DataEmissao", "CodigoAgente", "DataPagto", "DataVencto", "TipoFatura" },
+                Fields = new List<string> { "Id", "DataEmissao", "CodigoAgente", "DataPagto", "DataVencto", "TipoFatura", "ValorTotal" },
                 Filters = new List<QueryParamsFilter>{
                     new QueryParamsFilter{
                                 Property = "CodigoUc",

@@ -279,7 +279,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             string GetEnumDescription(Enum value) =>
                     value.GetType()
                         .GetField(value.ToString())
-                        .GetCustomAttribute<System.ComponentModel.DescriptionAttribute>()?
+                        .GetCustomAttribute<DescricaoAttribute>()?
                         .Description
                     ?? value.ToString();
 
