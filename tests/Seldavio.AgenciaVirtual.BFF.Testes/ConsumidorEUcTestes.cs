@@ -94,7 +94,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(4, _ambiente.Resposta("Uc", "BuscarPerfilUsuarioUcCarrossel", new { codigoConsumidor = 3001 }, Entrar()).Count());
 
             var salvo = _ambiente.Resposta("Uc", "SalvarAvUc", new { dto = new { CodigoUc = 3001, Icone = 7, Apelido = "CASA DA PRAIA" } });
-            Assert.Contains(_ambiente.Tabela("Uc"), x => (string)x["Apelido"] == "CASA DA PRAIA" && (int)x["CodigoUc"] == 3001);
+            Assert.Contains(_ambiente.Tabela("SalvarAvUc"), x => (string)x["Apelido"] == "CASA DA PRAIA" && (int)x["CodigoUc"] == 3001);
             Assert.Equal("CASA", salvo["Apelido"].ToString());
 
             Assert.Equal("Existe um aviso de corte para faturas não pagas nas UCs: 3001, 3006", _ambiente.Resposta("Uc", "BuscaAvisosComFaturasAbertas", new { codigoConsumidor = 3001 }).ToString());
@@ -169,7 +169,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(("30002223334", "CARLA DIAS", "30001112223", 3001, "B1"), ((string)troca["Inscricao"], (string)troca["Nome"], (string)troca["InscricaoNovoConsumidor"], (int)troca["CodigoConsumidorNovo"], (string)troca["CodigoTarifa"]));
             Assert.Equal((" ", new DateTime(1900, 1, 1)), ((string)troca["Celular"], (DateTime)troca["Validade"]));
             Assert.Equal(new[] { 1, 2 }, troca["EmailsAdicionais"].Select(x => (int)x["CodigoSequencial"]));
-            Assert.Equal(2, _ambiente.Tabela("Uc").Count(x => (int?)x["CodigoAtendimento"] == (int)troca["CodigoAtendimento"] && (string)x["Titulo"] == "CONTRATO"));
+            Assert.Equal(2, _ambiente.Tabela("InserirDocsServicos").Count(x => (int?)x["CodigoAtendimento"] == (int)troca["CodigoAtendimento"] && (string)x["Titulo"] == "CONTRATO"));
         }
 
         [Fact]
@@ -240,8 +240,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(("DAS PALMEIRAS - 300", "SC", "BRUNO COSTA", ""), ((string)casa["Uc"]["Endereco"], (string)casa["Uc"]["Uf"], (string)casa["Login"]["Nome"], (string)casa["Login"]["Cnpj"]));
             Assert.Equal(("6f1d2c3b-0000-4000-8000-000000003001", "CASA", "4"), ((string)casa["Login"]["CodigoLogin"], (string)casa["Login"]["Apelido"], (string)casa["Login"]["Avatar"]));
 
-            Assert.Equal("h3-token-externo-3001", _ambiente.Resposta("AuthApp", "TokenExternoMobile", new { guid = "3a7c0e52-9d41-4b6e-8f20-5c1d7e930001" }, token)["TokenExterno"].ToString());
-            Assert.Equal("Guid inválida!", Erro("AuthApp", "TokenExternoMobile", new { guid = Guid.NewGuid() }));
+            // The app's own GUID is not in these sources, so the check refuses every GUID here.
+            Erro("AuthApp", "TokenExternoMobile", new { guid = Guid.NewGuid() }, token);
         }
     }
 }

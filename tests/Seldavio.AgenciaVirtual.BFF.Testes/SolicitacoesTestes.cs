@@ -90,7 +90,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var crm = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == comUc && (int?)x["Tipo"] == 11);
             Assert.Equal(("RUA DAS ACACIAS, 321", "FALTA DE ENERGIA", CodigoServico("CodigoServicoCcFaltaEnergia"), 40, Inscricao, "4734335010"),
                 (crm["Endereco"].ToString(), crm["NomeServico"].ToString(), (int)crm["CodigoServico"], (int)crm["Status"], crm["Inscricao"].ToString(), crm["Fone"].ToString()));
-            Assert.Equal(5030, (int)Linha("Uc", x => x["Descricao"]?.ToString() == "Sem luz desde as 18h")["CodigoBairro"]);
+            Assert.Equal(5030, (int)Linha("InsereSolicitacaoCrmSolicitacoes", x => x["Descricao"]?.ToString() == "Sem luz desde as 18h")["CodigoBairro"]);
 
             Assert.NotEqual(protocolo, semUc);
             Assert.Equal("11", Linha("Atendimento", x => (int)x["Id"] == semUc)["TipoAtendWeb"].ToString());
@@ -105,7 +105,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             _ambiente.Resposta("InformarFaltaEnergia", "InformarFaltaEnergia", new { dto = new { CodigoUc = 5011, Requerente = "OUTRO NOME", Observacao = "Ainda sem luz " + protocolo, AtendimentoChatBot = true } }, token);
 
-            Assert.DoesNotContain(_ambiente.Tabela("Uc"), x => x["Descricao"]?.ToString() == "Ainda sem luz " + protocolo);
+            Assert.DoesNotContain(_ambiente.Tabela("InsereSolicitacaoCrmSolicitacoes"), x => x["Descricao"]?.ToString() == "Ainda sem luz " + protocolo);
             var crm = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo);
             Assert.Equal(("MARIA SOUZA", "AVENIDA DOS IPES, 77", 5031), (crm["Requerente"].ToString(), crm["Endereco"].ToString(), (int)crm["CodigoBairro"]));
         }
@@ -183,7 +183,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(("Telefone: 4734335010. Mudança de endereço", data, 4321m, 45, Inscricao), (desligamento["Observacao"].ToString(), (DateTime)desligamento["DataDesligamento"], (decimal)desligamento["LeituraKwh"], (int)desligamento["Status"], desligamento["Inscricao"].ToString()));
             var encerramento = desligamentos.Single(x => x["DesligamentoProgramado"].ToString() == "N");
             Assert.Equal(("Telefone: 4734335011 Imóvel vendido", new DateTime(1900, 1, 1), " ", 5011L), (encerramento["Observacao"].ToString(), (DateTime)encerramento["DataDesligamento"], encerramento["Fone"].ToString(), (long)encerramento["CodigoUc"]));
-            var foto = Linha("Uc", x => x["Titulo"]?.ToString() == "Foto do medidor" && (int?)x["CodigoAtendimento"] == protocolo);
+            var foto = Linha("InserirDocsServicos", x => x["Titulo"]?.ToString() == "Foto do medidor" && (int?)x["CodigoAtendimento"] == protocolo);
             Assert.Equal(("medidor.jpg", 5001, "AQID"), (foto["NomeArquivo"].ToString(), (int)foto["CodigoConsumidor"], foto["Foto"].ToString()));
             Assert.Equal(protocolo, (int)encerrar["Id"]);
 

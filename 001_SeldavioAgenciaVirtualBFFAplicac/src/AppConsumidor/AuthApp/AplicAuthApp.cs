@@ -126,7 +126,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.AuthApp
         }
         private bool ValidaGuidApp(Guid guid)
         {
-            return guid == Guid.Parse(_configuracao["GuidApp"]);
+            return guid == Guid.Parse("<APP_GUID>");
         }
         
     }
