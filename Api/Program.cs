@@ -101,7 +101,7 @@ app.MapGet("api/ImprimirFaturas/Pdf/{codigo}", (string codigo, IAplicImprimirFat
     {
         var ucEFatura = aplicImprimirFaturas.ValidarTokenDecodeUcEFaturaPdfFatura(AgenciaVirtualBffHelper.Base64Decode(codigo));
         var pdf = aplicImprimirFaturas.PdfFatura(ucEFatura.CodigoUc, ucEFatura.CodigoFatura);
-        return Results.File(Convert.FromBase64String(pdf), "application/pdf", $"fatura-{ucEFatura.CodigoFatura}.pdf");
+        return Results.File(AgenciaVirtualBffHelper.ConverteLinkPdfEmBytes(pdf), "application/pdf", $"fatura-{ucEFatura.CodigoFatura}.pdf");
     }
     catch (Exception e)
     {

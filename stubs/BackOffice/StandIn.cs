@@ -10,7 +10,7 @@ public static class StandIn
     {
         var full = Path.GetFullPath(dataFile);
         var root = Listagem.Parse(File.ReadAllText(full), strict: true) as JObject ?? new JObject();
-        var dados = new Dados(root, Path.GetDirectoryName(full));
+        var dados = new Dados(root, Path.GetDirectoryName(full), url.TrimEnd('/'));
         var builder = WebApplication.CreateSlimBuilder();
         builder.WebHost.UseUrls(url);
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
@@ -28,19 +28,20 @@ sealed class Dados
     readonly Dictionary<string, JArray> _tables = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, JToken> _routes = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, string> _inserts = new(StringComparer.OrdinalIgnoreCase);
-    readonly string _dir;
+    readonly string _dir, _url;
 
     // "inserts" names the table of an insert route whose rows are not of its controller.
     // "include" names more data files (a * matches any name) whose rows and routes join this file's.
-    public Dados(JObject root, string dir)
+    public Dados(JObject root, string dir, string url)
     {
         _dir = dir;
+        _url = url;
         var files = (root.GetValue("include", Oic) as JArray ?? new JArray()).Select(i => (string)i)
             .SelectMany(i => Directory.GetFiles(Path.Combine(dir, Path.GetDirectoryName(i)), Path.GetFileName(i)).Order());
         foreach (var (part, folder) in files.Select(f => (Listagem.Parse(File.ReadAllText(f), strict: true) as JObject, Path.GetDirectoryName(f))).Prepend((root, dir)))
         {
             // a $file is named relative to the data file that names it
-            foreach (var f in part.Descendants().OfType<JProperty>().Where(x => x.Name == "$file").ToList())
+            foreach (var f in part.Descendants().OfType<JProperty>().Where(x => x.Name is "$file" or "$bytes").ToList())
                 f.Value = Path.Combine(folder, (string)f.Value);
             if (part.GetValue("tables", Oic) is JObject t)
                 foreach (var p in t.Properties())
@@ -67,7 +68,9 @@ sealed class Dados
                 await Json(ctx, Listagem.Listar(Snapshot(seg[^2]), body as JObject));
             else if (post && seg.Length >= 3 && Inserts.Any(p => seg[2].StartsWith(p, Oic)))
                 await Insert(ctx, path, query, _inserts.GetValueOrDefault(path, seg[1]), body);
-            else if (Route(path, query, out var v))
+            else if (Route(path, query, out var v) && v is JObject { Count: 1 } b && b["$bytes"] is JValue arquivo)
+                await ctx.Response.Body.WriteAsync(await File.ReadAllBytesAsync((string)arquivo));
+            else if (Route(path, query, out v))
                 await Json(ctx, Resolve(v, null));
             else if (HttpMethods.IsGet(req.Method) && seg.Length == 2 && req.Query.ContainsKey("filter"))
                 await Json(ctx, Listagem.Listar(Snapshot(seg[1]), new JObject(req.Query.Select(p => new JProperty(p.Key, p.Value.ToString())))));
@@ -119,10 +122,12 @@ sealed class Dados
             || _routes.TryGetValue(path, out v);
     }
 
-    // Copies a route value: {"$file": name} becomes the file's bytes in base64; "$id"/"$row" are replaced when vars is given.
+    // Copies a route value: {"$file": name} becomes the file's bytes in base64; "$id"/"$row" are replaced when vars is given;
+    // "$url" in a text becomes the stand-in's own address, for links that point back at it.
     JToken Resolve(JToken v, Dictionary<string, JToken> vars) => v switch
     {
         JValue { Type: JTokenType.String } s when vars != null && vars.TryGetValue((string)s, out var x) => x?.DeepClone() ?? JValue.CreateNull(),
+        JValue { Type: JTokenType.String } s when ((string)s).Contains("$url") => new JValue(((string)s).Replace("$url", _url)),
         JObject { Count: 1 } o when o["$file"] is JValue f => new JValue(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(_dir, (string)f)))),
         JObject o => new JObject(o.Properties().Select(p => new JProperty(p.Name, Resolve(p.Value, vars)))),
         JArray a => new JArray(a.Select(e => Resolve(e, vars))),

@@ -128,9 +128,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal("application/pdf", resposta.Content.Headers.ContentType.MediaType);
             Assert.Equal(pdf, resposta.Content.ReadAsByteArrayAsync().Result);
 
-            Assert.Equal(pdf, Convert.FromBase64String(_ambiente.Resposta("ImprimirFaturas", "PdfFatura", new { codigoUc = 4001, codigoFatura = 4102 }).ToString()));
-            var gerado = _ambiente.Resposta("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4001, codigoFatura = 4102, gerarAtendimento = true }, token);
-            Assert.Equal(pdf, Convert.FromBase64String(gerado.ToString()));
+            Assert.EndsWith("/Arquivos/fatura-4001.pdf", _ambiente.Resposta("ImprimirFaturas", "PdfFatura", new { codigoUc = 4001, codigoFatura = 4102 }).ToString());
+            _ambiente.Resposta("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4001, codigoFatura = 4102, gerarAtendimento = true }, token);
+            var app = _ambiente.Chamar("FaturaMobile", "RecuperarPdfFaturaMobile", new { codigoUc = 4001, codigoFatura = 4102 }, token);
+            Assert.Equal(pdf, app.Content.ReadAsByteArrayAsync().Result);
+            Assert.Equal(pdf, _ambiente.Chamar("FaturaMobile", "RecuperarPdfBarraMobile", new { codigoUc = 4001, codigoFatura = 4102 }, token).Content.ReadAsByteArrayAsync().Result);
             Assert.Contains(_ambiente.Tabela("Servicos"), x => (int?)x["CodigoUc"] == 4001 && (DateTime?)x["AnoMes"] == new DateTime(2026, 10, 1));
             Assert.Contains(_ambiente.Tabela("Servicos"), x => (int?)x["CodigoUc"] == 4001 && (int?)x["Codigo"] == 4102 && (int?)x["Tipo"] == 2);
 

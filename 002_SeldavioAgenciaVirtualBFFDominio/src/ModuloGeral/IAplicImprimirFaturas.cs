@@ -73,7 +73,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral
         /// </summary>
         /// <param name="codigoUc">Código da UC</param>
         /// <param name="codigoFatura">Código da fatura</param>
-        /// <returns>Retorna um base64 do PDF da fatura</returns>
+        /// <returns>Retorna o link do PDF da fatura</returns>
         string PdfFatura(long codigoUc, int codigoFatura);
 
         /// <summary>
