@@ -28,6 +28,7 @@ sealed class Dados
     readonly Dictionary<string, JArray> _tables = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, JToken> _routes = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, string> _inserts = new(StringComparer.OrdinalIgnoreCase);
+    readonly Dictionary<string, string[]> _keys = new(StringComparer.OrdinalIgnoreCase);
     readonly string _dir, _url;
 
     // "inserts" names the table of an insert route whose rows are not of its controller.
@@ -50,6 +51,8 @@ sealed class Dados
                 foreach (var p in r.Properties()) _routes[p.Name.TrimStart('/')] = p.Value;
             if (part.GetValue("inserts", Oic) is JObject i)
                 foreach (var p in i.Properties()) _inserts[p.Name.TrimStart('/')] = (string)p.Value;
+            if (part.GetValue("keys", Oic) is JObject k)
+                foreach (var p in k.Properties()) _keys[p.Name] = p.Value.Select(x => (string)x).ToArray();
         }
     }
 
@@ -86,14 +89,16 @@ sealed class Dados
         lock (_lock)
         {
             if (!_tables.TryGetValue(table, out var rows)) _tables[table] = rows = new JArray();
-            if (body is JObject o) stored = Store(rows, o, out id);
-            else if (body is JArray a) stored = new JArray(a.OfType<JObject>().Select(e => Store(rows, e, out id)));
+            var keys = _keys.GetValueOrDefault(table, new[] { "Id" });
+            if (body is JObject o) stored = Store(rows, o, keys, out id);
+            else if (body is JArray a) stored = new JArray(a.OfType<JObject>().Select(e => Store(rows, e, keys, out id)));
         }
         var vars = new Dictionary<string, JToken> { ["$id"] = id, ["$row"] = stored };
         await Json(ctx, Route(path, query, out var v) ? Resolve(v, vars) : stored);
     }
 
-    static JObject Store(JArray rows, JObject body, out JToken id)
+    // A row whose key fields (Id, or those the data file's "keys" names for the table) match is replaced.
+    static JObject Store(JArray rows, JObject body, string[] keys, out JToken id)
     {
         var row = (JObject)body.DeepClone();
         var p = row.Property("Id", Oic);
@@ -104,7 +109,7 @@ sealed class Dados
             if (p == null) row.AddFirst(new JProperty("Id", id)); else p.Value = id;
         }
         else id = p.Value.DeepClone();
-        var at = rows.ToList().FindIndex(r => r is JObject ro && Listagem.Eq(ro.GetValue("Id", Oic), row.GetValue("Id", Oic)));
+        var at = rows.ToList().FindIndex(r => r is JObject ro && keys.All(k => Listagem.Eq(ro.GetValue(k, Oic), row.GetValue(k, Oic))));
         if (at >= 0) rows[at] = row; else rows.Add(row);
         return (JObject)row.DeepClone();
     }

@@ -91,10 +91,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var dano = Linha("CrmDanosEletricos", x => (int?)x["CodigoAtendimento"] == protocolo);
             Assert.Equal("60001112201", dano["Inscricao"].ToString());
             Assert.Equal(45, (int)dano["Status"]);
-            var equipamento = Linha("CrmDanosEletricosEquiptos", x => (int)x["Id"] == (int)dano["Id"]);
-            Assert.Equal(2, (int)equipamento["CodigoEquipamento"]);
-            Assert.Equal("GELADEIRA", equipamento["Descricao"].ToString());
-            Assert.Equal("S", equipamento["AcondiMedico"].ToString());
+            var itens = _ambiente.Tabela("CrmDanosEletricosEquiptos").Where(x => (int)x["Id"] == (int)dano["Id"]).OrderBy(x => (int)x["CodigoEquipamento"]);
+            Assert.Equal(new[] { "1 TELEVISOR N", "2 GELADEIRA S" }, itens.Select(x => $"{x["CodigoEquipamento"]} {x["Descricao"]} {x["AcondiMedico"]}"));
         }
 
         [Fact]
