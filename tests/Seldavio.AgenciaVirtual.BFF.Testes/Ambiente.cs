@@ -84,6 +84,26 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         }
 
         /// <summary>
+        /// Signs in a sample user of the data files (password Senha@123): the session token and the
+        /// parent protocol that the sign-in opened.
+        /// </summary>
+        public (string Token, int Protocolo) Entrar(string email)
+        {
+            var resposta = Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = email, Senha = "Senha@123" } });
+            return (resposta["Token"].ToString(), (int)resposta["Protocolo"]);
+        }
+
+        /// <summary>
+        /// The message of a call that the host refuses with 400.
+        /// </summary>
+        public string Erro(string servico, string metodo, object parametros, string token = null)
+        {
+            var resposta = Chamar(servico, metodo, parametros, token);
+            Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
+            return resposta.Content.ReadAsStringAsync().Result.Trim('"');
+        }
+
+        /// <summary>
         /// The rows that the stand-in holds for a controller, as a Listar of the back office returns them.
         /// </summary>
         public JArray Tabela(string controller)

@@ -23,11 +23,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         /// <summary>
         /// Signs in the sample user; every sign-in opens a new parent protocol.
         /// </summary>
-        private (string Token, int Protocolo) Entrar()
-        {
-            var resposta = _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "h7.maria@exemplo.com", Senha = "Senha@123" } });
-            return (resposta["Token"].ToString(), (int)resposta["Protocolo"]);
-        }
+        private (string Token, int Protocolo) Entrar() => _ambiente.Entrar("h7.maria@exemplo.com");
 
         private JToken Linha(string tabela, int codigoAtendimento) => _ambiente.Tabela(tabela).Last(x => (int?)x["CodigoAtendimento"] == codigoAtendimento);
 

@@ -23,15 +23,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente = ambiente;
         }
 
-        private string Entrar(string email = "h3.bruno@exemplo.com") =>
-            _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = email, Senha = "Senha@123" } })["Token"].ToString();
+        private string Entrar(string email = "h3.bruno@exemplo.com") => _ambiente.Entrar(email).Token;
 
-        private string Erro(string servico, string metodo, object parametros, string token = null)
-        {
-            var resposta = _ambiente.Chamar(servico, metodo, parametros, token);
-            Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
-            return resposta.Content.ReadAsStringAsync().Result.Trim('"');
-        }
 
         private static JToken Uc(JToken lista, long codigo, string campo = "CodigoUc") => lista.Single(x => (long)x[campo] == codigo);
 
@@ -66,7 +59,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(("JOINVILLE", "AMERICA", "RUA DAS PALMEIRAS, 300"), ((string)casa["NomeMunicipioEnt"], (string)casa["NomeBairroEnt"], (string)casa["EnderecoEnt"]));
             Assert.Equal(("Monofásico", " ", "N"), ((string)sitio["Fase"], (string)sitio["NomeBeneficiario"], (string)sitio["ReceberFaturaPorEmail"]));
             Assert.Equal(("ESTRADA DO SITIO, 1200", "JOINVILLE", "RUA DAS PALMEIRAS, 300"), ((string)sitio["Endereco"], (string)sitio["NomeMunicipioEnt"], (string)sitio["EnderecoEnt"]));
-            Assert.Equal("Erro ler dados da UC 3999.", Erro("Consumidor", "BuscarPerfilUsuarioUc", new { codigoUc = 3999 }));
+            Assert.Equal("Erro ler dados da UC 3999.", _ambiente.Erro("Consumidor", "BuscarPerfilUsuarioUc", new { codigoUc = 3999 }));
         }
 
         [Fact]
@@ -77,7 +70,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             Assert.Equal(("DANIEL ROCHA", "30003334445", 0), ((string)perfil["Nome"], (string)perfil["Inscricao"], (int)perfil["CodigoConsumidor"]));
             Assert.Equal(JTokenType.Null, perfil["RetPerfilUsuarioUcCarrosselDto"].Type);
-            Assert.Equal("Usuário não possui cadastro de consumidor.", Erro("Consumidor", "BuscarInformacoesConsumidor", null, token));
+            Assert.Equal("Usuário não possui cadastro de consumidor.", _ambiente.Erro("Consumidor", "BuscarInformacoesConsumidor", null, token));
         }
 
         [Fact]
@@ -107,10 +100,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente.Resposta("Uc", "ValidarUc", new { codigoUc = 3001 });
             _ambiente.Resposta("Uc", "ValidarUcEFatura", new { codigoUc = 3001, fatura = new { CodigoUc = 3001 } });
 
-            Assert.Equal("UC informada é inválida.", Erro("Uc", "ValidarUc", new { codigoUc = 3999 }));
-            Assert.Equal("Fatura não pertence a UC informada.", Erro("Uc", "ValidarUcEFatura", new { codigoUc = 3001, fatura = new { CodigoUc = 3002 } }));
-            Assert.Equal("UC Inexistente!", Erro("Uc", "BuscarProprietarioUC", new { codigoUc = 3999 }));
-            Assert.Equal("Sem avisos de corte para esse consumidor", Erro("Uc", "BuscaAvisosComFaturasAbertas", new { codigoConsumidor = 3003 }));
+            Assert.Equal("UC informada é inválida.", _ambiente.Erro("Uc", "ValidarUc", new { codigoUc = 3999 }));
+            Assert.Equal("Fatura não pertence a UC informada.", _ambiente.Erro("Uc", "ValidarUcEFatura", new { codigoUc = 3001, fatura = new { CodigoUc = 3002 } }));
+            Assert.Equal("UC Inexistente!", _ambiente.Erro("Uc", "BuscarProprietarioUC", new { codigoUc = 3999 }));
+            Assert.Equal("Sem avisos de corte para esse consumidor", _ambiente.Erro("Uc", "BuscaAvisosComFaturasAbertas", new { codigoConsumidor = 3003 }));
         }
 
         [Fact]
@@ -145,7 +138,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.True((bool)_ambiente.Resposta("CrmUcAdd", "ValidaInscricaoUc", new { inscricao = "30002223334", codigoUc = 3003 }, token));
             Assert.False((bool)_ambiente.Resposta("CrmUcAdd", "ValidaInscricaoUc", new { inscricao = "30009990001", codigoUc = 3003 }, token));
             Assert.False((bool)_ambiente.Resposta("CrmUcAdd", "ValidaInscricaoUc", new { inscricao = "30002223334", codigoUc = 3999 }, token));
-            Assert.Equal("Essa unidade consumidora já pertence ao usuario!", Erro("CrmUcAdd", "ValidaInscricaoUc", new { inscricao = "30001112223", codigoUc = 3002 }, token));
+            Assert.Equal("Essa unidade consumidora já pertence ao usuario!", _ambiente.Erro("CrmUcAdd", "ValidaInscricaoUc", new { inscricao = "30001112223", codigoUc = 3002 }, token));
 
             _ambiente.Resposta("CrmUcAdd", "AdicionarUcAddd", new { crmUcAdd = new { CodigoUcAdd = 3003, InscricaoUcAdd = "30002223334", NomeRequerente = "BRUNO COSTA", FoneCelular = "47999990301", Observacao = "UC DA MINHA MAE", ListaAnexos = new[] { new { Titulo = "DOCUMENTO", NomeArquivo = "rg.pdf", Foto = "JVBERi0=" } } } }, token);
 
@@ -176,10 +169,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         public void TrocaDeTitularidadeRecusaUcPropriaDesligadaOuDesconhecida()
         {
             var token = Entrar();
-            Assert.Equal("Erro ao buscar unidade consumidora: Essa UC já pertence ao usuario", Erro("CrmTrocaTitularidade", "VerificarUcTrocaTitularidade", new { codigoUc = 3001 }, token));
-            Assert.Equal("Erro ao buscar unidade consumidora: Uc desligada por encerramento de contrato", Erro("CrmTrocaTitularidade", "VerificarUcTrocaTitularidade", new { codigoUc = 3004 }, token));
-            Assert.Equal("Erro ao buscar unidade consumidora: Unidade consumidora informada não encontrada, verifique se digitou o numero corretamente", Erro("CrmTrocaTitularidade", "VerificarUcTrocaTitularidade", new { codigoUc = 3999 }, token));
-            Assert.Equal("Novo titular não é um consumidor cadastrado", Erro("CrmTrocaTitularidade", "TrocarTitularidade", new { dto = new { CodigoUc = 3999 } }, token));
+            Assert.Equal("Erro ao buscar unidade consumidora: Essa UC já pertence ao usuario", _ambiente.Erro("CrmTrocaTitularidade", "VerificarUcTrocaTitularidade", new { codigoUc = 3001 }, token));
+            Assert.Equal("Erro ao buscar unidade consumidora: Uc desligada por encerramento de contrato", _ambiente.Erro("CrmTrocaTitularidade", "VerificarUcTrocaTitularidade", new { codigoUc = 3004 }, token));
+            Assert.Equal("Erro ao buscar unidade consumidora: Unidade consumidora informada não encontrada, verifique se digitou o numero corretamente", _ambiente.Erro("CrmTrocaTitularidade", "VerificarUcTrocaTitularidade", new { codigoUc = 3999 }, token));
+            Assert.Equal("Novo titular não é um consumidor cadastrado", _ambiente.Erro("CrmTrocaTitularidade", "TrocarTitularidade", new { dto = new { CodigoUc = 3999 } }, token));
         }
 
         [Fact]
@@ -241,7 +234,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(("6f1d2c3b-0000-4000-8000-000000003001", "CASA", "4"), ((string)casa["Login"]["CodigoLogin"], (string)casa["Login"]["Apelido"], (string)casa["Login"]["Avatar"]));
 
             // The app's own GUID is not in these sources, so the check refuses every GUID here.
-            Erro("AuthApp", "TokenExternoMobile", new { guid = Guid.NewGuid() }, token);
+            _ambiente.Erro("AuthApp", "TokenExternoMobile", new { guid = Guid.NewGuid() }, token);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         // Bills from 2025 on, whatever the year the tests run in.
         private static int AnosDesde2025 => DateTime.Now.Year - 2025;
 
-        private string Token() => _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "h4.carlos@exemplo.com", Senha = "Senha@123" } })["Token"].ToString();
+        private string Token() => _ambiente.Entrar("h4.carlos@exemplo.com").Token;
 
         private static byte[] Arquivo(string nome)
         {
@@ -37,12 +37,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
         private static int[] Ids(JToken lista, string campo = "Id") => lista.Select(x => (int)x[campo]).ToArray();
 
-        private string Erro(string servico, string metodo, object parametros, string token = null)
-        {
-            var resposta = _ambiente.Chamar(servico, metodo, parametros, token);
-            Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
-            return resposta.Content.ReadAsStringAsync().Result.Trim('"');
-        }
 
         [Fact]
         public void FaturasPorAnoHistoricoDetalhesEInformeDeImposto()
@@ -189,12 +183,12 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         [Fact]
         public void SegundaViaRecusadaParaUcOuFaturaInvalida()
         {
-            Assert.Equal("Unidade consumidora Inválida", Erro("ImprimirFaturas", "MontaDadosFaturasEmAberto2ViaRapida", new { codigoUc = 4999 }));
-            Assert.Equal("UC informada é inválida.", Erro("ImprimirFaturas", "Recuperar2ViaFaturaVencimentoELinkPdf", new { codigoUc = 4999 }));
-            Assert.Equal("Fatura não encontrada.", Erro("ImprimirFaturas", "RecuperarDetalhesFatura", new { codigoFatura = 4999 }));
-            Assert.Equal("Fatura não pertence a UC informada.", Erro("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4001, codigoFatura = 4201, gerarAtendimento = false }));
-            Assert.StartsWith("Esta fatura não está disponível para emissão de 2ª via.", Erro("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4002, codigoFatura = 4201, gerarAtendimento = false }));
-            Assert.Equal("UC informada no token é inválida.", Erro("ImprimirFaturas", "ValidarTokenDecodeUc2ViaFatura", new { tokenDecodeUc = "0" }));
+            Assert.Equal("Unidade consumidora Inválida", _ambiente.Erro("ImprimirFaturas", "MontaDadosFaturasEmAberto2ViaRapida", new { codigoUc = 4999 }));
+            Assert.Equal("UC informada é inválida.", _ambiente.Erro("ImprimirFaturas", "Recuperar2ViaFaturaVencimentoELinkPdf", new { codigoUc = 4999 }));
+            Assert.Equal("Fatura não encontrada.", _ambiente.Erro("ImprimirFaturas", "RecuperarDetalhesFatura", new { codigoFatura = 4999 }));
+            Assert.Equal("Fatura não pertence a UC informada.", _ambiente.Erro("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4001, codigoFatura = 4201, gerarAtendimento = false }));
+            Assert.StartsWith("Esta fatura não está disponível para emissão de 2ª via.", _ambiente.Erro("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4002, codigoFatura = 4201, gerarAtendimento = false }));
+            Assert.Equal("UC informada no token é inválida.", _ambiente.Erro("ImprimirFaturas", "ValidarTokenDecodeUc2ViaFatura", new { tokenDecodeUc = "0" }));
 
             string Pdf(string codigo)
             {
@@ -210,9 +204,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         [Fact]
         public void FaturaNoAppRecusadaQuandoInvalida()
         {
-            Assert.Equal("Fatura inválida", Erro("FaturaMobile", "RecuperarCodigoDeBarraMobile", new { tipoFatura = 1, codigoFatura = 4999, codigoSequencial = (int?)null }));
-            Assert.Equal("Codigo sequencial é necessário para faturas de tipo 'Outras'", Erro("FaturaMobile", "RecuperarCodigoDeBarraMobile", new { tipoFatura = 2, codigoFatura = 4301, codigoSequencial = (int?)null }));
-            Assert.Equal("Erro ao buscar fatura - Fatura não pertence a UC informada.", Erro("FaturaMobile", "RecuperarPdfFaturaMobile", new { codigoUc = 4001, codigoFatura = 4201 }));
+            Assert.Equal("Fatura inválida", _ambiente.Erro("FaturaMobile", "RecuperarCodigoDeBarraMobile", new { tipoFatura = 1, codigoFatura = 4999, codigoSequencial = (int?)null }));
+            Assert.Equal("Codigo sequencial é necessário para faturas de tipo 'Outras'", _ambiente.Erro("FaturaMobile", "RecuperarCodigoDeBarraMobile", new { tipoFatura = 2, codigoFatura = 4301, codigoSequencial = (int?)null }));
+            Assert.Equal("Erro ao buscar fatura - Fatura não pertence a UC informada.", _ambiente.Erro("FaturaMobile", "RecuperarPdfFaturaMobile", new { codigoUc = 4001, codigoFatura = 4201 }));
         }
     }
 }

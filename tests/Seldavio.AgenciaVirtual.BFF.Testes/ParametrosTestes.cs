@@ -20,8 +20,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente = ambiente;
         }
 
-        private string Entrar(string email) =>
-            _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = email, Senha = "Senha@123" } })["Token"].ToString();
+        private string Entrar(string email) => _ambiente.Entrar(email).Token;
 
         private string PisCofins(string token, int? quant) =>
             string.Join(" ", _ambiente.Resposta("AliquotasPisCofins", "BuscarAliquotasPisCofins", new { quant }, token)

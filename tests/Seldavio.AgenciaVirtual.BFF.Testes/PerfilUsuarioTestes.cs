@@ -19,15 +19,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente = ambiente;
         }
 
-        private (string Token, int Protocolo) Entrar()
-        {
-            var resposta = _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "h7.maria@exemplo.com", Senha = "Senha@123" } });
-            return (resposta["Token"].ToString(), (int)resposta["Protocolo"]);
-        }
+        private (string Token, int Protocolo) Entrar() => _ambiente.Entrar("h7.maria@exemplo.com");
 
         private JToken Linha(string tabela, int codigoAtendimento) => _ambiente.Tabela(tabela).Last(x => (int?)x["CodigoAtendimento"] == codigoAtendimento);
 
-        private static string Mensagem(System.Net.Http.HttpResponseMessage resposta) => resposta.Content.ReadAsStringAsync().Result.Trim('"');
 
         [Fact]
         public void AtualizaClasseEVencimentoDaConta()
@@ -68,7 +63,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal("MARIA SOUZA", dados["Nome"].ToString());
             Assert.Equal(new[] { 2024, 2023, 2022 }, dados["ListaAno"].Select(x => (int)x));
             Assert.EndsWith(".pdf", declaracao["LinkPdf"].ToString());
-            Assert.Equal("Erro ao ler dados da UC 7999.", Mensagem(_ambiente.Chamar("PerfilUsuario", "DadosDeclaracaoQuitacaoDebitos", new { codigoUc = 7999 })));
+            Assert.Equal("Erro ao ler dados da UC 7999.", _ambiente.Erro("PerfilUsuario", "DadosDeclaracaoQuitacaoDebitos", new { codigoUc = 7999 }));
         }
 
         [Fact]
@@ -91,8 +86,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         {
             var (token, _) = Entrar();
 
-            Assert.Equal("Usuário do documento informado não está logado.", Mensagem(_ambiente.Chamar("PerfilUsuario", "DownloadDocumento", new { codigoDoc = 7999 }, token)));
-            Assert.Equal("Nenhum contrato pendente de impressão encontrado.", Mensagem(_ambiente.Chamar("PerfilUsuario", "ImpressaoContratoAneel", new { dto = new { CodigoUc = 7011 } }, token)));
+            Assert.Equal("Usuário do documento informado não está logado.", _ambiente.Erro("PerfilUsuario", "DownloadDocumento", new { codigoDoc = 7999 }, token));
+            Assert.Equal("Nenhum contrato pendente de impressão encontrado.", _ambiente.Erro("PerfilUsuario", "ImpressaoContratoAneel", new { dto = new { CodigoUc = 7011 } }, token));
         }
     }
 }

@@ -21,16 +21,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente = ambiente;
         }
 
-        private (string Token, int Protocolo) Entrar()
-        {
-            var resposta = _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "h6.bruno@exemplo.com", Senha = "Senha@123" } });
-            return (resposta["Token"].ToString(), (int)resposta["Protocolo"]);
-        }
+        private (string Token, int Protocolo) Entrar() => _ambiente.Entrar("h6.bruno@exemplo.com");
 
         private JObject Linha(string tabela, Func<JToken, bool> filtro) => (JObject)_ambiente.Tabela(tabela).Single(filtro);
-
-        private string Erro(string servico, string metodo, object parametros, string token = null) =>
-            _ambiente.Chamar(servico, metodo, parametros, token).Content.ReadAsStringAsync().Result.Trim('"');
 
         [Fact]
         public void ServicosSolicitadosFilhosEHistorico()
@@ -182,10 +175,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente.Resposta("Servicos", "SalvarAfericaoDeMedidor", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6002, Descricao = "Conta alta.", Leitura = 321m, LeituraReservado = 50m, LeituraInjetada = 10m, LeituraNaPonta = 7m } }, token);
             Assert.Equal($"Conta alta. Leitura: {321m:###,###,##0.000}.", Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && (long?)x["CodigoUc"] == 6002)["Descricao"].ToString());
 
-            Assert.Equal("Erro ao ler dados da UC 6999.", Erro("Servicos", "DadosSolicitarOutrosServicos", new { codigoUc = 6999 }, token));
-            Assert.Equal("Informe os equipamentos danificados.", Erro("Servicos", "SalvarDanosEletricos", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6001, ListaDanosEletricosEquiptoDto = new object[0] } }, token));
-            Assert.Equal("Erro ao salvar Aferição de medidor. Erro ao ler dados da UC 6999.", Erro("Servicos", "SalvarAfericaoDeMedidor", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6999, Descricao = "x" } }, token));
-            Assert.Equal("Erro ao salvar iluminação publica - Erro ao salvar Reparo de iluminação pública. Erro ao ler dados da UC 6999.", Erro("UcMobile", "SalvarIluminacaoPublicaMobile", new { dto = new { CodigoUc = 6999, CodigoRegiao = 6010, Descricao = "x" } }, token));
+            Assert.Equal("Erro ao ler dados da UC 6999.", _ambiente.Erro("Servicos", "DadosSolicitarOutrosServicos", new { codigoUc = 6999 }, token));
+            Assert.Equal("Informe os equipamentos danificados.", _ambiente.Erro("Servicos", "SalvarDanosEletricos", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6001, ListaDanosEletricosEquiptoDto = new object[0] } }, token));
+            Assert.Equal("Erro ao salvar Aferição de medidor. Erro ao ler dados da UC 6999.", _ambiente.Erro("Servicos", "SalvarAfericaoDeMedidor", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6999, Descricao = "x" } }, token));
+            Assert.Equal("Erro ao salvar iluminação publica - Erro ao salvar Reparo de iluminação pública. Erro ao ler dados da UC 6999.", _ambiente.Erro("UcMobile", "SalvarIluminacaoPublicaMobile", new { dto = new { CodigoUc = 6999, CodigoRegiao = 6010, Descricao = "x" } }, token));
         }
     }
 }

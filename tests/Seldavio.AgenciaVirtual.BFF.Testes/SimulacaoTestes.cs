@@ -19,16 +19,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente = ambiente;
         }
 
-        private string Entrar() => _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "h2.bruno@exemplo.com", Senha = "Senha@123" } })["Token"].ToString();
+        private string Entrar() => _ambiente.Entrar("h2.bruno@exemplo.com").Token;
 
         private static int[] Limites(JToken dados) => new[] { "QtdeContratadaNp", "LimiteContratadaNp", "QtdeContratadaFp", "LimiteContratadaFp" }.Select(x => (int)dados[x]).ToArray();
 
-        private string Erro(string servico, string metodo, object parametros, string token = null)
-        {
-            var resposta = _ambiente.Chamar(servico, metodo, parametros, token);
-            Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
-            return resposta.Content.ReadAsStringAsync().Result.Trim('"');
-        }
 
         [Fact]
         public void SimulaFaturamentoComDadosEDemandaContratadaDaUc()
@@ -54,8 +48,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(new[] { 0, 0, 30, 32 }, Limites(_ambiente.Resposta("SimulacaoFaturamento", "DadosSimularFaturamento", new { codigoUc = 2005 }, token)));  // green, no history: defaults
             Assert.Equal(new[] { 0, 0, 0, 0 }, Limites(_ambiente.Resposta("SimulacaoFaturamento", "DadosSimularFaturamento", new { codigoUc = 2002 }, token)));   // group B
 
-            Assert.Equal("Erro ao ler dados da UC 2999.", Erro("SimulacaoFaturamento", "DadosSimularFaturamento", new { codigoUc = 2999 }, token));
-            Assert.StartsWith("Erro ao salvar atendimento da simulação de faturamento: ", Erro("SimulacaoFaturamento", "SimularFaturamento", new { dto = new { CodigoUc = 2999, Grupo = "B", CodigoTarifa = "B1" } }, token));
+            Assert.Equal("Erro ao ler dados da UC 2999.", _ambiente.Erro("SimulacaoFaturamento", "DadosSimularFaturamento", new { codigoUc = 2999 }, token));
+            Assert.StartsWith("Erro ao salvar atendimento da simulação de faturamento: ", _ambiente.Erro("SimulacaoFaturamento", "SimularFaturamento", new { dto = new { CodigoUc = 2999, Grupo = "B", CodigoTarifa = "B1" } }, token));
         }
 
         [Fact]
@@ -68,7 +62,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(new int?[] { 312, 298 }, meses.Select(x => (int?)x["KwhReal"]));
             Assert.Equal(CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(3).ToLower(), (string)meses[0]["Nome"]);
             Assert.Equal(9842m, (decimal)historico[1]["HistoricoConsumoMes"][0]["LeituraLida"]);
-            Assert.Equal("Não contém dados da UC para o período informado.", Erro("HistoricoDeConsumo", "RecuperarHistoricoDeConsumo", new { qtdAnos = 5, codigoUc = 2002, codigoConsumidor = 2001 }));
+            Assert.Equal("Não contém dados da UC para o período informado.", _ambiente.Erro("HistoricoDeConsumo", "RecuperarHistoricoDeConsumo", new { qtdAnos = 5, codigoUc = 2002, codigoConsumidor = 2001 }));
 
             var calendario = _ambiente.Resposta("CalendarioLeitura", "RecuperarCalendarioLeitura", new { codigoUc = 2002 });
             Assert.Equal(new[] { "07/2025", "08/2025", "09/2025" }, calendario.Select(x => (string)x["CompetenciaStr"]));

@@ -23,20 +23,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente = ambiente;
         }
 
-        private (string Token, int Protocolo) Entrar()
-        {
-            var resposta = _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "h5.maria@exemplo.com", Senha = "Senha@123" } });
-            return (resposta["Token"].ToString(), (int)resposta["Protocolo"]);
-        }
+        private (string Token, int Protocolo) Entrar() => _ambiente.Entrar("h5.maria@exemplo.com");
 
         private JObject Linha(string tabela, Func<JToken, bool> filtro) => (JObject)_ambiente.Tabela(tabela).Single(filtro);
 
-        private string Erro(string servico, string metodo, object parametros, string token = null)
-        {
-            var resposta = _ambiente.Chamar(servico, metodo, parametros, token);
-            Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
-            return resposta.Content.ReadAsStringAsync().Result.Trim('"');
-        }
 
         private int CodigoServico(string campo) => (int?)_ambiente.Tabela("ParamAtendimento").First(x => (int?)x["Id"] == 1)[campo] ?? 0;
 
@@ -147,7 +137,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var denuncia = Linha("CrmDenunciaIrregularidade", x => (int?)x["CodigoAtendimento"] == atendimento);
             Assert.Equal((30, " ", 5020, "Ligação clandestina no poste"), ((int)denuncia["Status"], denuncia["Inscricao"].ToString(), (int)denuncia["CodigoRegiao"], denuncia["Observacao"].ToString()));
             Assert.Equal("11", Linha("Atendimento", x => (int)x["Id"] == atendimento)["TipoAtendWeb"].ToString());
-            Assert.Equal("Erro ao ler dados da UC 5999.", Erro("DenunciaIrregularidade", "DadosGerarDenunciaIrregularidadePosLogin", new { codigoUc = 5999 }));
+            Assert.Equal("Erro ao ler dados da UC 5999.", _ambiente.Erro("DenunciaIrregularidade", "DadosGerarDenunciaIrregularidadePosLogin", new { codigoUc = 5999 }));
         }
 
         [Fact]
@@ -198,8 +188,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var antes = _ambiente.Tabela("Atendimento").Count;
             object Pedido(int dias) => new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 5010, Nome = "MARIA SOUZA", DataDesligamento = DateTime.Today.AddDays(dias), LeituraAtualKwh = 1, Descricao = "x" } };
 
-            Assert.Equal("Não é possível solicitar desligamento com a data inferior à data atual!", Erro("Desligamentos", "Desligar", Pedido(-1), token));
-            Assert.Equal("Não é possível solicitar desligamento para essa data, limite permitido de até 30 dias!", Erro("Desligamentos", "Desligar", Pedido(31), token));
+            Assert.Equal("Não é possível solicitar desligamento com a data inferior à data atual!", _ambiente.Erro("Desligamentos", "Desligar", Pedido(-1), token));
+            Assert.Equal("Não é possível solicitar desligamento para essa data, limite permitido de até 30 dias!", _ambiente.Erro("Desligamentos", "Desligar", Pedido(31), token));
             Assert.Equal(antes, _ambiente.Tabela("Atendimento").Count);
         }
 

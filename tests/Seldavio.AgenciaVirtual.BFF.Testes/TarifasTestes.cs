@@ -20,7 +20,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         [Fact]
         public void TarifasEBandeirasSeguemOCaminhoDaUc()
         {
-            var token = _ambiente.Resposta("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "h2.bruno@exemplo.com", Senha = "Senha@123" } })["Token"].ToString();
+            var token = _ambiente.Entrar("h2.bruno@exemplo.com").Token;
             // The flag in force is the one of the latest billing closing.
             var bandeira = (int)_ambiente.Tabela("FechamentoFaturamento").OrderByDescending(x => (DateTime)x["Id"]).First()["Bandeira"];
             var casos = new (long Uc, int TipoPreco, string Campo, decimal Verde, decimal Vermelha)[]
