@@ -149,7 +149,7 @@ static class Chamadas
     /// </summary>
     public static MethodInfo EscolherMetodo(Type tipo, string nome, JObject corpo)
     {
-        return tipo.GetMethods().Concat(tipo.GetInterfaces().SelectMany(x => x.GetMethods()))
+        return tipo.GetMethods()
             .Where(x => x.Name.Equals(nome, StringComparison.OrdinalIgnoreCase))
             .Where(x => x.GetParameters().All(p => p.HasDefaultValue || corpo.GetValue(p.Name, StringComparison.OrdinalIgnoreCase) != null))
             .OrderByDescending(x => x.GetParameters().Length)
