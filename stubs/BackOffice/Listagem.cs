@@ -36,6 +36,9 @@ static class Listagem
         return acc ?? true;
     }
 
+    // True when a value at the row's dotted path equals the given one.
+    public static bool Confere(JObject row, string path, JToken value) => Values(row, path.Split('.'), 0).Any(v => Eq(v, value));
+
     // Values at a dotted path; through an array, the values of every element.
     static IEnumerable<JToken> Values(JToken t, string[] path, int i)
     {
@@ -88,7 +91,7 @@ static class Listagem
         return null;
     }
 
-    static IEnumerable<JObject> Sort(IEnumerable<JObject> rows, JToken sort)
+    public static IEnumerable<JObject> Sort(IEnumerable<JObject> rows, JToken sort)
     {
         var t = sort?.Type == JTokenType.String && Str(sort).TrimStart().StartsWith('[') ? Parse(Str(sort)) : sort;
         string prop = null; var desc = false;

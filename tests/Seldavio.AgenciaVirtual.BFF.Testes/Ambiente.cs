@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -26,6 +27,19 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
         public string UrlStandIn { get; }
 
+        /// <summary>
+        /// The folder of the solution, where stubs/BackOffice holds the stand-in's data files.
+        /// </summary>
+        public static string Raiz { get; } = RaizDaSolucao();
+
+        private static string RaizDaSolucao()
+        {
+            var raiz = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(raiz, "Seldavio.AgenciaVirtual.BFF.sln")))
+                raiz = Path.GetDirectoryName(raiz);
+            return raiz;
+        }
+
         public Ambiente()
         {
             var porta = new TcpListener(IPAddress.Loopback, 0);
@@ -33,11 +47,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             UrlStandIn = $"http://127.0.0.1:{((IPEndPoint)porta.LocalEndpoint).Port}";
             porta.Stop();
 
-            var raiz = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(raiz, "Seldavio.AgenciaVirtual.BFF.sln")))
-                raiz = Path.GetDirectoryName(raiz);
-
-            _standIn = BackOffice.StandIn.Build(Path.Combine(raiz, "stubs", "BackOffice", "dados.json"), UrlStandIn);
+            _standIn = BackOffice.StandIn.Build(Path.Combine(Raiz, "stubs", "BackOffice", "dados.json"), UrlStandIn);
             _standIn.StartAsync().Wait();
         }
 
@@ -113,6 +123,21 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var texto = cliente.PostAsync($"{UrlStandIn}/E2Comercial/{controller}/Listar", corpo).Result.Content.ReadAsStringAsync().Result;
             return (JArray)JObject.Parse(texto)["Content"];
         }
+
+        /// <summary>
+        /// The last row of a stand-in table that passes the filter.
+        /// </summary>
+        public JToken Linha(string tabela, Func<JToken, bool> filtro) => Tabela(tabela).Last(filtro);
+
+        /// <summary>
+        /// The last row of a stand-in table stored under the given protocol.
+        /// </summary>
+        public JToken Linha(string tabela, int codigoAtendimento) => Linha(tabela, x => (int?)x["CodigoAtendimento"] == codigoAtendimento);
+
+        /// <summary>
+        /// The parent of a protocol, as the stand-in's Atendimento table holds it.
+        /// </summary>
+        public int? ProtocoloPai(int protocolo) => (int?)Linha("Atendimento", x => (int)x["Id"] == protocolo)["CodigoAtendimentoPai"];
 
         protected override void Dispose(bool disposing)
         {

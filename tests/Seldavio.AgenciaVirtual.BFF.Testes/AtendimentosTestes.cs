@@ -27,7 +27,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         /// </summary>
         private (string Token, int Protocolo) Entrar() => _ambiente.Entrar("h7.maria@exemplo.com");
 
-        private JToken Linha(string tabela, int codigoAtendimento) => _ambiente.Tabela(tabela).Last(x => (int?)x["CodigoAtendimento"] == codigoAtendimento);
 
         [Fact]
         public void TrocaTelefoneNaWebENoApp()
@@ -36,13 +35,19 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var web = _ambiente.Resposta("CrmTrocaFone", "TrocarFone", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, Fone = "4733337100", FoneCelular = "47999997100", FoneAnt = "4733337001", FoneCelularAnt = "47999997001" } });
             var (token, protocoloApp) = Entrar();
             var app = _ambiente.Resposta("UcMobile", "TrocarTelefoneMobile", new { dto = new { CodigoUc = 7010, Fone = "4733337200", FoneCelular = "47999997200" } }, token);
+            var outroApp = _ambiente.Resposta("UcMobile", "TrocarTelefoneMobile", new { dto = new { CodigoUc = 7011, Fone = "4733337300", FoneCelular = "47999997300" } }, token);
 
             Assert.Equal(protocolo, (int)web["CodigoAtendimento"]);
             Assert.Equal("47999997100", web["FoneCelular"].ToString());
-            Assert.Equal((int)Linha("CrmTrocaFone", protocolo)["Id"], (int)web["CodigoSequencia"]);
-            Assert.Equal("4733337001", Linha("CrmTrocaFone", protocolo)["FoneAnt"].ToString());
+            Assert.Equal((int)_ambiente.Linha("CrmTrocaFone", protocolo)["Id"], (int)web["CodigoSequencia"]);
+            Assert.Equal("4733337001", _ambiente.Linha("CrmTrocaFone", protocolo)["FoneAnt"].ToString());
             Assert.Equal(protocoloApp, (int)app["CodigoAtendimento"]);
-            Assert.Equal("4733337200", Linha("CrmTrocaFone", protocoloApp)["Fone"].ToString());
+            Assert.Equal("4733337200", _ambiente.Linha("CrmTrocaFone", protocoloApp)["Fone"].ToString());
+
+            // A second request in the same sign-in opens its own protocol under the sign-in's.
+            var segundo = (int)outroApp["CodigoAtendimento"];
+            Assert.Equal((protocoloApp, "4733337300"), (_ambiente.ProtocoloPai(segundo), _ambiente.Linha("CrmTrocaFone", segundo)["Fone"].ToString()));
+            Assert.NotEqual(protocoloApp, segundo);
         }
 
         [Fact]
@@ -54,9 +59,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var app = _ambiente.Resposta("UcMobile", "TrocarEmailMobile", new { dto = new { CodigoUc = 7011, Email = "h7.loja2@exemplo.com", EmailAnt = "h7.loja@exemplo.com" } }, token);
 
             Assert.Equal("h7.nova@exemplo.com", web["Email"].ToString());
-            Assert.Equal((int)Linha("CrmTrocaEmail", protocolo)["Id"], (int)web["CodigoSequencia"]);
+            Assert.Equal((int)_ambiente.Linha("CrmTrocaEmail", protocolo)["Id"], (int)web["CodigoSequencia"]);
             Assert.Equal(protocoloApp, (int)app["CodigoAtendimento"]);
-            Assert.Equal("h7.loja@exemplo.com", Linha("CrmTrocaEmail", protocoloApp)["EmailAnt"].ToString());
+            Assert.Equal("h7.loja@exemplo.com", _ambiente.Linha("CrmTrocaEmail", protocoloApp)["EmailAnt"].ToString());
         }
 
         [Fact]
@@ -68,10 +73,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var app = _ambiente.Resposta("UcMobile", "EnviarEmailMobile", new { dto = new { CodigoUc = 7011, Requerente = "MARIA SOUZA", Email = "h7.loja@exemplo.com", DocumentoImpresso = "S" } }, token);
 
             Assert.Equal("S", web["ReceberFaturaPorEmail"].ToString());
-            Assert.Equal((int)Linha("CrmEnvioEmail", protocolo)["Id"], (int)web["CodigoSequencia"]);
-            Assert.Equal("N", Linha("CrmEnvioEmail", protocolo)["ConfirmacaoEnvioEmail"].ToString());
+            Assert.Equal((int)_ambiente.Linha("CrmEnvioEmail", protocolo)["Id"], (int)web["CodigoSequencia"]);
+            Assert.Equal("N", _ambiente.Linha("CrmEnvioEmail", protocolo)["ConfirmacaoEnvioEmail"].ToString());
             Assert.Equal(protocoloApp, (int)app["CodigoAtendimento"]);
-            Assert.Equal(7011, (int)Linha("CrmEnvioEmail", protocoloApp)["CodigoUc"]);
+            Assert.Equal(7011, (int)_ambiente.Linha("CrmEnvioEmail", protocoloApp)["CodigoUc"]);
         }
 
         [Fact]
@@ -83,7 +88,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(protocolo, (int)resposta["CodigoAtendimento"]);
             Assert.Equal(2, (int)resposta["CodigoClasse"]);
             Assert.Equal(20, (int)resposta["CodigoSubClasse"]);
-            Assert.Equal(1, (int)Linha("CrmTrocaClasse", protocolo)["CodigoClasseAnt"]);
+            Assert.Equal(1, (int)_ambiente.Linha("CrmTrocaClasse", protocolo)["CodigoClasseAnt"]);
         }
 
         [Fact]
@@ -93,8 +98,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var resposta = _ambiente.Resposta("CrmTrocaDiaVcto", "TrocarDiaVcto", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, CodigoDiaVencto = 20, CodigoDiaVenctoAnt = 5, Fone = "4733337001" } });
 
             Assert.Equal(20, (int)resposta["CodigoDiaVencto"]);
-            Assert.Equal((int)Linha("CrmTrocaDiaVcto", protocolo)["Id"], (int)resposta["CodigoSequencia"]);
-            Assert.Equal(5, (int)Linha("CrmTrocaDiaVcto", protocolo)["CodigoDiaVenctoAnt"]);
+            Assert.Equal((int)_ambiente.Linha("CrmTrocaDiaVcto", protocolo)["Id"], (int)resposta["CodigoSequencia"]);
+            Assert.Equal(5, (int)_ambiente.Linha("CrmTrocaDiaVcto", protocolo)["CodigoDiaVenctoAnt"]);
         }
 
         [Fact]
@@ -106,11 +111,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var perfil = _ambiente.Resposta("PerfilUsuario", "AtualizarDadosDeEntrega", new { dto = new { CodigoAtendimentoPai = protocoloPerfil, CodigoUc = 7010, Uf = "SC", Municipio = "ARAQUARI", Cep = "89245000", Bairro = "ITINGA", Complemento = " ", Endereco = "RUA XV DE NOVEMBRO, 12" } });
 
             Assert.Equal("JOINVILLE", direto["Municipio"].ToString());
-            Assert.Equal("APTO 3", Linha("CrmTrocaLe", protocolo)["Complemento"].ToString());
+            Assert.Equal("APTO 3", _ambiente.Linha("CrmTrocaLe", protocolo)["Complemento"].ToString());
             Assert.Equal("ARAQUARI", perfil["Municipio"].ToString());
             Assert.Equal(protocoloPerfil, (int)perfil["CodigoAtendimentoTrocaEntrega"]);
-            Assert.Equal("RUA DAS PALMEIRAS, 310", Linha("CrmTrocaLe", protocoloPerfil)["EnderecoAnt"].ToString());
-            Assert.Equal("CENTRO", Linha("CrmTrocaLe", protocoloPerfil)["BairroAnt"].ToString());
+            Assert.Equal("RUA DAS PALMEIRAS, 310", _ambiente.Linha("CrmTrocaLe", protocoloPerfil)["EnderecoAnt"].ToString());
+            Assert.Equal("CENTRO", _ambiente.Linha("CrmTrocaLe", protocoloPerfil)["BairroAnt"].ToString());
         }
 
         [Fact]
@@ -135,6 +140,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var servicos = _ambiente.Tabela("Servicos");
             Assert.Equal("AGENCIAG2", servicos.Single(x => (int)x["Id"] == (int)via["Id"])["UsuarioAnalise"].ToString());
             Assert.Equal(7506, (int)servicos.Single(x => (int)x["Id"] == (int)log["Id"])["Codigo"]);
+
+            _ambiente.Resposta("Crm2Via", "RemoverCrm2Via", new { crm2Via = new { Id = (int)via["Id"] } });
+            Assert.DoesNotContain(_ambiente.Tabela("Servicos"), x => (int)x["Id"] == (int)via["Id"]);
         }
 
         [Fact]
@@ -144,7 +152,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente.Resposta("CrmSolicitacoes", "GerarCrmSolicitacoes", new { dto = new { Tipo = 30, Status = 1, CodigoAtendimento = protocolo, CodigoUc = 7010, Descricao = "LAMPADA QUEIMADA", Requerente = "MARIA SOUZA", CodigoMunicipio = 7020, CodigoBairro = 7030 } }, token);
             var outros = _ambiente.Resposta("CrmSolicitacoes", "TrazServicoPorTipo", new { tipo = 32 });
 
-            var linha = Linha("CrmSolicitacoes", protocolo);
+            var linha = _ambiente.Linha("CrmSolicitacoes", protocolo);
             Assert.Equal("REPARO NA ILUMINAÇÃO PÚBLICA", linha["NomeServico"].ToString());
             Assert.Equal(7103, (int)linha["CodigoServico"]);
             Assert.Equal("70000000744", linha["Inscricao"].ToString());
@@ -179,13 +187,19 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente.Resposta("FaleConoscoMobile", "CriarReclamacaoBff", new { dto = new { NomeRequerente = "MARIA SOUZA", Reclamacao = "Queda de energia", CodigoUc = 7011, TipoReclamacao = 3 } }, tokenApp);
             _ambiente.Resposta("FaleConoscoMobile", "CriarElogioBff", new { dto = new { NomeRequerente = "MARIA SOUZA", Elogio = "App bom" } }, tokenApp);
 
-            Assert.Equal("Como leio o medidor?", Linha("CrmDuvidas", protocolo)["Observacao"].ToString());
-            Assert.Equal(7001, (int)Linha("CrmElogios", protocolo)["CodigoConsumidor"]);
-            Assert.Equal("15", Linha("CrmReclamacoes", protocolo)["Tipo"].ToString());
-            Assert.Equal("70000000744", Linha("CrmSugestoes", protocolo)["Inscricao"].ToString());
-            Assert.Equal(3, (int)Linha("CrmReclamacoes", protocoloApp)["Tipo"]);
-            Assert.Equal(25, (int)Linha("CrmReclamacoes", protocoloApp)["Status"]);
-            Assert.Equal("App bom", Linha("CrmElogios", protocoloApp)["Observacao"].ToString());
+            // The first request takes the sign-in's protocol, each of the others one of its own under it.
+            JToken Pedido(string tabela, int pai)
+            {
+                var filhos = _ambiente.Tabela("Atendimento").Where(x => (int?)x["CodigoAtendimentoPai"] == pai).Select(x => (int?)x["Id"]).ToList();
+                return _ambiente.Linha(tabela, x => filhos.Contains((int?)x["CodigoAtendimento"]));
+            }
+            Assert.Equal("Como leio o medidor?", _ambiente.Linha("CrmDuvidas", protocolo)["Observacao"].ToString());
+            Assert.Equal(7001, (int)Pedido("CrmElogios", protocolo)["CodigoConsumidor"]);
+            Assert.Equal("15", Pedido("CrmReclamacoes", protocolo)["Tipo"].ToString());
+            Assert.Equal("70000000744", Pedido("CrmSugestoes", protocolo)["Inscricao"].ToString());
+            Assert.Equal(3, (int)_ambiente.Linha("CrmReclamacoes", protocoloApp)["Tipo"]);
+            Assert.Equal(25, (int)_ambiente.Linha("CrmReclamacoes", protocoloApp)["Status"]);
+            Assert.Equal("App bom", Pedido("CrmElogios", protocoloApp)["Observacao"].ToString());
         }
 
         [Fact]
@@ -235,10 +249,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             Assert.Equal(21, (int)resposta["CodigoSubClasse"]);
             Assert.Equal(15, (int)resposta["CodigoDiaVencto"]);
-            Assert.Equal(protocolo, (int)resposta["CodigoAtendimentoTrocaDiaVcto"]);
-            Assert.Equal(10, (int)Linha("CrmTrocaClasse", protocolo)["CodigoSubClasseAnt"]);
-            Assert.Equal("4733337001", Linha("CrmTrocaClasse", protocolo)["Fone"].ToString());
-            Assert.Equal(5, (int)Linha("CrmTrocaDiaVcto", protocolo)["CodigoDiaVenctoAnt"]);
+            Assert.Equal(protocolo, (int)resposta["CodigoAtendimentoTrocaClasse"]);
+            Assert.Equal(protocolo, _ambiente.ProtocoloPai((int)resposta["CodigoAtendimentoTrocaDiaVcto"]));
+            Assert.Equal(10, (int)_ambiente.Linha("CrmTrocaClasse", protocolo)["CodigoSubClasseAnt"]);
+            Assert.Equal("4733337001", _ambiente.Linha("CrmTrocaClasse", protocolo)["Fone"].ToString());
+            Assert.Equal(5, (int)_ambiente.Linha("CrmTrocaDiaVcto", (int)resposta["CodigoAtendimentoTrocaDiaVcto"])["CodigoDiaVenctoAnt"]);
         }
 
         [Fact]
@@ -246,14 +261,15 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         {
             var (_, protocolo) = Entrar();
             var atual = _ambiente.Resposta("Consumidor", "BuscarPerfilUsuarioUc", new { codigoUc = 7010 });
-            var resposta = _ambiente.Resposta("PerfilUsuario", "AtualizarDadosGeraisDaUc", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, Icone = (int)atual["Icone"], Apelido = atual["Apelido"].ToString(), Fone = "(47) 3333-7300", FoneCelular = "(47) 99999-7300", Email = "h7.casa@exemplo.com", ReceberFaturaPorEmail = "S", FaturaPorEmailDto = new { Requerente = "MARIA SOUZA", Email = "h7.fatura@exemplo.com" } } });
+            var resposta = _ambiente.Resposta("PerfilUsuario", "AtualizarDadosGeraisDaUc", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 7010, Icone = (int)atual["Icone"] + 1, Apelido = "CASA " + protocolo, Fone = "(47) 3333-7300", FoneCelular = "(47) 99999-7300", Email = "h7.casa@exemplo.com", ReceberFaturaPorEmail = "S", FaturaPorEmailDto = new { Requerente = "MARIA SOUZA", Email = "h7.fatura@exemplo.com" } } });
 
+            Assert.Equal(("CASA " + protocolo, (int)atual["Icone"] + 1), (resposta["Apelido"].ToString(), (int)resposta["Icone"]));
             Assert.Equal("4733337300", resposta["Fone"].ToString());
             Assert.Equal("h7.casa@exemplo.com", resposta["Email"].ToString());
             Assert.Equal("S", resposta["ReceberFaturaPorEmail"].ToString());
-            Assert.Equal("47999997001", Linha("CrmTrocaFone", protocolo)["FoneCelularAnt"].ToString());
-            Assert.Equal("h7.maria@exemplo.com", Linha("CrmTrocaEmail", protocolo)["EmailAnt"].ToString());
-            Assert.Equal("h7.fatura@exemplo.com", Linha("CrmEnvioEmail", protocolo)["Email"].ToString());
+            Assert.Equal("47999997001", _ambiente.Linha("CrmTrocaFone", (int)resposta["CodigoAtendimentoTrocaFone"])["FoneCelularAnt"].ToString());
+            Assert.Equal("h7.maria@exemplo.com", _ambiente.Linha("CrmTrocaEmail", (int)resposta["CodigoAtendimentoTrocaEmail"])["EmailAnt"].ToString());
+            Assert.Equal("h7.fatura@exemplo.com", _ambiente.Linha("CrmEnvioEmail", (int)resposta["CodigoAtendimentoFaturaPorEmail"])["Email"].ToString());
         }
 
         [Fact]

@@ -26,7 +26,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
         private static int Protocolo(string token) => int.Parse(new JwtSecurityTokenHandler().ReadJwtToken(token).Claims.First(x => x.Type == "Protocolo").Value);
 
-        private JToken Linha(string tabela, Func<JToken, bool> filtro) => _ambiente.Tabela(tabela).Last(filtro);
 
         /// <summary>
         /// Service code of a request type as the service reads it: the first ParamAtendimento row with Id 1.
@@ -50,9 +49,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.True((bool)uc["AvisoCorte"]);
 
             var link = _ambiente.Resposta("AtendChatBot", "RecuperarUltimaFaturaUc", new { codigoUc = 8001 }, token).ToString();
-            Assert.False(string.IsNullOrEmpty(link));
-            Assert.Equal(1, (int)Linha("ImprimirFaturas", x => (int?)x["CodigoFat"] == 8102)["Tipo"]);
-            Assert.Equal(Protocolo(token), (int)Linha("Servicos", x => (int?)x["CodigoUc"] == 8001 && x["AnoMes"] != null)["CodigoAtendimento"]);
+            Assert.Equal(_ambiente.UrlStandIn + "/Arquivos/fatura-8102.pdf", link);
+            Assert.Equal(1, (int)_ambiente.Linha("ImprimirFaturas", x => (int?)x["CodigoFat"] == 8102)["Tipo"]);
+            Assert.Equal(Protocolo(token), (int)_ambiente.Linha("Servicos", x => (int?)x["CodigoUc"] == 8001 && x["AnoMes"] != null)["CodigoAtendimento"]);
         }
 
         [Fact]
@@ -66,7 +65,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal("R$ 61,77", dados["CustoReligUrgente"].ToString());
 
             Assert.True((bool)_ambiente.Resposta("AtendChatBot", "GerarReligacao", new { dto = new { CodigoUc = 8002, Urgencia = "S", Observacao = observacao } }, token));
-            var pedido = Linha("AtendChatBot", x => x["Observacao"]?.ToString() == observacao);
+            var pedido = _ambiente.Linha("AtendChatBot", x => x["Observacao"]?.ToString() == observacao);
             Assert.Equal(8002, (int)pedido["CodigoUc"]);
             Assert.Equal("S", pedido["Urgencia"].ToString());
         }
@@ -80,20 +79,20 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var leitura = new Random().Next(4300, 9999);
 
             Assert.True((bool)_ambiente.Resposta("AtendChatBot", "InformarFaltaEnergia", new { dto = new { CodigoUc = 8001, Fone = "(47) 3333-8009", Observacao = falta } }, token));
-            var solicitacao = Linha("CrmSolicitacoes", x => x["Descricao"]?.ToString() == falta);
+            var solicitacao = _ambiente.Linha("CrmSolicitacoes", x => x["Descricao"]?.ToString() == falta);
             Assert.Equal(("CARLOS ALBERTO SOUZA", "4733338009", Servico("CodigoServicoCcFaltaEnergia"), "80001112223", Protocolo(token)),
                 (solicitacao["Requerente"].ToString(), solicitacao["Fone"].ToString(), (int)solicitacao["CodigoServico"], solicitacao["Inscricao"].ToString(), (int)solicitacao["CodigoAtendimento"]));
             Assert.Contains(_ambiente.Tabela("InsereSolicitacaoCrmSolicitacoes"), x => x["Descricao"]?.ToString() == falta && x["NomeServico"].ToString() == "FALTA DE ENERGIA");
 
             Assert.True((bool)_ambiente.Resposta("AtendChatBot", "InformarServicoIluminacaoPublica", new { dto = new { CodigoUc = 8001, Fone = "4733338001", Observacao = lampada } }, token));
-            var iluminacao = Linha("CrmSolicitacoes", x => x["Descricao"]?.ToString() == lampada);
+            var iluminacao = _ambiente.Linha("CrmSolicitacoes", x => x["Descricao"]?.ToString() == lampada);
             Assert.Equal((30, "RUA DAS PALMEIRAS, 80", 8050, Servico("CodigoServicoCcIluminacaoPub")), ((int)iluminacao["Tipo"], iluminacao["Endereco"].ToString(), (int)iluminacao["CodigoRegiao"], (int)iluminacao["CodigoServico"]));
 
             var calendario = _ambiente.Resposta("AtendChatBot", "RecuperaDadosInformarAutoLeitura", new { codigoUc = 8001 }, token);
             Assert.Equal((new DateTime(2025, 7, 8), 4210m), ((DateTime)calendario["ProximaLeitura"], (decimal)calendario["LeituraAtualKwh"]));
             Assert.True((bool)_ambiente.Resposta("AtendChatBot", "InformarAutoLeitura", new { dto = new { CodigoUc = 8001, LeituraKwh = leitura } }, token));
-            Assert.Equal("4733338001", Linha("CrmUcAutoleitura", x => (int?)x["CodigoUc"] == 8001 && (int?)x["LeituraKwh"] == leitura)["Fone"].ToString());
-            Assert.Equal(Protocolo(token), (int)_ambiente.Resposta("AtendChatBot", "GerarProtocoloAutoLeitura", new { codigoUc = 8001, leituraKwh = leitura }, token));
+            Assert.Equal("4733338001", _ambiente.Linha("CrmUcAutoleitura", x => (int?)x["CodigoUc"] == 8001 && (int?)x["LeituraKwh"] == leitura)["Fone"].ToString());
+            Assert.Equal(Protocolo(token), _ambiente.ProtocoloPai((int)_ambiente.Resposta("AtendChatBot", "GerarProtocoloAutoLeitura", new { codigoUc = 8001, leituraKwh = leitura }, token)));
         }
 
         [Fact]
@@ -108,16 +107,17 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             var total = _ambiente.Resposta("AtendChatBot", "RecuperarDadosTotalDebitos", new { codigoUc = 8001, codigoConsumidor = 8000 }, token);
             Assert.Equal((249.97m, 2), ((decimal)total["TotalDebitos"], (int)total["QtdeFaturas"]));
-            Assert.True((bool)_ambiente.Resposta("AtendChatBot", "RecuperarLinkPagtoFlexpag", new { dto = new { CodigoUc = 8001 } }, token)["LinkDisponivel"]);
+            var pagamento = _ambiente.Resposta("AtendChatBot", "RecuperarLinkPagtoFlexpag", new { dto = new { CodigoUc = 8001 } }, token);
+            Assert.Equal((true, "https://pagamentos.exemplo.com/checkout/uc/8001"), ((bool)pagamento["LinkDisponivel"], (string)pagamento["Link"]));
             Assert.StartsWith("000201", _ambiente.Resposta("AtendChatBot", "RecuperarDadosPix", new { codigoUc = 8001, codigoFatura = 8102 }, token)["PixEmvqrcode"].ToString());
 
             var segundaVia = _ambiente.Resposta("AtendChatBot", "RecuperarDadosSegundaVia", new { codigoUc = 8001, codigoFatura = 8101 }, token);
-            Assert.False(string.IsNullOrEmpty(segundaVia["Barra"].ToString()) || string.IsNullOrEmpty(segundaVia["LinkFatura"].ToString()));
-            Assert.Equal(4, (int)Linha("ImprimirFaturas", x => (int?)x["CodigoFat"] == 8101)["Tipo"]);
-            Assert.Equal(Protocolo(token), (int)Linha("Servicos", x => (int?)x["Codigo"] == 8101)["CodigoAtendimento"]);
+            Assert.Equal(("83620000000184000481008001000008101202506100", _ambiente.UrlStandIn + "/Arquivos/fatura-8101.pdf"), (segundaVia["Barra"].ToString(), segundaVia["LinkFatura"].ToString()));
+            Assert.Equal(4, (int)_ambiente.Linha("ImprimirFaturas", x => (int?)x["CodigoFat"] == 8101)["Tipo"]);
+            Assert.Equal(Protocolo(token), _ambiente.ProtocoloPai((int)_ambiente.Linha("Servicos", x => (int?)x["Codigo"] == 8101)["CodigoAtendimento"]));
 
-            Assert.Equal(Protocolo(token), (int)_ambiente.Resposta("ImprimirFaturas", "GerarProtocolo2ViaChatBot", new { codigoUc = 8001, codigoFatura = 8102 }, token));
-            Assert.Equal(new DateTime(2025, 6, 1), (DateTime)Linha("Servicos", x => (int?)x["CodigoUc"] == 8001 && x["AnoMes"] != null)["AnoMes"]);
+            Assert.Equal(Protocolo(token), _ambiente.ProtocoloPai((int)_ambiente.Resposta("ImprimirFaturas", "GerarProtocolo2ViaChatBot", new { codigoUc = 8001, codigoFatura = 8102 }, token)));
+            Assert.Equal(new DateTime(2025, 6, 1), (DateTime)_ambiente.Linha("Servicos", x => (int?)x["CodigoUc"] == 8001 && x["AnoMes"] != null)["AnoMes"]);
         }
 
         [Fact]

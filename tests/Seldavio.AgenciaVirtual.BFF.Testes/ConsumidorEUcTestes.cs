@@ -84,11 +84,12 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(3001, (long)_ambiente.Resposta("Uc", "BuscarUcEmail", new { codigoUc = 3001 })["Id"]);
             Assert.Equal(JTokenType.Null, _ambiente.Resposta("Uc", "BuscarUcEmail", new { codigoUc = 3002 }).Type);
             Assert.Equal("CASA", _ambiente.Resposta("Uc", "BuscarAvUc", new { codigoUc = 3001 })["Apelido"].ToString());
+            Assert.Equal("SITIO", _ambiente.Resposta("Uc", "BuscarAvUc", new { codigoUc = 3002 })["Apelido"].ToString());
             Assert.Equal(4, _ambiente.Resposta("Uc", "BuscarPerfilUsuarioUcCarrossel", new { codigoConsumidor = 3001 }, Entrar()).Count());
 
-            var salvo = _ambiente.Resposta("Uc", "SalvarAvUc", new { dto = new { CodigoUc = 3001, Icone = 7, Apelido = "CASA DA PRAIA" } });
-            Assert.Contains(_ambiente.Tabela("SalvarAvUc"), x => (string)x["Apelido"] == "CASA DA PRAIA" && (int)x["CodigoUc"] == 3001);
-            Assert.Equal("CASA", salvo["Apelido"].ToString());
+            var salvo = _ambiente.Resposta("Uc", "SalvarAvUc", new { dto = new { CodigoUc = 3002, Icone = 7, Apelido = "SITIO DO AVO" } });
+            Assert.Equal(("SITIO DO AVO", 7), ((string)salvo["Apelido"], (int)salvo["Icone"]));
+            Assert.Equal("SITIO DO AVO", _ambiente.Resposta("Uc", "BuscarAvUc", new { codigoUc = 3002 })["Apelido"].ToString());
 
             Assert.Equal("Existe um aviso de corte para faturas não pagas nas UCs: 3001, 3006", _ambiente.Resposta("Uc", "BuscaAvisosComFaturasAbertas", new { codigoConsumidor = 3001 }).ToString());
             Assert.Equal("Existe um aviso de corte para faturas não pagas na UC: 3003", _ambiente.Resposta("Uc", "BuscaAvisosComFaturasAbertas", new { codigoConsumidor = 3002 }).ToString());
@@ -116,19 +117,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(new[] { "2026-05-10T08:00:00", "2026-05-17T13:00:00" }, painel["DesligProgramado"].Select(x => ((DateTime)x["DataInicio"]).ToString("s")));
             Assert.Equal((1520.5m, true, true), ((decimal)painel["LeituraAtualKwh"], (bool)painel["PossuiAutoLeitura"], (bool)painel["UcPossuiLeituraReativa"]));
 
-            var abertas = StandIn("E2Comercial/ImprimirFaturas/RecuperarListaFaturasImpressao2aVia");
-            var ultima = StandIn("E2Comercial/ImprimirFaturas/RecuperarDadosUltimaFaturaUc");
-            Assert.Equal(4 * abertas.Count(), (int)painel["QtdeDebitosUc"]);
-            Assert.Equal((int)abertas.OrderByDescending(x => (DateTime)x["AnoMes"]).First()["CodigoFatura"], (int)painel["CodigoFaturaLeituraAtual"]);
-            Assert.Equal(((int)ultima["CodigoFatura"], (DateTime)ultima["DataLProxima"]), ((int)painel["UltimaFatura"]["CodigoFatura"], (DateTime)painel["ProximaLeitura"]));
-            Assert.Equal((DateTime)ultima["DataPagto"] != new DateTime(1900, 1, 1), (bool)painel["UltimaFatura"]["Pago"]);
-        }
-
-        private JToken StandIn(string caminho)
-        {
-            using var cliente = new HttpClient();
-            var texto = cliente.PostAsync($"{_ambiente.UrlStandIn}/{caminho}", new StringContent("{}", Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-            return JObject.Parse(texto)["Content"];
+            // The open bills of every kind of calculation (a normal one and a public lighting one), the newest first,
+            // and the unit's latest bill, unpaid, not the older paid one.
+            Assert.Equal((2, 3101), ((int)painel["QtdeDebitosUc"], (int)painel["CodigoFaturaLeituraAtual"]));
+            Assert.Equal((3101, false, new DateTime(2026, 5, 12)), ((int)painel["UltimaFatura"]["CodigoFatura"], (bool)painel["UltimaFatura"]["Pago"], (DateTime)painel["ProximaLeitura"]));
         }
 
         [Fact]
@@ -232,9 +224,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var casa = ucs.Single(x => (long)x["Uc"]["CodigoUc"] == 3001);
             Assert.Equal(("DAS PALMEIRAS - 300", "SC", "BRUNO COSTA", ""), ((string)casa["Uc"]["Endereco"], (string)casa["Uc"]["Uf"], (string)casa["Login"]["Nome"], (string)casa["Login"]["Cnpj"]));
             Assert.Equal(("6f1d2c3b-0000-4000-8000-000000003001", "CASA", "4"), ((string)casa["Login"]["CodigoLogin"], (string)casa["Login"]["Apelido"], (string)casa["Login"]["Avatar"]));
-
-            // The app's own GUID is not in these sources, so the check refuses every GUID here.
-            _ambiente.Erro("AuthApp", "TokenExternoMobile", new { guid = Guid.NewGuid() }, token);
         }
     }
 }

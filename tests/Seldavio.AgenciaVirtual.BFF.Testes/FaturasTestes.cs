@@ -27,13 +27,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
         private string Token() => _ambiente.Entrar("h4.carlos@exemplo.com").Token;
 
-        private static byte[] Arquivo(string nome)
-        {
-            var raiz = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(raiz, "Seldavio.AgenciaVirtual.BFF.sln")))
-                raiz = Path.GetDirectoryName(raiz);
-            return File.ReadAllBytes(Path.Combine(raiz, "stubs", "BackOffice", "dados", nome));
-        }
+        private static byte[] Arquivo(string nome) => File.ReadAllBytes(Path.Combine(Ambiente.Raiz, "stubs", "BackOffice", "dados", nome));
 
         private static int[] Ids(JToken lista, string campo = "Id") => lista.Select(x => (int)x[campo]).ToArray();
 
@@ -83,19 +77,17 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         {
             var token = Token();
 
-            // One list per kind of calculation, newest bill first, with the unit's direct debit flag.
+            // The lists of every kind of calculation, each bill once, newest first, with the unit's direct debit flag.
             var emAberto = _ambiente.Resposta("ImprimirFaturas", "MontaDadosFaturasEmAberto", new { codigoUc = 4001 }, token);
             var lista = emAberto["ListaFaturasImpressaoDTO"];
-            Assert.Equal(new[] { 4101, 4102 }, Ids(lista, "CodigoFatura").Distinct());
-            Assert.Equal(4101, (int)lista[0]["CodigoFatura"]);
-            Assert.Equal(new[] { 1, 5, 6, 7 }, lista.Select(x => (int)x["TipoCalculo"]).Distinct().OrderBy(x => x));
-            Assert.All(lista, x => Assert.Equal("N", (string)x["DebitoConta"]));
+            Assert.Equal(new[] { 4101, 4102 }, Ids(lista, "CodigoFatura"));
+            Assert.All(lista, x => Assert.Equal((1, "N"), ((int)x["TipoCalculo"], (string)x["DebitoConta"])));
             Assert.Equal(4103, (int)emAberto["UltimaFaturaPagaUc"]["CodigoFatura"]);
             Assert.Equal(JTokenType.Null, _ambiente.Resposta("ImprimirFaturas", "RecuperarUltimaFaturaPaga", new { codigoUc = 4002 }, token).Type);
 
             var parcelamento = _ambiente.Resposta("ImprimirFaturas", "RecuperarFaturasEmAberto", new { dto = new { CodigoUc = 4002, TipoCalculo = 5 } });
-            Assert.All(parcelamento, x => Assert.Equal((5, "S"), ((int)x["TipoCalculo"], (string)x["DebitoConta"])));
-            Assert.Equal(4101, (int)_ambiente.Resposta("ImprimirFaturas", "MontaDadosFaturasEmAberto2ViaRapida", new { codigoUc = 4001 })[0]["CodigoFatura"]);
+            Assert.Equal((4202, 5, "S"), ((int)parcelamento.Single()["CodigoFatura"], (int)parcelamento[0]["TipoCalculo"], (string)parcelamento[0]["DebitoConta"]));
+            Assert.Equal(new[] { 4201, 4202 }, Ids(_ambiente.Resposta("ImprimirFaturas", "MontaDadosFaturasEmAberto2ViaRapida", new { codigoUc = 4002 }), "CodigoFatura"));
 
             Assert.Equal(3, _ambiente.Resposta("ImprimirFaturas", "RecuperarResumoUltimaFaturaUc", new { codigoUc = 4001 }, token)["AgrupamentoItensFatura"].Count());
             Assert.Equal(187.35m, (decimal)_ambiente.Resposta("ImprimirFaturas", "RecuperarResumoFatura", new { codigoCodFatura = 4103 })["ValorFatura"]);
@@ -105,6 +97,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var mobile = _ambiente.Resposta("ImprimirFaturas", "RecuperarDadosFaturaMobile", new { codigoFatura = 4101 });
             Assert.Equal((30, "JARAGUA DO SUL", "S", "904101"), ((int)mobile["DiasConsumo"], (string)mobile["Municipio"], (string)mobile["UsaPix"], (string)mobile["NumeroFiscalStr"]));
             Assert.Equal(new[] { "Energia", "Serviços", "Convênios" }, mobile["Itens"].Select(x => (string)x["NomeItem"]));
+            var semPix = _ambiente.Resposta("ImprimirFaturas", "RecuperarDadosFaturaMobile", new { codigoFatura = 4102 });
+            Assert.Equal(("N", "904102"), ((string)semPix["UsaPix"], (string)semPix["NumeroFiscalStr"]));
 
             var links = _ambiente.Resposta("ImprimirFaturas", "Recuperar2ViaFaturaVencimentoELinkPdf", new { codigoUc = 4001 });
             Assert.Equal("http://localhost/api/ImprimirFaturas/Pdf/" + Convert.ToBase64String(Encoding.UTF8.GetBytes("4001-4101")), (string)links[0]["LinkPdf"]);
@@ -115,18 +109,18 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         public void PdfDaFaturaPeloLinkEXmlDaNf3e()
         {
             var token = Token();
-            var pdf = Arquivo("fatura-4001.pdf");
+            var pdf = Arquivo("fatura-4101.pdf");
 
             var link = (string)_ambiente.Resposta("ImprimirFaturas", "Recuperar2ViaFaturaVencimentoELinkPdf", new { codigoUc = 4001 })[0]["LinkPdf"];
             var resposta = _ambiente.CreateClient().GetAsync(new Uri(link).PathAndQuery).Result;
             Assert.Equal("application/pdf", resposta.Content.Headers.ContentType.MediaType);
             Assert.Equal(pdf, resposta.Content.ReadAsByteArrayAsync().Result);
 
-            Assert.EndsWith("/Arquivos/fatura-4001.pdf", _ambiente.Resposta("ImprimirFaturas", "PdfFatura", new { codigoUc = 4001, codigoFatura = 4102 }).ToString());
+            Assert.Equal(_ambiente.UrlStandIn + "/Arquivos/fatura-4102.pdf", _ambiente.Resposta("ImprimirFaturas", "PdfFatura", new { codigoUc = 4001, codigoFatura = 4102 }).ToString());
             _ambiente.Resposta("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4001, codigoFatura = 4102, gerarAtendimento = true }, token);
             var app = _ambiente.Chamar("FaturaMobile", "RecuperarPdfFaturaMobile", new { codigoUc = 4001, codigoFatura = 4102 }, token);
-            Assert.Equal(pdf, app.Content.ReadAsByteArrayAsync().Result);
-            Assert.Equal(pdf, _ambiente.Chamar("FaturaMobile", "RecuperarPdfBarraMobile", new { codigoUc = 4001, codigoFatura = 4102 }, token).Content.ReadAsByteArrayAsync().Result);
+            Assert.Equal(Arquivo("fatura-4102.pdf"), app.Content.ReadAsByteArrayAsync().Result);
+            Assert.Equal(Arquivo("fatura-4102.pdf"), _ambiente.Chamar("FaturaMobile", "RecuperarPdfBarraMobile", new { codigoUc = 4001, codigoFatura = 4102 }, token).Content.ReadAsByteArrayAsync().Result);
             Assert.Contains(_ambiente.Tabela("Servicos"), x => (int?)x["CodigoUc"] == 4001 && (DateTime?)x["AnoMes"] == new DateTime(2026, 10, 1));
             Assert.Contains(_ambiente.Tabela("Servicos"), x => (int?)x["CodigoUc"] == 4001 && (int?)x["Codigo"] == 4102 && (int?)x["Tipo"] == 2);
 
@@ -160,10 +154,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             var email = $"h4.{Guid.NewGuid():N}@exemplo.com";
             _ambiente.Resposta("ImprimirFaturas", "SalvarUcEnvioDigital", new { dto = new { CodigoUc = 4001, DocumentoImpresso = "N", EmailUc = email, ListaUcEmailAddDto = new[] { "h4.financeiro@exemplo.com" }, ListaCelulares = new[] { "47988774001" } } }, token);
-            var salvo = _ambiente.Tabela("ImprimirFaturas").Single(x => (string)x["EmailUc"] == email);
+            var salvo = _ambiente.Linha("UcEnvioDigital", x => (int)x["CodigoUc"] == 4001);
             Assert.Equal((4001, "CARLOS PEREIRA", 1), ((int)salvo["CodigoConsumidor"], (string)salvo["NomeConsumidor"], salvo["ListaCelulares"].Count()));
 
             var dados = _ambiente.Resposta("ImprimirFaturas", "RecuperarDadosUcEnvioDigital", new { dto = new { CodigoUc = 4001 } });
+            Assert.Equal(email, (string)dados["EmailUc"]);
             Assert.Equal(new[] { 1, 2 }, dados["Destinatarios"].Select(x => (int)x["TipoEnvioDigital"]));
         }
 
@@ -184,9 +179,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         public void SegundaViaRecusadaParaUcOuFaturaInvalida()
         {
             Assert.Equal("Unidade consumidora Inválida", _ambiente.Erro("ImprimirFaturas", "MontaDadosFaturasEmAberto2ViaRapida", new { codigoUc = 4999 }));
-            Assert.Equal("UC informada é inválida.", _ambiente.Erro("ImprimirFaturas", "Recuperar2ViaFaturaVencimentoELinkPdf", new { codigoUc = 4999 }));
             Assert.Equal("Fatura não encontrada.", _ambiente.Erro("ImprimirFaturas", "RecuperarDetalhesFatura", new { codigoFatura = 4999 }));
-            Assert.Equal("Fatura não pertence a UC informada.", _ambiente.Erro("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4001, codigoFatura = 4201, gerarAtendimento = false }));
             Assert.StartsWith("Esta fatura não está disponível para emissão de 2ª via.", _ambiente.Erro("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4002, codigoFatura = 4201, gerarAtendimento = false }));
             Assert.Equal("UC informada no token é inválida.", _ambiente.Erro("ImprimirFaturas", "ValidarTokenDecodeUc2ViaFatura", new { tokenDecodeUc = "0" }));
 

@@ -23,7 +23,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
         private (string Token, int Protocolo) Entrar() => _ambiente.Entrar("h6.bruno@exemplo.com");
 
-        private JObject Linha(string tabela, Func<JToken, bool> filtro) => (JObject)_ambiente.Tabela(tabela).Single(filtro);
 
         [Fact]
         public void ServicosSolicitadosFilhosEHistorico()
@@ -56,10 +55,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             var pedido = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6001, Requerente = dados["Requerente"].ToString(), CodigoMunicipio = 6010, CodigoBairro = 6020, Endereco = dados["Endereco"].ToString(), Email = "h6.bruno@exemplo.com", Descricao = "Troca do padrão de entrada", DataHoraLigacao = new DateTime(2024, 5, 2, 15, 30, 0) };
             Assert.Equal(protocolo, (int)_ambiente.Resposta("Servicos", "SolicitarOutrosServicos", new { dto = pedido }, token)["CodigoAtendimento"]);
-            Assert.Equal(protocolo, (int)_ambiente.Resposta("Servicos", "SolicitarCopiaGravacaoTelefonica", new { dto = pedido }, token)["CodigoAtendimento"]);
+            var protocoloCopia = (int)_ambiente.Resposta("Servicos", "SolicitarCopiaGravacaoTelefonica", new { dto = pedido }, token)["CodigoAtendimento"];
+            Assert.Equal(protocolo, _ambiente.ProtocoloPai(protocoloCopia));
 
-            var outros = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && (int)x["Tipo"] == 32);
-            var copia = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && (int)x["Tipo"] == 33);
+            var outros = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && (int)x["Tipo"] == 32);
+            var copia = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocoloCopia && (int)x["Tipo"] == 33);
             Assert.Equal("OUTROS", outros["NomeServico"].ToString());
             Assert.Equal("60001112201", outros["Inscricao"].ToString());
             Assert.Equal(" ", outros["Celular"].ToString());
@@ -81,11 +81,16 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var resposta = _ambiente.Resposta("Servicos", "SalvarDanosEletricos", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6001, Nome = "BRUNO COSTA", DataOcorrencia = new DateTime(2024, 6, 1, 22, 0, 0), Fone = "47999996001", Descricao = "Queda de raio na rede", ListaDanosEletricosEquiptoDto = equipamentos } }, token);
             Assert.Equal(protocolo, (int)resposta["CodigoAtendimento"]);
 
-            var dano = Linha("CrmDanosEletricos", x => (int?)x["CodigoAtendimento"] == protocolo);
+            var dano = _ambiente.Linha("CrmDanosEletricos", x => (int?)x["CodigoAtendimento"] == protocolo);
             Assert.Equal("60001112201", dano["Inscricao"].ToString());
             Assert.Equal(45, (int)dano["Status"]);
             var itens = _ambiente.Tabela("CrmDanosEletricosEquiptos").Where(x => (int)x["Id"] == (int)dano["Id"]).OrderBy(x => (int)x["CodigoEquipamento"]);
             Assert.Equal(new[] { "1 TELEVISOR N", "2 GELADEIRA S" }, itens.Select(x => $"{x["CodigoEquipamento"]} {x["Descricao"]} {x["AcondiMedico"]}"));
+
+            _ambiente.Resposta("CrmDanosEletricosEquiptos", "RemoverCrmDanosEletricosEquiptosPorId", new { id = (int)dano["Id"] });
+            _ambiente.Resposta("CrmDanosEletricos", "RemoverCrmDanosEletricos", new { crmDanosEletricos = new { Id = (int)dano["Id"] } });
+            Assert.DoesNotContain(_ambiente.Tabela("CrmDanosEletricosEquiptos"), x => (int)x["Id"] == (int)dano["Id"]);
+            Assert.DoesNotContain(_ambiente.Tabela("CrmDanosEletricos"), x => (int)x["Id"] == (int)dano["Id"]);
         }
 
         [Fact]
@@ -98,7 +103,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var pedido = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6001, Requerente = "BRUNO COSTA", Email = "h6.bruno@exemplo.com", FoneCelular = "47999996001", Descricao = "Medidor girando rápido", LeituraNaPonta = 512.5m, LeituraForaPonta = 730m, LeituraReservado = 40m, LeituraInjetadaNaPonta = 12m, Leitura = 999m };
             Assert.Equal(protocolo, (int)_ambiente.Resposta("Servicos", "SalvarAfericaoDeMedidor", new { dto = pedido }, token)["CodigoAtendimento"]);
 
-            var solicitacao = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && (int)x["Tipo"] == 10);
+            var solicitacao = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && (int)x["Tipo"] == 10);
             Assert.Equal($"Medidor girando rápido. Leitura na ponta: {512.5m:###,###,##0.000} Leitura fora ponta: {730m:###,###,##0.000} Leitura irrig.: {40m:###,###,##0.000} Leitura injetada na ponta: {12m:###,###,##0.000}.", solicitacao["Descricao"].ToString());
             Assert.Equal("AFERIÇÃO DE MEDIDOR", solicitacao["NomeServico"].ToString());
             Assert.Equal(6020, (int)solicitacao["CodigoBairro"]);
@@ -130,16 +135,16 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var resposta = _ambiente.CreateClient().SendAsync(requisicao).Result;
             Assert.Equal(protocolo, (int)JToken.Parse(resposta.Content.ReadAsStringAsync().Result)["CodigoAtendimento"]);
 
-            var leitura = Linha("CrmUcAutoleitura", x => (int?)x["CodigoAtendimento"] == protocolo && (long)x["CodigoUc"] == 6002);
+            var leitura = _ambiente.Linha("CrmUcAutoleitura", x => (int?)x["CodigoAtendimento"] == protocolo && (long)x["CodigoUc"] == 6002);
             Assert.Equal(4321.5m, (decimal)leitura["LeituraKwh"]);
             Assert.Equal(120m, (decimal)leitura["LeituraGeracaoC1"]);
             Assert.Equal("4733336002", leitura["Fone"].ToString());
-            var foto = Linha("InserirDocsServicos", x => x["NomeArquivo"]?.ToString() == "leitura-6002.jpg" && (int)x["CodigoAtendimento"] == protocolo);
+            var foto = _ambiente.Linha("InserirDocsServicos", x => x["NomeArquivo"]?.ToString() == "leitura-6002.jpg" && (int)x["CodigoAtendimento"] == protocolo);
             Assert.Equal(6000, (int)foto["CodigoConsumidor"]);
             Assert.Equal("/9j/4A==", foto["Foto"].ToString());
 
             Assert.True((bool)_ambiente.Resposta("UcMobile", "SalvarAutoLeituraMobile", new { dto = new { Fone = "47999996001", DataHora = DateTime.Now, LeituraKwh = 4400, AnoMes = new DateTime(2024, 6, 1), CodigoUc = 6001 } }, token));
-            Assert.Equal(4400m, (decimal)Linha("CrmUcAutoleitura", x => (int?)x["CodigoAtendimento"] == protocolo && (long)x["CodigoUc"] == 6001 && (int)x["Status"] == 1)["LeituraKwh"]);
+            Assert.Equal(4400m, (decimal)_ambiente.Linha("CrmUcAutoleitura", x => (int?)x["CodigoAtendimento"] == protocolo && (long)x["CodigoUc"] == 6001 && (int)x["Status"] == 1)["LeituraKwh"]);
         }
 
         [Fact]
@@ -154,13 +159,13 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(protocolo, (int)_ambiente.Resposta("Servicos", "SalvarIluminacaoPublica", new { dto = pedido }, token)["CodigoAtendimento"]);
             Assert.True((bool)_ambiente.Resposta("UcMobile", "SalvarIluminacaoPublicaMobile", new { dto = new { Requerente = "BRUNO COSTA", CodigoRegiao = 6011, CodigoBairro = 6021, Endereco = "AVENIDA GETULIO VARGAS, 77", Descricao = "Poste 6002 sem luz" } }, token));
 
-            var web = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && x["Descricao"].ToString() == "CEP: 89201100. Lâmpada apagada no poste 6001");
+            var web = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && x["Descricao"].ToString() == "CEP: 89201100. Lâmpada apagada no poste 6001");
             Assert.Equal(60, (int)web["Status"]);
             Assert.Equal("REPARO NA ILUMINAÇÃO PÚBLICA", web["NomeServico"].ToString());
-            Assert.Equal("4733336001", Linha("InsereSolicitacaoCrmSolicitacoes", x => x["Descricao"]?.ToString() == web["Descricao"].ToString())["Fone"].ToString());
+            Assert.Equal("4733336001", _ambiente.Linha("InsereSolicitacaoCrmSolicitacoes", x => x["Descricao"]?.ToString() == web["Descricao"].ToString())["Fone"].ToString());
 
-            var app = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && x["Descricao"].ToString() == "CEP: 0. Poste 6002 sem luz");
-            Assert.Equal(6011, (int)app["CodigoRegiao"]);
+            var app = _ambiente.Linha("CrmSolicitacoes", x => x["Descricao"]?.ToString() == "CEP: 0. Poste 6002 sem luz");
+            Assert.Equal((6011, protocolo), ((int)app["CodigoRegiao"], _ambiente.ProtocoloPai((int)app["CodigoAtendimento"])));
             Assert.DoesNotContain(_ambiente.Tabela("InsereSolicitacaoCrmSolicitacoes"), x => x["Descricao"]?.ToString() == "CEP: 0. Poste 6002 sem luz");
         }
 
@@ -173,7 +178,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal("Monofásico", _ambiente.Resposta("Servicos", "DadosSalvarAutoLeitura", new { codigoUc = 6002 }, token)["Fase"].ToString());
 
             _ambiente.Resposta("Servicos", "SalvarAfericaoDeMedidor", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6002, Descricao = "Conta alta.", Leitura = 321m, LeituraReservado = 50m, LeituraInjetada = 10m, LeituraNaPonta = 7m } }, token);
-            Assert.Equal($"Conta alta. Leitura: {321m:###,###,##0.000}.", Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && (long?)x["CodigoUc"] == 6002)["Descricao"].ToString());
+            Assert.Equal($"Conta alta. Leitura: {321m:###,###,##0.000}.", _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo && (long?)x["CodigoUc"] == 6002)["Descricao"].ToString());
 
             Assert.Equal("Erro ao ler dados da UC 6999.", _ambiente.Erro("Servicos", "DadosSolicitarOutrosServicos", new { codigoUc = 6999 }, token));
             Assert.Equal("Informe os equipamentos danificados.", _ambiente.Erro("Servicos", "SalvarDanosEletricos", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6001, ListaDanosEletricosEquiptoDto = new object[0] } }, token));

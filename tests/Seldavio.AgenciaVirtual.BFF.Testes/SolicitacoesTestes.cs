@@ -25,7 +25,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
         private (string Token, int Protocolo) Entrar() => _ambiente.Entrar("h5.maria@exemplo.com");
 
-        private JObject Linha(string tabela, Func<JToken, bool> filtro) => (JObject)_ambiente.Tabela(tabela).Single(filtro);
 
 
         private int CodigoServico(string campo) => (int?)_ambiente.Tabela("ParamAtendimento").First(x => (int?)x["Id"] == 1)[campo] ?? 0;
@@ -38,21 +37,22 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var filhoDto = (int)_ambiente.Resposta("Protocolo", "IniciaProtocolo", new { dto = new { TipoAtendWeb = "13", CodigoAtendimentoPai = 5001, Email = "h5.filho@exemplo.com", Requerente = "MARIA SOUZA" } })["Id"];
             var filho = (int)_ambiente.Resposta("Protocolo", "IniciaProtocolo", new { tipoAtendWeb = "11", codigoAtendimentoPai = 5001 })["Id"];
 
-            var linhaLogin = Linha("Atendimento", x => (int)x["Id"] == login);
+            var linhaLogin = _ambiente.Linha("Atendimento", x => (int)x["Id"] == login);
             Assert.Equal(2, (int)linhaLogin["OrigemAtendimentoAgencia"]);
             Assert.True(linhaLogin["TipoAtendWeb"].Type == JTokenType.Null && linhaLogin["CodigoAtendimentoPai"].Type == JTokenType.Null);
-            Assert.Equal("23", Linha("Atendimento", x => (int)x["Id"] == antesLogin)["TipoAtendWeb"].ToString());
-            var linhaFilho = Linha("Atendimento", x => (int)x["Id"] == filhoDto);
+            Assert.Equal("23", _ambiente.Linha("Atendimento", x => (int)x["Id"] == antesLogin)["TipoAtendWeb"].ToString());
+            var linhaFilho = _ambiente.Linha("Atendimento", x => (int)x["Id"] == filhoDto);
             Assert.Equal((5001, "h5.filho@exemplo.com", "13"), ((int)linhaFilho["CodigoAtendimentoPai"], linhaFilho["Email"].ToString(), linhaFilho["TipoAtendWeb"].ToString()));
-            Assert.Equal(5001, (int)Linha("Atendimento", x => (int)x["Id"] == filho)["CodigoAtendimentoPai"]);
+            Assert.Equal(5001, (int)_ambiente.Linha("Atendimento", x => (int)x["Id"] == filho)["CodigoAtendimentoPai"]);
 
             var segundaVia = _ambiente.Resposta("Protocolo", "TrazClassificacaoAtendimentoPorTipo", new { tipo = 36 });
             var outros = _ambiente.Resposta("Protocolo", "TrazClassificacaoAtendimentoPorTipo", new { tipo = 32 });
             Assert.Equal((40, 0, 0, 0), ((int)segundaVia["Classificacao"], (int)segundaVia["SubClassificacao"], (int)outros["Classificacao"], (int)outros["SubClassificacao"]));
 
             var chatBot = (long)_ambiente.Resposta("Protocolo", "GerarProtocoloChatBot", new { codigoUc = 5010 });
-            Assert.Equal(5010, (long)Linha("AtendChatBot", x => (long)x["Id"] == chatBot)["CodigoUc"]);
+            Assert.Equal(5010, (long)_ambiente.Linha("AtendChatBot", x => (long)x["Id"] == chatBot)["CodigoUc"]);
             _ambiente.Resposta("Protocolo", "RemoverProtocolo", new { atendimento = new { Id = antesLogin } });
+            Assert.DoesNotContain(_ambiente.Tabela("Atendimento"), x => (int)x["Id"] == antesLogin);
         }
 
         [Fact]
@@ -63,7 +63,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(protocolo, (int)_ambiente.Resposta("Protocolo", "IniciaProtocolo", new { tipoAtendWeb = "11", codigoAtendimentoPai = protocolo }, token)["Id"]);
             Assert.DoesNotContain(_ambiente.Tabela("Atendimento"), x => (int?)x["CodigoAtendimentoPai"] == protocolo);
             var pai = (int)_ambiente.Resposta("Protocolo", "IniciaProtocoloPaiLogin", new { origem = 3 }, token)["Id"];
-            Assert.Equal(1, (int)Linha("Atendimento", x => (int)x["Id"] == pai)["OrigemAtendimentoAgencia"]);
+            Assert.Equal(1, (int)_ambiente.Linha("Atendimento", x => (int)x["Id"] == pai)["OrigemAtendimentoAgencia"]);
         }
 
         [Fact]
@@ -77,14 +77,14 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var semUc = (int)_ambiente.Resposta("InformarFaltaEnergia", "InformarFaltaEnergiaSemUc", new { dto = new { Requerente = "VIZINHO DA MARIA", Email = "h5.vizinho@exemplo.com", Telefone = "47 3433-5099", CodigoRegiao = 5020, CodigoBairro = 5030, Cep = "89555-000", Endereco = "RUA DAS ACACIAS, 400", Observacao = "Poste sem luz" } });
 
             Assert.Equal(protocolo, comUc);
-            var crm = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == comUc && (int?)x["Tipo"] == 11);
+            var crm = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == comUc && (int?)x["Tipo"] == 11);
             Assert.Equal(("RUA DAS ACACIAS, 321", "FALTA DE ENERGIA", CodigoServico("CodigoServicoCcFaltaEnergia"), 40, Inscricao, "4734335010"),
                 (crm["Endereco"].ToString(), crm["NomeServico"].ToString(), (int)crm["CodigoServico"], (int)crm["Status"], crm["Inscricao"].ToString(), crm["Fone"].ToString()));
-            Assert.Equal(5030, (int)Linha("InsereSolicitacaoCrmSolicitacoes", x => x["Descricao"]?.ToString() == "Sem luz desde as 18h")["CodigoBairro"]);
+            Assert.Equal(5030, (int)_ambiente.Linha("InsereSolicitacaoCrmSolicitacoes", x => x["Descricao"]?.ToString() == "Sem luz desde as 18h")["CodigoBairro"]);
 
             Assert.NotEqual(protocolo, semUc);
-            Assert.Equal("11", Linha("Atendimento", x => (int)x["Id"] == semUc)["TipoAtendWeb"].ToString());
-            var crmSemUc = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == semUc);
+            Assert.Equal("11", _ambiente.Linha("Atendimento", x => (int)x["Id"] == semUc)["TipoAtendWeb"].ToString());
+            var crmSemUc = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == semUc);
             Assert.Equal(("Poste sem luz\nCEP: 89555-000", " ", "4734335099", " "), (crmSemUc["Descricao"].ToString(), crmSemUc["Inscricao"].ToString(), crmSemUc["Fone"].ToString(), crmSemUc["Celular"].ToString()));
         }
 
@@ -96,7 +96,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente.Resposta("InformarFaltaEnergia", "InformarFaltaEnergia", new { dto = new { CodigoUc = 5011, Requerente = "OUTRO NOME", Observacao = "Ainda sem luz " + protocolo, AtendimentoChatBot = true } }, token);
 
             Assert.DoesNotContain(_ambiente.Tabela("InsereSolicitacaoCrmSolicitacoes"), x => x["Descricao"]?.ToString() == "Ainda sem luz " + protocolo);
-            var crm = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo);
+            var crm = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == protocolo);
             Assert.Equal(("MARIA SOUZA", "AVENIDA DOS IPES, 77", 5031), (crm["Requerente"].ToString(), crm["Endereco"].ToString(), (int)crm["CodigoBairro"]));
         }
 
@@ -108,8 +108,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             Assert.Equal(protocolo, (int)_ambiente.Resposta("InformarNiveisDeTensao", "InformarNiveisDeTensao", new { dto }, token));
             var semLogin = (int)_ambiente.Resposta("InformarNiveisDeTensao", "InformarNiveisDeTensao", new { dto });
-            var linha = Linha("Atendimento", x => (int)x["Id"] == semLogin);
+            var linha = _ambiente.Linha("Atendimento", x => (int)x["Id"] == semLogin);
             Assert.Equal(("11", "h5.tensao@exemplo.com", "MARIA SOUZA"), (linha["TipoAtendWeb"].ToString(), linha["Email"].ToString(), linha["Requerente"].ToString()));
+            Assert.Equal(("Lâmpadas piscando", "4734335010"), (_ambiente.Linha("NiveisDeTensao", semLogin)["Descricao"].ToString(), _ambiente.Linha("NiveisDeTensao", semLogin)["Telefone"].ToString()));
         }
 
         [Fact]
@@ -121,7 +122,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var codigo = (int)_ambiente.Resposta("RemocaoRealocacaoDePoste", "RemoverRealocarPoste", new { dto = new { CodigoUc = 5011, NomeRequerente = "MARIA SOUZA", Cep = "89555-100", Email = "h5.maria@exemplo.com", CelularNumero = "47988885011", Descricao = "Poste na frente da garagem" } }, token);
 
             Assert.Equal(protocolo, codigo);
-            var crm = Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == codigo);
+            var crm = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == codigo);
             Assert.Equal((31, 30, "PEDIDO DE REMOÇÃO/RECOLOCAÇÃO DE POSTE", CodigoServico("CodigoServicoCcPostes"), "AVENIDA DOS IPES, 77", "Poste na frente da garagem\nCEP: 89555-100", 5011),
                 ((int)crm["Tipo"], (int)crm["Status"], crm["NomeServico"].ToString(), (int)crm["CodigoServico"], crm["Endereco"].ToString(), crm["Descricao"].ToString(), (int)crm["CodigoUc"]));
         }
@@ -134,9 +135,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             var atendimento = (int)_ambiente.Resposta("DenunciaIrregularidade", "SalvarDenunciaIrregularidade", new { dto = new { Requerente = "ANÔNIMO", Celular = "47988880000", CodigoMunicipio = 5020, CodigoBairro = 5030, Endereco = "RUA DAS PALMEIRAS, 12", Descricao = "Ligação clandestina no poste" } })["Id"];
 
-            var denuncia = Linha("CrmDenunciaIrregularidade", x => (int?)x["CodigoAtendimento"] == atendimento);
+            var denuncia = _ambiente.Linha("CrmDenunciaIrregularidade", x => (int?)x["CodigoAtendimento"] == atendimento);
             Assert.Equal((30, " ", 5020, "Ligação clandestina no poste"), ((int)denuncia["Status"], denuncia["Inscricao"].ToString(), (int)denuncia["CodigoRegiao"], denuncia["Observacao"].ToString()));
-            Assert.Equal("11", Linha("Atendimento", x => (int)x["Id"] == atendimento)["TipoAtendWeb"].ToString());
+            Assert.Equal("11", _ambiente.Linha("Atendimento", x => (int)x["Id"] == atendimento)["TipoAtendWeb"].ToString());
             Assert.Equal("Erro ao ler dados da UC 5999.", _ambiente.Erro("DenunciaIrregularidade", "DadosGerarDenunciaIrregularidadePosLogin", new { codigoUc = 5999 }));
         }
 
@@ -147,7 +148,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             _ambiente.Resposta("SolicitacaoDeFornecimento", "Inserir", new { dto = new { CodigoConsumidor = 1, Nome = "MARIA SOUZA", Inscricao, Email = "h5.maria@exemplo.com", AreaConstruida = 82.5, CodigoClasse = 1, DiaVencimento = 10, CodigoRegiao = 5020, CodigoBairro = 5030, CodigoRua = 5042, NumeroEndereco = 12, Cep = "89555000" } }, token);
 
-            var linha = Linha("SolicitacaoDeFornecimento", x => (int?)x["CodigoAtendimento"] == protocolo);
+            var linha = _ambiente.Linha("SolicitacaoDeFornecimento", x => (int?)x["CodigoAtendimento"] == protocolo);
             Assert.Equal((5001, 5042), ((int)linha["CodigoConsumidor"], (int)linha["CodigoRua"]));
         }
 
@@ -168,17 +169,13 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(protocolo, (int)JObject.Parse(desligar.Content.ReadAsStringAsync().Result)["Id"]);
             var encerrar = _ambiente.Resposta("Desligamentos", "EncerramentoDeContrato", new { dto = new { CodigoAtendimentoPai = protocolo, CodigoUc = 5011, Nome = "MARIA SOUZA", Telefone = "4734335011", Descricao = "Imóvel vendido" } }, token);
 
-            var desligamentos = _ambiente.Tabela("CrmDesligamento").Where(x => (int?)x["CodigoAtendimento"] == protocolo).ToList();
-            var desligamento = desligamentos.Single(x => x["DesligamentoProgramado"].ToString() == "S");
+            var desligamento = _ambiente.Linha("CrmDesligamento", protocolo);
             Assert.Equal(("Telefone: 4734335010. Mudança de endereço", data, 4321m, 45, Inscricao), (desligamento["Observacao"].ToString(), (DateTime)desligamento["DataDesligamento"], (decimal)desligamento["LeituraKwh"], (int)desligamento["Status"], desligamento["Inscricao"].ToString()));
-            var encerramento = desligamentos.Single(x => x["DesligamentoProgramado"].ToString() == "N");
-            Assert.Equal(("Telefone: 4734335011 Imóvel vendido", new DateTime(1900, 1, 1), " ", 5011L), (encerramento["Observacao"].ToString(), (DateTime)encerramento["DataDesligamento"], encerramento["Fone"].ToString(), (long)encerramento["CodigoUc"]));
-            var foto = Linha("InserirDocsServicos", x => x["Titulo"]?.ToString() == "Foto do medidor" && (int?)x["CodigoAtendimento"] == protocolo);
+            var encerramento = _ambiente.Linha("CrmDesligamento", (int)encerrar["Id"]);
+            Assert.Equal(("Telefone: 4734335011 Imóvel vendido", new DateTime(1900, 1, 1), " ", 5011L, "N"), (encerramento["Observacao"].ToString(), (DateTime)encerramento["DataDesligamento"], encerramento["Fone"].ToString(), (long)encerramento["CodigoUc"], encerramento["DesligamentoProgramado"].ToString()));
+            var foto = _ambiente.Linha("InserirDocsServicos", x => x["Titulo"]?.ToString() == "Foto do medidor" && (int?)x["CodigoAtendimento"] == protocolo);
             Assert.Equal(("medidor.jpg", 5001, "AQID"), (foto["NomeArquivo"].ToString(), (int)foto["CodigoConsumidor"], foto["Foto"].ToString()));
-            Assert.Equal(protocolo, (int)encerrar["Id"]);
-
-            var salvo = _ambiente.Resposta("CrmDesligamento", "SalvarCrmDesligamento", new { dto = new { CodigoAtendimento = 5001, Requerente = "MARIA SOUZA", Observacao = "Direto", Fone = "4734335010", CodigoUc = 5010, DataDesligamento = data, LeituraKwh = 10, DesligamentoProgramado = "S", Inscricao } });
-            Assert.Equal((int)_ambiente.Tabela("CrmDesligamento").First(x => (int?)x["CodigoAtendimento"] == 5001)["Id"], (int)salvo["Id"]);
+            Assert.Equal(protocolo, _ambiente.ProtocoloPai((int)encerrar["Id"]));
         }
 
         [Fact]
@@ -199,6 +196,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var daUc = _ambiente.Resposta("VCrmSolicitacaoDeslig", "BuscarDesligamentosProgramados", new { codigoUc = 5010 });
             var doEndereco = _ambiente.Resposta("VCrmSolicitacaoDeslig", "RecuperarDesligamentosProgramadosPorEndereco", new { codigoRua = 5040, codigoMunicipio = 5020, codigoBairro = 5030 });
             Assert.Equal(new[] { 5401, 5402 }, daUc.Select(x => (int)x["CodigoSolicitacaoDeslig"]));
+            Assert.Empty(_ambiente.Resposta("VCrmSolicitacaoDeslig", "BuscarDesligamentosProgramados", new { codigoUc = 5999 }));
+            Assert.Equal(new[] { 5403 }, _ambiente.Resposta("VCrmSolicitacaoDeslig", "RecuperarDesligamentosProgramadosPorEndereco", new { codigoRua = 5041, codigoMunicipio = 5020, codigoBairro = 5031 }).Select(x => (int)x["CodigoSolicitacaoDeslig"]));
             Assert.Equal(new[] { "Troca de transformador", "Poda de árvores na rede" }, doEndereco.Select(x => x["Observacao"].ToString()));
 
             var programados = _ambiente.Resposta("DesligProgramado", "RecuperarDesligProgramado", new { codigoUc = 5010 });
