@@ -279,7 +279,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             string GetEnumDescription(Enum value) =>
                     value.GetType()
                         .GetField(value.ToString())
-                        .GetCustomAttribute<DescricaoAttribute>()?
+                        .GetCustomAttribute<System.ComponentModel.DescriptionAttribute>()?
                         .Description
                     ?? value.ToString();
 

@@ -196,7 +196,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var tarifa = dto.CodigoTarifa.Length > 1 ? dto.CodigoTarifa.Substring(0, 2) : dto.CodigoTarifa;
             var codigoTarifaBxRenda = RecuperarTarifaBxRenda(helperE2Comercial);
             var tipoBeneficioTsee = 0;
-            // B2, or a group "B" unit with any irrigation setting other than Padrao, is forced to
+            // B2, or a group "B" unit with any irrigation setting other than Nao, is forced to
             // class 4, subclass 1.
             if (tarifa.Equals("B2") || (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao && dto.Grupo.Equals("B")))
             {

@@ -103,7 +103,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 }
             }
 
-            // Marks every result from this path as a total without ICMS, even if no rows were
+            // Marks every result from this path as the free market (concessionaire) price, even if no rows were
             // returned.
             tarifasBandeiras.TipoPreco = EnumTipoPrecoTarifas.LivreConcessionaria;
 

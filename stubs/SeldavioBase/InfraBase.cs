@@ -9,14 +9,11 @@ namespace Seldavio.NetCore.Infra.Base
     /// Display text of an enum option or constant.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class DescricaoAttribute : Attribute
+    public class DescricaoAttribute : System.ComponentModel.DescriptionAttribute
     {
-        public DescricaoAttribute(string description)
+        public DescricaoAttribute(string description) : base(description)
         {
-            Description = description;
         }
-
-        public string Description { get; }
     }
 }
 

@@ -184,6 +184,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente.Resposta("FaleConosco", "CriarReclamacao", new { dto = new { contato.CodigoAtendimentoPai, contato.NomeRequerente, contato.Email, contato.Telefone, Reclamacao = "Conta alta", CodigoUc = 7010 } }, token);
             _ambiente.Resposta("FaleConosco", "CriarSugestao", new { dto = new { contato.CodigoAtendimentoPai, contato.NomeRequerente, contato.Email, contato.Telefone, Sugestao = "Pix na fatura" } }, token);
             var (tokenApp, protocoloApp) = Entrar();
+            Assert.Equal(("h7.maria@exemplo.com", "h7.loja@exemplo.com"), (_ambiente.Resposta("FaleConoscoMobile", "BuscarDadosUcFaleConosco", new { codigoUc = 7010 }, tokenApp)["EmailRequerente"].ToString(), _ambiente.Resposta("FaleConoscoMobile", "BuscarDadosUcFaleConosco", new { codigoUc = 7011 }, tokenApp)["EmailRequerente"].ToString()));
             _ambiente.Resposta("FaleConoscoMobile", "CriarReclamacaoBff", new { dto = new { NomeRequerente = "MARIA SOUZA", Reclamacao = "Queda de energia", CodigoUc = 7011, TipoReclamacao = 3 } }, tokenApp);
             _ambiente.Resposta("FaleConoscoMobile", "CriarElogioBff", new { dto = new { NomeRequerente = "MARIA SOUZA", Elogio = "App bom" } }, tokenApp);
 
@@ -218,6 +219,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var convenios = _ambiente.Resposta("ConveniosUc", "RecuperarConvenios", new { codigoUc = 7010 });
             _ambiente.Resposta("ConveniosUc", "CancelarConvenio", new { dto = new { CodigoConvenio = 7205 } });
             var cancelado = _ambiente.Tabela("ConveniosUc").Single(x => (int)x["Id"] == 7205);
+            var semOCancelado = _ambiente.Resposta("ConveniosUc", "RecuperarConvenios", new { codigoUc = 7011 });
             _ambiente.Resposta("ConveniosUc", "ReativarConvenio", new { dto = new { CodigoConvenio = 7205 } });
             var reativado = _ambiente.Tabela("ConveniosUc").Single(x => (int)x["Id"] == 7205);
 
@@ -229,6 +231,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal("Cancelado pela AV", cancelado["MotivoCancelamento"].ToString());
             Assert.Equal("S", reativado["Ativo"].ToString());
             Assert.Equal(new DateTime(1900, 1, 1), (DateTime)reativado["DataCancelamento"]);
+            Assert.Equal(new[] { 7206 }, semOCancelado.Select(x => (int)x["CodigoConvenio"]));
+            Assert.Equal(new[] { 7205, 7206 }, _ambiente.Resposta("ConveniosUc", "RecuperarConvenios", new { codigoUc = 7011 }).Select(x => (int)x["CodigoConvenio"]));
         }
 
         [Fact]

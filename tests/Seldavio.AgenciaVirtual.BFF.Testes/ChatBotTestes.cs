@@ -84,9 +84,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
                 (solicitacao["Requerente"].ToString(), solicitacao["Fone"].ToString(), (int)solicitacao["CodigoServico"], solicitacao["Inscricao"].ToString(), (int)solicitacao["CodigoAtendimento"]));
             Assert.Contains(_ambiente.Tabela("InsereSolicitacaoCrmSolicitacoes"), x => x["Descricao"]?.ToString() == falta && x["NomeServico"].ToString() == "FALTA DE ENERGIA");
 
-            Assert.True((bool)_ambiente.Resposta("AtendChatBot", "InformarServicoIluminacaoPublica", new { dto = new { CodigoUc = 8001, Fone = "4733338001", Observacao = lampada } }, token));
+            Assert.True((bool)_ambiente.Resposta("AtendChatBot", "InformarServicoIluminacaoPublica", new { dto = new { CodigoUc = 8001, Fone = "(47) 3333-8009", Observacao = lampada } }, token));
             var iluminacao = _ambiente.Linha("CrmSolicitacoes", x => x["Descricao"]?.ToString() == lampada);
             Assert.Equal((30, "RUA DAS PALMEIRAS, 80", 8050, Servico("CodigoServicoCcIluminacaoPub")), ((int)iluminacao["Tipo"], iluminacao["Endereco"].ToString(), (int)iluminacao["CodigoRegiao"], (int)iluminacao["CodigoServico"]));
+            Assert.Equal(("(47) 3333-8009", "(47) 3333-8009"), (iluminacao["Fone"].ToString(), iluminacao["Celular"].ToString()));
 
             var calendario = _ambiente.Resposta("AtendChatBot", "RecuperaDadosInformarAutoLeitura", new { codigoUc = 8001 }, token);
             Assert.Equal((new DateTime(2025, 7, 8), 4210m), ((DateTime)calendario["ProximaLeitura"], (decimal)calendario["LeituraAtualKwh"]));

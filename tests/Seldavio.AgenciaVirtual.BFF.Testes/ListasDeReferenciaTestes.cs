@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -68,6 +70,18 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Subset(dias.ToHashSet(), new HashSet<int> { 5, 10, 15, 20 });
             Assert.DoesNotContain(28, dias);
             Assert.Equal(dias, vencimentos);
+
+            // With the due days controlled by billing group, the active days of the group.
+            void ControlePorGrupo(string valor) => new HttpClient().PostAsync(_ambiente.UrlStandIn + "/E2Comercial/ParamComOutros/Salvar", new StringContent($"{{\"Id\":1,\"ControleVctoGrupoFat\":\"{valor}\"}}", Encoding.UTF8, "application/json")).Wait();
+            ControlePorGrupo("S");
+            try
+            {
+                Assert.Equal(new[] { 10, 20 }, _ambiente.Resposta("PerfilUsuario", "RecuperarVencimentos", new { codigoGrupoFat = 1001 }).Select(x => (int)x["DiaVencimento"]));
+            }
+            finally
+            {
+                ControlePorGrupo("N");
+            }
         }
 
         [Fact]

@@ -154,6 +154,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var dados = _ambiente.Resposta("Servicos", "DadosSalvarIluminacaoPublica", new { codigoUc = 6001 }, token);
             Assert.Equal("Iluminação pública em Joinville", dados["TituloMensagem"].ToString());
             Assert.Equal("CENTRO", dados["NomeBairro"].ToString());
+            Assert.Equal("Iluminação pública em Araquari", _ambiente.Resposta("Servicos", "DadosSalvarIluminacaoPublica", new { codigoUc = 6002 }, token)["TituloMensagem"].ToString());
 
             var pedido = new { CodigoAtendimentoPai = protocolo, CodigoUc = 6001, Requerente = "BRUNO COSTA", Email = "h6.bruno@exemplo.com", Fone = "(47) 3333-6001", CodigoMunicipio = 6010, CodigoBairro = 6020, Cep = "89201100", Endereco = "RUA DAS PALMEIRAS, 300", Descricao = "Lâmpada apagada no poste 6001" };
             Assert.Equal(protocolo, (int)_ambiente.Resposta("Servicos", "SalvarIluminacaoPublica", new { dto = pedido }, token)["CodigoAtendimento"]);

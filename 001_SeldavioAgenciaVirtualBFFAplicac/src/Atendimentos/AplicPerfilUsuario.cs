@@ -834,7 +834,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                     }
                 };
 
-                return helperE2.PostAsync<UseHttpResponse<List<RetDiasVencDTO>>, QueryParamsAv>(url2, queryParams2).Content;
+                return helperE2.PostAsync<UseHttpResponse<List<Dictionary<string, DiasVenc>>>, QueryParamsAv>(url2, queryParams2).Content.Select(x => new RetDiasVencDTO { DiaVencimento = x["DiasVenc"].Id }).ToList();
             }
             else
             {

@@ -3,7 +3,7 @@ using Seldavio.NetCore.Infra.Base;
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
 {
     /// <summary>
-    /// Values are fixed codes in gapped ranges (10-11, 30-33). Never renumber them, because they
+    /// Values are fixed codes in gapped ranges (10-11, 30-39). Never renumber them, because they
     /// select services by type.
     /// </summary>
     public enum EnumCrmSolicitacoesTipo

@@ -3,7 +3,7 @@ using Seldavio.NetCore.Infra.Base;
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
 {
     /// <summary>
-    /// Status codes are spaced by 5 (1, 5, 10, 15, 20); keep stored values as they are.
+    /// Status codes are spaced by 5 (1, 5, 10, ... 65); keep stored values as they are.
     /// </summary>
     public enum EnumStatusAtendWeb
     {

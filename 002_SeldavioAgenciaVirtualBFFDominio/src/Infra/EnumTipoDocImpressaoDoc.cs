@@ -3,7 +3,7 @@ using Seldavio.NetCore.Infra.Base;
 namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
 {
     /// <summary>
-    /// Codes 1 to 12; 10 and 11 map to the two EnumContratoAdesaoImpressaoOrigemContrato origins.
+    /// Codes 1 to 15; 10, 11, 14 and 15 are the regulator's contracts.
     /// </summary>
     public enum EnumTipoDocImpressaoDoc
     {

@@ -171,7 +171,7 @@ namespace Aplicacao.Infra
             }
             else
             {
-                // Any value other than RecuperarSenha or ConfirmarEmail falls here and links to
+                // Any value other than RedefinicaoSenha or VerificacaoEmail falls here and links to
                 // the profile page.
                 templateLabelRecuperarSenha = "area-logada/meu-perfil";
                 templateLabelVerificarEmailTip = "alteração de e-mail";
