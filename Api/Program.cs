@@ -14,7 +14,6 @@ using Newtonsoft.Json.Linq;
 using Seldavio.AgenciaVirtual.BFF.Api;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
-using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra.IntegracaoSeldavioGeral;
 using Seldavio.AgenciaVirtual.BFF.Dominio;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
@@ -34,8 +33,6 @@ foreach (var classe in new[] { typeof(AplicClasse).Assembly, typeof(IAplicUsuari
 }
 
 builder.Services.AddHttpContextAccessor();
-builder.Services.AddScoped<ISeldavioGeralHelper, SeldavioGeralHelper>();
-builder.Services.AddScoped<IEmailHelper, EmailHelper>();
 builder.Services.AddScoped<HelperMensageria>();
 builder.Services.AddScoped<ILogotipoRel, LogotipoRel>();
 

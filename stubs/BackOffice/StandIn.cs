@@ -1,4 +1,4 @@
-// Stand-in for the utility's back-office servers (E2 Comercial, E2 Agência Virtual, report server, Painel NF3e, general API, messaging): not the real servers; it filters, stores and returns what its JSON data file holds.
+// Stand-in for the utility's back-office servers (E2 Comercial, E2 Agência Virtual, report server, Painel NF3e): not the real servers; it filters, stores and returns what its JSON data file holds.
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

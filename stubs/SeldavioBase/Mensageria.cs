@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Seldavio.Mensageria.Integracao.DTOs;
+using Seldavio.NetCore.Infra.Base.Integracao;
 
 namespace Seldavio.Mensageria.Integracao
 {
@@ -27,13 +28,8 @@ namespace Seldavio.Mensageria.Integracao
             {
                 client.DefaultRequestHeaders.TryAddWithoutValidation("Authorization", "Bearer " + token);
                 var content = client.GetStringAsync(_url.TrimEnd('/') + "/ContaEmail/RecuperarContasEmailsUsuario").Result;
-                return JsonConvert.DeserializeObject<RespostaMensageria<List<ContaEmailDTO>>>(content).Content;
+                return JsonConvert.DeserializeObject<UseHttpResponse<List<ContaEmailDTO>>>(content).Content;
             }
-        }
-
-        private class RespostaMensageria<T>
-        {
-            public T Content { get; set; }
         }
     }
 }

@@ -238,10 +238,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         [Fact]
         public void ConvenioEmRotaDeFaturamentoNaoCancela()
         {
-            var resposta = _ambiente.Chamar("ConveniosUc", "CancelarConvenio", new { dto = new { CodigoConvenio = 7206 } });
-
-            Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
-            Assert.Contains("em rota para faturamento", resposta.Content.ReadAsStringAsync().Result);
+            Assert.Contains("em rota para faturamento", _ambiente.Erro("ConveniosUc", "CancelarConvenio", new { dto = new { CodigoConvenio = 7206 } }));
             Assert.Equal("S", _ambiente.Tabela("ConveniosUc").Single(x => (int)x["Id"] == 7206)["Ativo"].ToString());
         }
 

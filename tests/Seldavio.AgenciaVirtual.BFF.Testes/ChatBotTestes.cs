@@ -1,8 +1,6 @@
 using System;
 using System.IdentityModel.Tokens.Jwt;
 using System.Linq;
-using System.Net;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Seldavio.AgenciaVirtual.BFF.Testes
@@ -32,8 +30,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         /// </summary>
         private int Servico(string campo) => (int)_ambiente.Tabela("ParamAtendimento").First(x => (int)x["Id"] == 1)[campo];
 
-        private string Erro(string metodo, object parametros, string token) =>
-            _ambiente.Chamar("AtendChatBot", metodo, parametros, token).Content.ReadAsStringAsync().Result.Trim('"');
 
         [Fact]
         public void UcsPeloFoneDadosDaUcEUltimaFatura()
@@ -125,10 +121,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         public void RegrasDaSegundaViaEDosDebitos()
         {
             var token = Entrar(8001);
-            Assert.Equal("A fatura informada não pertence à Unidade Consumidora autenticada.", Erro("RecuperarDadosSegundaVia", new { codigoUc = 8001, codigoFatura = 8201 }, token));
-            Assert.Equal("Fatura não encontrada.", Erro("RecuperarDadosSegundaVia", new { codigoUc = 8001, codigoFatura = 8999 }, token));
-            Assert.StartsWith("Esta fatura não está disponível para emissão de 2ª via.", Erro("RecuperarDadosSegundaVia", new { codigoUc = 8001, codigoFatura = 8103 }, token));
-            Assert.StartsWith("Erro ao gerar protocolo para consulta de débitos: ", Erro("GerarProtocoloConsultaDebitos", new { codigoUc = 8999 }, token));
+            Assert.Equal("A fatura informada não pertence à Unidade Consumidora autenticada.", _ambiente.Erro("AtendChatBot", "RecuperarDadosSegundaVia", new { codigoUc = 8001, codigoFatura = 8201 }, token));
+            Assert.Equal("Fatura não encontrada.", _ambiente.Erro("AtendChatBot", "RecuperarDadosSegundaVia", new { codigoUc = 8001, codigoFatura = 8999 }, token));
+            Assert.StartsWith("Esta fatura não está disponível para emissão de 2ª via.", _ambiente.Erro("AtendChatBot", "RecuperarDadosSegundaVia", new { codigoUc = 8001, codigoFatura = 8103 }, token));
+            Assert.StartsWith("Erro ao gerar protocolo para consulta de débitos: ", _ambiente.Erro("AtendChatBot", "GerarProtocoloConsultaDebitos", new { codigoUc = 8999 }, token));
             Assert.Empty(_ambiente.Resposta("AtendChatBot", "RecuperarUCsPeloFone", new { fone = "4700000000" }, token));
         }
     }

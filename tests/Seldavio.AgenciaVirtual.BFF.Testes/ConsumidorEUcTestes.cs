@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;

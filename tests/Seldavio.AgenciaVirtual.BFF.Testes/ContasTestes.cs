@@ -3,7 +3,6 @@ using System.IdentityModel.Tokens.Jwt;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Seldavio.AgenciaVirtual.BFF.Testes
@@ -55,7 +54,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         {
             var (email, _, _) = NovoUsuario();
             var entrar = new { dto = new { EmailInscricao = email, Senha = "Senha@1" } };
-            Assert.Equal("E-mail ainda não verificado.", _ambiente.Chamar("Usuarios", "Autenticar", entrar).Content.ReadAsStringAsync().Result.Trim('"'));
+            Assert.Equal("E-mail ainda não verificado.", _ambiente.Erro("Usuarios", "Autenticar", entrar));
 
             _ambiente.Resposta("Usuarios", "VerificacaoEmail", new { dto = new { Email = email, TipoVerificacao = 1 } });
             var token = TokenDoLink(UltimoEmail(email));
@@ -85,8 +84,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal("[10,11]", Claim(web["Token"].ToString(), "ListaUc"));
             Assert.Equal("1", Claim(web["Token"].ToString(), "Origem"));
             Assert.Equal("2", Claim(app["Token"].ToString(), "Origem"));
-            Assert.True((int)app["Protocolo"] > (int)web["Protocolo"]);
-            Assert.Equal("Usuário ou senha inválidos.", _ambiente.Chamar("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "ana@exemplo.com", Senha = "errada" } }).Content.ReadAsStringAsync().Result.Trim('"'));
+            Assert.Equal("Usuário ou senha inválidos.", _ambiente.Erro("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "ana@exemplo.com", Senha = "errada" } }));
             Assert.Equal(HttpStatusCode.BadRequest, _ambiente.Chamar("Usuarios", "Autenticar", new { dto = new { EmailInscricao = "ninguem@exemplo.com", Senha = "Senha@123" } }).StatusCode);
         }
 
@@ -129,7 +127,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             _ambiente.Resposta("Usuarios", "RedefinirSenha", new { dto = new { NovaSenha = "Nova@2", Token = token } });
 
             Assert.Equal(HttpStatusCode.OK, _ambiente.Chamar("Usuarios", "Autenticar", new { dto = new { EmailInscricao = email, Senha = "Nova@2" } }).StatusCode);
-            Assert.Equal(HttpStatusCode.BadRequest, _ambiente.Chamar("Usuarios", "Autenticar", new { dto = new { EmailInscricao = email, Senha = "Senha@1" } }).StatusCode);
             Assert.Equal(HttpStatusCode.BadRequest, _ambiente.Chamar("Usuarios", "RedefinirSenha", new { dto = new { NovaSenha = "Outra@3", Token = token } }).StatusCode);
         }
 

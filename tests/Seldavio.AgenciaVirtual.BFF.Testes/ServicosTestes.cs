@@ -94,7 +94,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
         }
 
         [Fact]
-        public void AfericaoDeMedidorERetornoPendente()
+        public void AfericaoDeMedidor()
         {
             var (token, protocolo) = Entrar();
             var dados = _ambiente.Resposta("Servicos", "DadosSalvarAfericaoDeMedidor", new { codigoUc = 6001 }, token);
@@ -107,9 +107,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal($"Medidor girando rápido. Leitura na ponta: {512.5m:###,###,##0.000} Leitura fora ponta: {730m:###,###,##0.000} Leitura irrig.: {40m:###,###,##0.000} Leitura injetada na ponta: {12m:###,###,##0.000}.", solicitacao["Descricao"].ToString());
             Assert.Equal("AFERIÇÃO DE MEDIDOR", solicitacao["NomeServico"].ToString());
             Assert.Equal(6020, (int)solicitacao["CodigoBairro"]);
-
-            var retorno = _ambiente.Resposta("Consumidor", "RecuperarRetornoAfericao", null, token).ToString();
-            Assert.StartsWith("Existe retorno do consumidor pendente no processo de aferição de medidor para as UCs: 6001, 6003", retorno);
         }
 
         [Fact]

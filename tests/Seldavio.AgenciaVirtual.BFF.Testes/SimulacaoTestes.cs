@@ -1,6 +1,5 @@
 using System.Globalization;
 using System.Linq;
-using System.Net;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
