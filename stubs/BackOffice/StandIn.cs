@@ -73,12 +73,13 @@ sealed class Dados
         var query = req.QueryString.HasValue ? req.QueryString.Value[1..] : null;
         var post = HttpMethods.IsPost(req.Method);
         var body = post ? Listagem.Parse(await new StreamReader(req.Body).ReadToEndAsync()) : null;
+        var consulta = new JObject(req.Query.Select(p => new JProperty(p.Key, p.Value.ToString())));
         try
         {
             if (post && seg.Length >= 2 && seg[^1].Equals("Listar", Oic))
                 await Json(ctx, Listagem.Listar(Snapshot(seg[^2]), body as JObject));
             else if (_leituras.TryGetValue(path, out var leitura))
-                await Json(ctx, Resolve(Ler(leitura, post ? body : new JObject(req.Query.Select(p => new JProperty(p.Key, p.Value.ToString())))), Variaveis(null)));
+                await Json(ctx, Resolve(Ler(leitura, post ? body : consulta), Variaveis(null)));
             else if (post && _atualizacoes.TryGetValue(path, out var atualizacao))
                 await Atualizar(ctx, path, query, atualizacao, body as JObject);
             else if ((post || HttpMethods.IsDelete(req.Method)) && seg.Length >= 3 && seg[2].StartsWith("Remover", Oic))
@@ -90,7 +91,7 @@ sealed class Dados
             else if (Route(path, query, out v))
                 await Json(ctx, Resolve(v, Variaveis(null)));
             else if (HttpMethods.IsGet(req.Method) && seg.Length == 2 && req.Query.ContainsKey("filter"))
-                await Json(ctx, Listagem.Listar(Snapshot(seg[1]), new JObject(req.Query.Select(p => new JProperty(p.Key, p.Value.ToString())))));
+                await Json(ctx, Listagem.Listar(Snapshot(seg[1]), consulta));
             else
                 await Text(ctx, 404, $"sem dados para {path}");
         }
@@ -203,7 +204,7 @@ sealed class Dados
     // The fields of the row that an insert or update stored, and "url", the stand-in's own address, for links that point back at it.
     JObject Variaveis(JToken linha)
     {
-        var vars = linha as JObject == null ? new JObject() : (JObject)linha.DeepClone();
+        var vars = linha?.DeepClone() as JObject ?? new JObject();
         vars["url"] = _url;
         return vars;
     }
