@@ -32,11 +32,13 @@ sealed class Dados
     readonly Dictionary<string, string[]> _keys = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, JObject> _leituras = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, JObject> _atualizacoes = new(StringComparer.OrdinalIgnoreCase);
+    readonly List<string> _pastas = new();
     readonly string _dir, _url;
 
     // "inserts" names the table of an insert route whose rows are not of its controller, or of a route that stores what is posted
     // though its name is not one of an insert; "leituras" and "atualizacoes" name the reads and updates of a table (see Ler, Atualizar).
-    // "include" names more data files (a * matches any name) whose rows and routes join this file's.
+    // "include" names more data files (a * matches any name) whose rows and routes join this file's; a GET of Arquivos/{name}
+    // answers the file of that name in the folder of a data file.
     public Dados(JObject root, string dir, string url)
     {
         _dir = dir;
@@ -46,8 +48,9 @@ sealed class Dados
         foreach (var (part, folder) in files.Select(f => (Listagem.Parse(File.ReadAllText(f), strict: true) as JObject, Path.GetDirectoryName(f))).Prepend((root, dir)))
         {
             // a $file is named relative to the data file that names it
-            foreach (var f in part.Descendants().OfType<JProperty>().Where(x => x.Name is "$file" or "$bytes").ToList())
+            foreach (var f in part.Descendants().OfType<JProperty>().Where(x => x.Name is "$file").ToList())
                 f.Value = Path.Combine(folder, (string)f.Value);
+            if (!_pastas.Contains(folder)) _pastas.Add(folder);
             if (part.GetValue("tables", Oic) is JObject t)
                 foreach (var p in t.Properties())
                     _tables[p.Name] = _tables.TryGetValue(p.Name, out var rows) ? new JArray(rows.Concat(p.Value)) : p.Value as JArray ?? new JArray();
@@ -86,9 +89,9 @@ sealed class Dados
                 await Remover(ctx, path, seg[1], post ? body as JObject : new JObject { ["Id"] = seg[^1] });
             else if (post && seg.Length >= 3 && (Inserts.Any(p => seg[2].StartsWith(p, Oic)) || _inserts.ContainsKey(path)))
                 await Insert(ctx, path, query, _inserts.GetValueOrDefault(path, seg[1]), body);
-            else if (Route(path, query, out var v) && v is JObject { Count: 1 } b && b["$bytes"] is JValue arquivo)
-                await ctx.Response.Body.WriteAsync(await File.ReadAllBytesAsync((string)arquivo));
-            else if (Route(path, query, out v))
+            else if (HttpMethods.IsGet(req.Method) && seg.Length == 2 && seg[0].Equals("Arquivos", Oic) && _pastas.Select(p => Path.Combine(p, seg[1])).FirstOrDefault(File.Exists) is { } arquivo)
+                await ctx.Response.Body.WriteAsync(await File.ReadAllBytesAsync(arquivo));
+            else if (Route(path, query, out var v))
                 await Json(ctx, Resolve(v, Variaveis(null)));
             else if (HttpMethods.IsGet(req.Method) && seg.Length == 2 && req.Query.ContainsKey("filter"))
                 await Json(ctx, Listagem.Listar(Snapshot(seg[1]), consulta));
@@ -141,7 +144,7 @@ sealed class Dados
 
     // A read of "leituras": the rows of its "tabela" whose "campos" (a dotted path; "Postado:Linha" where the posted name differs)
     // equal what was posted (a code, a list of codes, an object, or a list of objects; a field that is not posted is not compared),
-    // sorted by "ordem"; as a list, or as one row ("um": true), or one field of that row ("campo").
+    // sorted by "ordem"; as a list, or as one row ("um": true; "vazio" when no row matches), or one field of that row ("campo").
     JToken Ler(JObject leitura, JToken postado)
     {
         var campos = (leitura["campos"] ?? new JArray()).Select(c => ((string)c).Split(':')).ToArray();
@@ -151,7 +154,7 @@ sealed class Dados
             : campos.Length == 0 || Listagem.Confere(linha, campos[0][^1], pedido);
         var linhas = Listagem.Sort(Snapshot((string)leitura["tabela"]).Where(l => pedidos.Any(p => Confere(l, p))), leitura["ordem"]).ToList();
         if (leitura["campo"] is JValue campo) return linhas.FirstOrDefault()?.GetValue((string)campo, Oic);
-        return leitura["um"]?.Value<bool>() == true ? linhas.FirstOrDefault() : new JArray(linhas);
+        return leitura["um"]?.Value<bool>() == true ? linhas.FirstOrDefault() ?? leitura["vazio"] : new JArray(linhas);
     }
 
     // An update of "atualizacoes": the posted fields go into the row of its "tabela" whose key ("chave", Id by default;

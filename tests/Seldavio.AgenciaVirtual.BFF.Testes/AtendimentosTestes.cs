@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -283,6 +284,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal("MARIA SOUZA", dados["Nome"].ToString());
             Assert.Equal(new[] { 2024, 2023, 2022 }, dados["ListaAno"].Select(x => (int)x));
             Assert.EndsWith(".pdf", declaracao["LinkPdf"].ToString());
+            var ultimoAno = _ambiente.Resposta("PerfilUsuario", "DeclaracaoQuitacaoDebitos", new { dto = new { CodigoUc = 7010, Ano = 2024 } }, token);
+            Assert.Contains("UC 7010, ano 2024", new HttpClient().GetStringAsync(ultimoAno["LinkPdf"].ToString()).Result);
             Assert.Equal("Erro ao ler dados da UC 7999.", _ambiente.Erro("PerfilUsuario", "DadosDeclaracaoQuitacaoDebitos", new { codigoUc = 7999 }));
         }
 

@@ -115,6 +115,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var resposta = _ambiente.CreateClient().GetAsync(new Uri(link).PathAndQuery).Result;
             Assert.Equal("application/pdf", resposta.Content.Headers.ContentType.MediaType);
             Assert.Equal(pdf, resposta.Content.ReadAsByteArrayAsync().Result);
+            var outraUc = (string)_ambiente.Resposta("ImprimirFaturas", "Recuperar2ViaFaturaVencimentoELinkPdf", new { codigoUc = 4002 }).Last()["LinkPdf"];
+            Assert.Equal(Arquivo("fatura-4202.pdf"), _ambiente.CreateClient().GetAsync(new Uri(outraUc).PathAndQuery).Result.Content.ReadAsByteArrayAsync().Result);
 
             Assert.Equal(_ambiente.UrlStandIn + "/Arquivos/fatura-4102.pdf", _ambiente.Resposta("ImprimirFaturas", "PdfFatura", new { codigoUc = 4001, codigoFatura = 4102 }).ToString());
             _ambiente.Resposta("ImprimirFaturas", "GerarLinkPdfFatura", new { codigoUc = 4001, codigoFatura = 4102, gerarAtendimento = true }, token);

@@ -116,6 +116,13 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
                 indicadores["ListaIndicadoresContinuidadeDicFicDemic"].Select(x => $"{x["Periodo"]} {(DateTime)x["AnoMes"]:yyyy-MM} {(decimal)x["Dic"]:0.##}/{(decimal)x["MetaDic"]:0.##} {(decimal)x["Fic"]:0.##}/{(decimal)x["MetaFic"]:0.##} {(decimal)x["Dmic"]:0.##}/{(decimal)x["MetaDmic"]:0.##}".Replace(',', '.')));
             Assert.Equal("2024-02-17 9.5/8", indicadores["ListaIndicadoresContinuidadeDicri"].Select(x => $"{(DateTime)x["DataQueda"]:yyyy-MM-dd} {(decimal)x["Dicri"]:0.##}/{(decimal)x["MetaDicri"]:0.##}".Replace(',', '.')).Single());
             Assert.Equal(HttpStatusCode.BadRequest, _ambiente.Chamar("IndicadoresContinuidade", "BuscarIndicadoresContinuidade", new { dto = new { CodigoUc = 1001, Ano = 0 } }).StatusCode);
+
+            var outraUc = _ambiente.Resposta("IndicadoresContinuidade", "BuscarIndicadoresContinuidade", new { dto = new { CodigoUc = 1002, Ano = 2023 } });
+            Assert.Equal(new[] { "2023-01", "2023-03" }, outraUc["ListaIndicadoresContinuidadeDicFicDemic"].Select(x => $"{(DateTime)x["AnoMes"]:yyyy-MM}"));
+            Assert.Equal("2023-09-12", outraUc["ListaIndicadoresContinuidadeDicri"].Select(x => $"{(DateTime)x["DataQueda"]:yyyy-MM-dd}").Single());
+            var anoSemIndicadores = _ambiente.Resposta("IndicadoresContinuidade", "BuscarIndicadoresContinuidade", new { dto = new { CodigoUc = 1001, Ano = 2023 } });
+            Assert.Empty(anoSemIndicadores["ListaIndicadoresContinuidadeDicFicDemic"]);
+            Assert.Empty(anoSemIndicadores["ListaIndicadoresContinuidadeDicri"]);
         }
     }
 }
