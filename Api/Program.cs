@@ -91,7 +91,7 @@ app.MapPost("api/{servico}/{metodo}", async (string servico, string metodo, Http
     }
 });
 
-// The link that the bill's second copy points at: the code carries the unit and the bill.
+// The link that the bill's second copy points at: the code carries the unit, the bill and their signature.
 app.MapGet("api/ImprimirFaturas/Pdf/{codigo}", (string codigo, IAplicImprimirFaturas aplicImprimirFaturas) =>
 {
     try

@@ -89,7 +89,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
       // Only the fields listed in Fields are requested. Consumidor and Ruas are read below, so
       // their subfields must stay in the list.
-      var retorno = helper.PostAsync<UseHttpResponse<List<Uc>>, QueryParamsAv>(endpoint, parametros).Content.ToList();
+      var retorno = helper.PostAsync<UseHttpResponse<List<Uc>>, QueryParamsAv>(endpoint, parametros).Content?.ToList();
       var data = new List<DadosRecuperaUcFone>();
 
       if (retorno != null)

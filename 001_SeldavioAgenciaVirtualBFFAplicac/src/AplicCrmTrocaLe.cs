@@ -123,7 +123,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     }
                 }
             };
-            return httpHelper.PostAsync<UseHttpResponse<List<CrmTrocaLe>>, QueryParamsAv>(urlBase2, paramsAv).Content.ToList().FirstOrDefault();
+            return httpHelper.PostAsync<UseHttpResponse<List<CrmTrocaLe>>, QueryParamsAv>(urlBase2, paramsAv).Content.ToList().FirstOrDefault()
+                ?? throw new Exception("Troca de local de entrega não encontrada.");
         }
 
         public void RemoverCrmTrocaLe(CrmTrocaLe crmTrocaLe)

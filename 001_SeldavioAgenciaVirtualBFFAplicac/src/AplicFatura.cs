@@ -103,7 +103,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         fatura.CalculoLeiturasUcb = null;
                         return fatura;
                     })
-                    .Where(fatura => fatura.Competencia > menorAno)
+                    .Where(fatura => fatura.Competencia >= menorAno)
                     .OrderByDescending(x => x.Competencia)
                     .ToList();
 
@@ -232,7 +232,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                             ValorTotal = fatura.ValorTotal
                         };
                     })
-                    .Where(fatura => fatura.AnoMesOriginal > menorAnoOf)
+                    .Where(fatura => fatura.AnoMesOriginal >= menorAnoOf)
                     .OrderByDescending(x => x.AnoMesOriginal)
                     .ToList();
             historicoFaturasMobileDto.Faturas.AddRange(traz);
@@ -275,7 +275,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     FaturaPix = fatura.OutrasFaturasPix,
                     Pagto = fatura.DataPagto,
                     TipoFatura = TipoFaturaMobile.Outras,
-                    UsaPix = (fatura.OutrasFaturasPix != null && String.IsNullOrWhiteSpace(fatura.OutrasFaturasPix.CodigoPix)) ? "N" : "S",
+                    UsaPix = (fatura.OutrasFaturasPix == null || String.IsNullOrWhiteSpace(fatura.OutrasFaturasPix.CodigoPix)) ? "N" : "S",
                     ValorTotal = fatura.ValorTotal,
                     Vcto = fatura.DataVencto
                 };
@@ -284,7 +284,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var returnDados = dados.Content.Select(fatura =>
             {
                 fatura.TipoFatura = TipoFaturaMobile.Energia;
-                fatura.UsaPix = (fatura.FaturaPix != null && String.IsNullOrWhiteSpace(fatura.FaturaPix.CodigoPix)) ? "N" : "S";
+                fatura.UsaPix = (fatura.FaturaPix == null || String.IsNullOrWhiteSpace(fatura.FaturaPix.CodigoPix)) ? "N" : "S";
                 return fatura;
             }).ToList();
 
@@ -351,7 +351,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             int consumidorId = _aplicConsumidor.BuscarCodigoConsumidorUsuario();
             var atualDate = anoMesUltimaFatura;
-            var _11MesesAntesUltimaFatura = anoMesUltimaFatura.AddMonths(-12);
+            var _11MesesAntesUltimaFatura = anoMesUltimaFatura.AddMonths(-11);
 
             var queryParams = new QueryParamsAv()
             {

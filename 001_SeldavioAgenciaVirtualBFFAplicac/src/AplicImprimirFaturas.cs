@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos;
@@ -567,8 +569,17 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             {
                 throw new Exception("Não foi configurado a UrlE2AgenciaVirtualBff no appsettings.json para a geração do link da fatura.");
             }
-            var codificacao = AgenciaVirtualBffHelper.Base64Encode(codigoUc + "-" + codigoFatura);
+            var ucEFatura = codigoUc + "-" + codigoFatura;
+            var codificacao = AgenciaVirtualBffHelper.Base64Encode(ucEFatura + "-" + AssinaturaUcEFatura(ucEFatura));
             return urlUrlE2AgenciaVirtualBff + "api/ImprimirFaturas/Pdf/" + codificacao;
+        }
+
+        /// <summary>
+        /// HMAC-SHA256 of "uc-fatura" with the JwtSecret key, so that only a link built here opens a bill.
+        /// </summary>
+        private string AssinaturaUcEFatura(string ucEFatura)
+        {
+            return Convert.ToHexString(HMACSHA256.HashData(Encoding.UTF8.GetBytes(_configuracao.GetSection("JwtSecret").Value), Encoding.UTF8.GetBytes(ucEFatura)));
         }
 
         public UcEFaturaDecodeDTO ValidarTokenDecodeUcEFaturaPdfFatura(string tokenDecodeUcEFatura)
@@ -578,7 +589,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             try
             {
                 listaDados = tokenDecodeUcEFatura.Split("-").ToList();
-                if (listaDados.Count != 2)
+                if (listaDados.Count != 3 || !CryptographicOperations.FixedTimeEquals(Encoding.UTF8.GetBytes(listaDados[2]), Encoding.UTF8.GetBytes(AssinaturaUcEFatura(listaDados[0] + "-" + listaDados[1]))))
                 {
                     throw new Exception("Token de geração do PDF é inválido.");
                 }
@@ -592,7 +603,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             {
                 throw new Exception("UC informada no token é inválida.");
             }
-            retorno.CodigoFatura = Convert.ToInt32(listaDados.LastOrDefault());
+            retorno.CodigoFatura = Convert.ToInt32(listaDados[1]);
             if (retorno.CodigoFatura == 0)
             {
                 throw new Exception("Fatura informada no token é inválida.");

@@ -273,7 +273,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 Requerente = dto.Requerente,
                 InscricaoRequerente = " ",
                 FoneRequerente = string.IsNullOrEmpty(telefone) ? " " : telefone,
-                ServicoSemUc = "N",
+                ServicoSemUc = "S",
                 DataInicial = DateTime.Now,
                 DataFinal = DateTime.Now
             };

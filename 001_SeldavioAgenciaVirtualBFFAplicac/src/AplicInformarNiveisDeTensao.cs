@@ -1,3 +1,4 @@
+using System;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
@@ -54,8 +55,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var http = new HttpHelperE2AgenciaVirtual(_context, _configuracao);
             string url = http.MontaUrlE2AgenciaVirtual("Servicos", "NiveisDeTensao");
 
-            // The inscription comes from the logged-in user, not from the unit's consumer.
-            var inscricao = _aplicUsuarios.BuscarInscricaoUsuario();
+            // The inscription of the unit's consumer.
+            var inscricao = _aplicUc.BuscarDadosUc(dto.CodigoUc)?.Consumidor.Inscricao;
 
             var niveisDeTensao = new InserirCrmNivelDeTensaoAVDTO
             {
@@ -68,9 +69,15 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 Inscricao = inscricao
             };
 
-            // The post is not awaited, so the protocol id is returned even if this insert later
-            // fails.
-            _ = http.PostAsync<UseHttpResponse<object>, InserirCrmNivelDeTensaoAVDTO>(url, niveisDeTensao);
+            try
+            {
+                http.PostAsync<UseHttpResponse<object>, InserirCrmNivelDeTensaoAVDTO>(url, niveisDeTensao);
+            }
+            catch (Exception ex)
+            {
+                _aplicProtocolo.RemoverProtocolo(protocoloAtendimento);
+                throw new Exception("Erro ao salvar Níveis de Tensão. " + ex.Message);
+            }
 
             return protocoloAtendimento.Id;
         }

@@ -107,9 +107,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             {
                 Fields = new List<string> { "Id", "InicioVigencia" }
             };
-            // Picks the table whose InicioVigencia is the latest, including one starting in the
-            // future. An empty list makes FirstOrDefault return null and the Id access throw.
-            return httpE2Comercial.PostAsync<UseHttpResponse<List<TarifasTabelas>>, QueryParamsAv>(urlTabelas, queryTabelas).Content.ToList().OrderByDescending(x => x.InicioVigencia).FirstOrDefault().Id;
+            // Picks the table whose InicioVigencia is the latest that has already started. An empty
+            // list makes FirstOrDefault return null and the Id access throw.
+            return httpE2Comercial.PostAsync<UseHttpResponse<List<TarifasTabelas>>, QueryParamsAv>(urlTabelas, queryTabelas).Content.ToList().Where(x => x.InicioVigencia <= DateTime.Now).OrderByDescending(x => x.InicioVigencia).FirstOrDefault().Id;
         }
 
         public RetTarifasBandeirasDTO BuscarTarifasBandeiras(Uc uc, int codigoTabela)

@@ -218,9 +218,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             };
 
             var result = httpHelper.PostAsync<UseHttpResponse<List<Uc>>, QueryParamsAv>(url, queryParams).Content.ToList().FirstOrDefault();
-            // FirstOrDefault gives null when the unit does not exist, and result is dereferenced
-            // with no check.
-            var tipoMedQh = result.TipoMedQh;
+            // FirstOrDefault gives null when the unit does not exist, which gives false below.
+            var tipoMedQh = result?.TipoMedQh;
 
             // True only for measurement types "B" or "C"; any other value, null included, gives
             // false.

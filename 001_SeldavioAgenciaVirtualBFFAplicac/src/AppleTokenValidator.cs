@@ -27,7 +27,8 @@ public class AppleTokenValidator
         // The key set is downloaded on every call, so each validation makes one HTTP request.
         using var client = new HttpClient();
         var setHaves = await client.GetStringAsync(AppleKeysUrl);
-        var keys = JsonDocument.Parse(setHaves).RootElement.GetProperty("keys").EnumerateArray();
+        using var documento = JsonDocument.Parse(setHaves);
+        var keys = documento.RootElement.GetProperty("keys").EnumerateArray();
         
         foreach (var key in keys)
         {

@@ -56,7 +56,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio
 
             MailAddress mailAddRemetente = new MailAddress(emailRemetente, nomeRemetente);
 
-            MailMessage msg = new MailMessage();
+            using MailMessage msg = new MailMessage();
 
             // Throws when the recipient address is empty or malformed, before any connection is
             // opened.

@@ -302,6 +302,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(arquivo.Content.ReadAsByteArrayAsync().Result));
             Assert.EndsWith(".pdf", contrato["LinkPdf"].ToString());
             Assert.Equal("70000000744", perfil["Inscricao"].ToString());
+            Assert.Equal("70000000825", _ambiente.Resposta("PerfilUsuario", "RecuperarPerfilUsuarioSemUc", new { email = "h7.joao+portal@exemplo.com" })["Inscricao"].ToString());
         }
 
         [Fact]

@@ -44,9 +44,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(270m, (decimal)_ambiente.Resposta("Fatura", "RecuperarDadosInfoConsumoHistorico", new { codigoUc = 4001 })["MaiorConsumo"]);
             Assert.Equal(31, (int)_ambiente.Resposta("Fatura", "RecuperaDetalhesFatura", new { codigoFatura = 4103 })["DiasConsumo"]);
 
-            // Twelve months back from the last bill, without the rectified bill of August.
+            // Twelve months up to the last bill, without the rectified bill of August.
             var carrossel = _ambiente.Resposta("Fatura", "RecuperaDetalhesFaturaCarrossel", new { codigoUc = 4001, anoMesUltimaFatura = "2026-11-01" }, token)["ListaFaturaCarrossel"];
-            Assert.Equal(new[] { 4101, 4102, 4103, 4104, 4106 }, Ids(carrossel, "CodigoFatura"));
+            Assert.Equal(new[] { 4101, 4102, 4103, 4104 }, Ids(carrossel, "CodigoFatura"));
 
             // Newest first, the bill of December 2024 left out.
             var evolucao = _ambiente.Resposta("Fatura", "RecuperarHistoricoFaturaConsumoPorAnos", new { codigoUc = 4001, quantAnos = AnosDesde2025 });
@@ -70,6 +70,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
 
             var abertas = _ambiente.Resposta("Fatura", "RecuperarFaturasAbertasMobile", new { codigoUc = 4001 });
             Assert.Equal(new[] { "4101 1 S", "4102 1 N", "4301 2 S" }, abertas.Select(x => $"{x["Id"]} {x["TipoFatura"]} {x["UsaPix"]}"));
+            // 4202 has no Pix record.
+            Assert.Equal(new[] { "4201 S", "4202 N" }, _ambiente.Resposta("Fatura", "RecuperarFaturasAbertasMobile", new { codigoUc = 4002 }).Select(x => $"{x["Id"]} {x["UsaPix"]}"));
         }
 
         [Fact]
@@ -101,7 +103,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(("N", "904102"), ((string)semPix["UsaPix"], (string)semPix["NumeroFiscalStr"]));
 
             var links = _ambiente.Resposta("ImprimirFaturas", "Recuperar2ViaFaturaVencimentoELinkPdf", new { codigoUc = 4001 });
-            Assert.Equal("http://localhost/api/ImprimirFaturas/Pdf/" + Convert.ToBase64String(Encoding.UTF8.GetBytes("4001-4101")), (string)links[0]["LinkPdf"]);
+            Assert.StartsWith("http://localhost/api/ImprimirFaturas/Pdf/", (string)links[0]["LinkPdf"]);
+            Assert.StartsWith("4001-4101-", Encoding.UTF8.GetString(Convert.FromBase64String(((string)links[0]["LinkPdf"]).Split('/').Last())));
             Assert.Equal(new DateTime(2026, 12, 10), (DateTime)links[0]["Vencimento"]);
         }
 
@@ -127,7 +130,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Contains(_ambiente.Tabela("Servicos"), x => (int?)x["CodigoUc"] == 4001 && (int?)x["Codigo"] == 4102 && (int?)x["Tipo"] == 2);
 
             Assert.Equal(4001, (int)_ambiente.Resposta("ImprimirFaturas", "ValidarTokenDecodeUc2ViaFatura", new { tokenDecodeUc = "4001" }));
-            var decodificado = _ambiente.Resposta("ImprimirFaturas", "ValidarTokenDecodeUcEFaturaPdfFatura", new { tokenDecodeUcEFatura = "4001-4101" });
+            var decodificado = _ambiente.Resposta("ImprimirFaturas", "ValidarTokenDecodeUcEFaturaPdfFatura", new { tokenDecodeUcEFatura = Encoding.UTF8.GetString(Convert.FromBase64String(link.Split('/').Last())) });
             Assert.Equal((4001, 4101), ((int)decodificado["CodigoUc"], (int)decodificado["CodigoFatura"]));
 
             var xml = _ambiente.Chamar("ImprimirFaturas", "RecuperaXmlNf3e", new { codigoFatura = 4103 });
@@ -193,7 +196,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             }
             Assert.Equal("Token informado é inválido", Pdf("n%C3%A3o-%C3%A9-base64"));
             Assert.Equal("Token de geração do PDF é inválido.", Pdf(Convert.ToBase64String(Encoding.UTF8.GetBytes("4001"))));
-            Assert.Equal("Fatura não pertence a UC informada.", Pdf(Convert.ToBase64String(Encoding.UTF8.GetBytes("4001-4201"))));
+            // A link that this host did not sign opens no bill.
+            Assert.Equal("Token de geração do PDF é inválido.", Pdf(Convert.ToBase64String(Encoding.UTF8.GetBytes("4001-4102"))));
         }
 
         [Fact]

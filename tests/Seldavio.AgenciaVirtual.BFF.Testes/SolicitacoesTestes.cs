@@ -82,7 +82,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(5030, (int)_ambiente.Linha("InsereSolicitacaoCrmSolicitacoes", x => x["Descricao"]?.ToString() == "Sem luz desde as 18h")["CodigoBairro"]);
 
             Assert.NotEqual(protocolo, semUc);
-            Assert.Equal("11", _ambiente.Linha("Atendimento", x => (int)x["Id"] == semUc)["TipoAtendWeb"].ToString());
+            Assert.Equal(("11", "S"), (_ambiente.Linha("Atendimento", x => (int)x["Id"] == semUc)["TipoAtendWeb"].ToString(), _ambiente.Linha("Atendimento", x => (int)x["Id"] == semUc)["ServicoSemUc"].ToString()));
             var crmSemUc = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == semUc);
             Assert.Equal(("Poste sem luz\nCEP: 89555-000", " ", "4734335099", " "), (crmSemUc["Descricao"].ToString(), crmSemUc["Inscricao"].ToString(), crmSemUc["Fone"].ToString(), crmSemUc["Celular"].ToString()));
         }
@@ -110,6 +110,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             var linha = _ambiente.Linha("Atendimento", x => (int)x["Id"] == semLogin);
             Assert.Equal(("11", "h5.tensao@exemplo.com", "MARIA SOUZA"), (linha["TipoAtendWeb"].ToString(), linha["Email"].ToString(), linha["Requerente"].ToString()));
             Assert.Equal(("Lâmpadas piscando", "4734335010"), (_ambiente.Linha("NiveisDeTensao", semLogin)["Descricao"].ToString(), _ambiente.Linha("NiveisDeTensao", semLogin)["Telefone"].ToString()));
+
+            // A unit of another holder is stored with that holder's inscription.
+            var outroTitular = (int)_ambiente.Resposta("InformarNiveisDeTensao", "InformarNiveisDeTensao", new { dto = new { dto.Requerente, dto.Email, dto.Observacao, CodigoUc = 3001 } }, token);
+            Assert.Equal("30001112223", _ambiente.Linha("NiveisDeTensao", outroTitular)["Inscricao"].ToString());
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Http;
+using Newtonsoft.Json;
 using System.Text.RegularExpressions;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
 using Seldavio.AgenciaVirtual.BFF.Infra;
@@ -74,11 +75,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                     retTrocarClasseDto = _aplicCrmTrocaClasse.TrocarClasse(trocarClasseDto);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     RemoverAtualizarDadosDaContaDeEnergia(retTrocarClasseDto, retTrocarDiaVctoDto);
 
-                    throw new Exception("Erro ao atualizar dados da conta de energia. " + retTrocarClasseDto.Exception);
+                    throw new Exception("Erro ao atualizar dados da conta de energia. " + ex.Message);
                 }
             }
             else
@@ -101,11 +102,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                     retTrocarDiaVctoDto = _aplicCrmTrocaDiaVcto.TrocarDiaVcto(trocarDiaVctoDto);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     RemoverAtualizarDadosDaContaDeEnergia(retTrocarClasseDto, retTrocarDiaVctoDto);
 
-                    throw new Exception("Erro ao atualizar dados da conta de energia. " + retTrocarDiaVctoDto.Exception);
+                    throw new Exception("Erro ao atualizar dados da conta de energia. " + ex.Message);
                 }
             }
             else
@@ -177,11 +178,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                     retTrocarFoneDto = _aplicCrmTrocaFone.TrocarFone(trocarFoneDto);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     RemoverAtualizarDadosGeraisDaUc(retTrocarFoneDto, retTrocarEmailDto, retEnvioEmailDto);
 
-                    throw new Exception("Erro ao atualizar dados gerais da UC. " + retTrocarFoneDto.Exception);
+                    throw new Exception("Erro ao atualizar dados gerais da UC. " + ex.Message);
                 }
             }
             else
@@ -205,11 +206,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                     retTrocarEmailDto = _aplicCrmTrocaEmail.TrocarEmail(trocarEmailDto);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     RemoverAtualizarDadosGeraisDaUc(retTrocarFoneDto, retTrocarEmailDto, retEnvioEmailDto);
 
-                    throw new Exception("Erro ao atualizar dados gerais da UC. " + retTrocarEmailDto.Exception);
+                    throw new Exception("Erro ao atualizar dados gerais da UC. " + ex.Message);
                 }
             }
             else
@@ -236,11 +237,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                         retEnvioEmailDto = _aplicCrmEnvioEmail.EnvioEmail(envioEmailDto);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         RemoverAtualizarDadosGeraisDaUc(retTrocarFoneDto, retTrocarEmailDto, retEnvioEmailDto);
 
-                        throw new Exception("Erro ao atualizar dados gerais da UC. " + retEnvioEmailDto.Exception);
+                        throw new Exception("Erro ao atualizar dados gerais da UC. " + ex.Message);
                     }
                 }
                 else
@@ -328,11 +329,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                     retTrocarLeDto = _aplicCrmTrocaLe.TrocarLe(trocarLeDto);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     RemoverAtualizarDadosDeEntrega(retTrocarLeDto);
 
-                    throw new Exception("Erro ao atualizar dados de entrega da UC. " + retTrocarLeDto.Exception);
+                    throw new Exception("Erro ao atualizar dados de entrega da UC. " + ex.Message);
                 }
             }
             else
@@ -612,9 +613,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
         private void SalvarAtendimentoContratoAneel(HttpHelperE2AgenciaVirtual helperAv, long codigoUc, int codigoConsumidor, int codigoAtendimentoPai)
         {
+            Atendimento atendimento = null;
             try
             {
-                Atendimento atendimento = _aplicProtocolo.IniciaProtocolo("27", codigoAtendimentoPai);
+                atendimento = _aplicProtocolo.IniciaProtocolo("27", codigoAtendimentoPai);
 
                 DadosConsumidorContratoAneelDTO dadosConsumidor = RecuperarConsumidorContratoAneel(codigoConsumidor);
 
@@ -642,6 +644,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
             }
             catch(Exception ex)
             {
+                if (atendimento != null)
+                {
+                    _aplicProtocolo.RemoverProtocolo(atendimento);
+                }
                 throw new Exception("Erro ao salvar Atendimento de Impressão do Contrato ANEEL. " + ex.Message);
             }
         }
@@ -847,7 +853,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
             HttpHelperE2AgenciaVirtual helper = new HttpHelperE2AgenciaVirtual(_context, _configuracao, 1, 1);
 
             string url = helper.MontaUrlE2AgenciaVirtual("Usuarios", "");
-            string urlWhere = "?page=1&start=0&limit=1&filter=[{\"property\":\"Email\",\"operator\":\"equal\",\"value\":\"" + email + "\",\"and\":true}]";
+            string urlWhere = "?page=1&start=0&limit=1&filter=" + Uri.EscapeDataString(JsonConvert.SerializeObject(new[] { new { property = "Email", @operator = "equal", value = email, and = true } }));
             return helper.GetAsync<UseHttpResponse<List<PerfilUsuarioSemUc>>>(url + urlWhere).Content.FirstOrDefault();
         }        
     }

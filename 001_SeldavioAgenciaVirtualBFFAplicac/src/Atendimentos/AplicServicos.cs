@@ -900,6 +900,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
             }
             catch (Exception errCrm)
             {
+                if (atendimento.Id != 0)
+                {
+                    _aplicProtocolo.RemoverProtocolo(atendimento);
+                }
                 throw new Exception($"Erro ao salvar Reparo de iluminação pública. {errCrm.Message}");
             }
             return new RetSalvarIluminacaoPublicaDTO { CodigoAtendimento = atendimento.Id };

@@ -112,8 +112,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Desligamentos
                     Foto = helper.ConvertIFormFileToByteArray(dto.FotoMedidor)
                 };
 
-                // The response is neither awaited nor inspected, so a failed upload does not
-                // change the returned protocol.
+                // The upload completes before the protocol is returned; a failed one throws, and
+                // the protocol, already saved to the CRM, stays.
                 helper.PostAsync<UseHttpResponse<object>, InserirDocsDTO>(url, dtoFoto);
             }
 

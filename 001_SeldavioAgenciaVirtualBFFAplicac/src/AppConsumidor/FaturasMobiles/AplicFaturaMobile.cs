@@ -116,7 +116,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.FaturasMobiles
             {
                 string url = _aplicImprimirFaturas.GerarLinkPdfFatura(codigoUc, codigoFatura, true);
 
-                var webClient = new WebClient();
+                using var webClient = new WebClient();
 
                 return webClient.DownloadData(url);
             }
@@ -141,7 +141,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.FaturasMobiles
 
                 string url = dto.LinkPdf;
 
-                var webClient = new WebClient();
+                using var webClient = new WebClient();
 
                 return webClient.DownloadData(url);
             }
