@@ -82,7 +82,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Testes
             Assert.Equal(5030, (int)_ambiente.Linha("InsereSolicitacaoCrmSolicitacoes", x => x["Descricao"]?.ToString() == "Sem luz desde as 18h")["CodigoBairro"]);
 
             Assert.NotEqual(protocolo, semUc);
-            Assert.Equal(("11", "S"), (_ambiente.Linha("Atendimento", x => (int)x["Id"] == semUc)["TipoAtendWeb"].ToString(), _ambiente.Linha("Atendimento", x => (int)x["Id"] == semUc)["ServicoSemUc"].ToString()));
+            var atendimentoSemUc = _ambiente.Linha("Atendimento", x => (int)x["Id"] == semUc);
+            Assert.Equal(("11", "S"), (atendimentoSemUc["TipoAtendWeb"].ToString(), atendimentoSemUc["ServicoSemUc"].ToString()));
             var crmSemUc = _ambiente.Linha("CrmSolicitacoes", x => (int?)x["CodigoAtendimento"] == semUc);
             Assert.Equal(("Poste sem luz\nCEP: 89555-000", " ", "4734335099", " "), (crmSemUc["Descricao"].ToString(), crmSemUc["Inscricao"].ToString(), crmSemUc["Fone"].ToString(), crmSemUc["Celular"].ToString()));
         }
