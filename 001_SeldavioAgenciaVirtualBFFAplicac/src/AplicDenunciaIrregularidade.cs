@@ -37,13 +37,13 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
         public Atendimento SalvarDenunciaIrregularidade(GerarDenunciaIrregularidadeDTO dto)
         {
-            var atendimento = _aplicProtocolo.IniciaProtocoloPaiAntesLogin("11");
+            var atendimento = _aplicProtocolo.IniciaProtocoloPaiAntesLogin(EnumTipoAtendWeb.Servicos);
 
             try
             {
                 var httpHelper = new HttpHelperE2Comercial(_context, _configuracao);
                 var urlBase = httpHelper.MontaUrlE2Comercial("CrmDenunciaIrregularidade", "Salvar");
-                var CrmDenunciaIrregularidade = new CrmDenunciaIrregularidade
+                var crmDenunciaIrregularidade = new CrmDenunciaIrregularidade
                 {
                     UsuarioAnalise = " ",
                     DataHora = DateTime.Now,
@@ -58,7 +58,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     Requerente = dto.Requerente,
                     Inscricao = dto.Inscricao ?? " "
                 };
-                httpHelper.PostAsync<UseHttpResponse<object>, CrmDenunciaIrregularidade>(urlBase, CrmDenunciaIrregularidade);
+                httpHelper.PostAsync<UseHttpResponse<object>, CrmDenunciaIrregularidade>(urlBase, crmDenunciaIrregularidade);
             }
             catch (Exception ex)
             {

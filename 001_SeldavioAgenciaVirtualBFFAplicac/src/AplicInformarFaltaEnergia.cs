@@ -133,7 +133,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             }
 
             // Inicia o atendimento da solicitação
-            Atendimento atendimentoSolicitacao = _aplicProtocolo.IniciaProtocolo("11", codigoAtendimentoPai);
+            Atendimento atendimentoSolicitacao = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Servicos, codigoAtendimentoPai);
 
             // Busca as informações de classificação do protocolo via CRM_SOLICITACOES
             ClassificacaoAtendimentoDTO classificacaoAtendimento = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.FaltaDeEnergia);
@@ -150,7 +150,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 GerarServico = gerarServico,
                 CodigoServico = codigoServicoCRM,
                 Descricao = DescricaoChamado,
-                Procedente = "X",
+                Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                 CodigoSolicitacaoOrigem = null,
                 Origem = 3,
                 CodigoSolicitacao = CodigoSolicitacaoCRM,
@@ -247,7 +247,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var resultado = http.PostAsync<UseHttpResponse<RetInsereSolicitacaoCrmSolicitacoesDTO>, InsereSolicitacaoCrmSolicitacoesDTO>(url, insereSolicitacaoCrmSolicitacoes).Content;
 
             // Inicia o atendimento da solicitação
-            Atendimento atendimentoSolicitacao = _aplicProtocolo.IniciaProtocoloPaiAntesLogin("11");
+            Atendimento atendimentoSolicitacao = _aplicProtocolo.IniciaProtocoloPaiAntesLogin(EnumTipoAtendWeb.Servicos);
 
             // Busca as informações de classificação do protocolo via CRM_SOLICITACOES
             ClassificacaoAtendimentoDTO classificacaoAtendimento = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.FaltaDeEnergia);
@@ -264,7 +264,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 GerarServico = "S",
                 CodigoServico = servico.CodigoServico,
                 Descricao = servico.NomeServico,
-                Procedente = "X",
+                Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                 CodigoSolicitacaoOrigem = null,
                 Origem = 3,
                 CodigoSolicitacao = resultado.CodigoSolicitacao,

@@ -4,6 +4,7 @@ using Microsoft.Extensions.Configuration;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos;
+using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using Seldavio.NetCore.Infra.Base.Integracao;
@@ -43,7 +44,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // Iniciar atendimento do protocolo
             var protocoloDto = new IniciaProtocoloDTO
             {
-                TipoAtendWeb = "11",
+                TipoAtendWeb = EnumTipoAtendWeb.Servicos,
                 CodigoAtendimentoPai = codigoAtendimentoPai,
                 Email = dto.Email,
                 Requerente = dto.Requerente

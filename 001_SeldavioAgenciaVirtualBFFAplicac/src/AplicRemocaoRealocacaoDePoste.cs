@@ -47,7 +47,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
               // The parent protocol comes from the caller's token data, so the new protocol "11"
               // is nested under the current session's protocol.
               var protocoloPai = DadosTokenHelper.Dados().RecuperarProtocoloPai();                    
-              var atendimento = _aplicProtocolo.IniciaProtocolo("11", protocoloPai);
+              var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Servicos, protocoloPai);
             #endregion
 
             #region CRIA SOLICITAÇÃO

@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using System;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
+using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using Seldavio.NetCore.Infra.Base;
@@ -41,7 +42,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             int protocoloPai = DadosTokenHelper.Dados().RecuperarProtocoloPai();
             // The protocol is opened before the post and is not closed or undone here if the post
             // fails.
-            Atendimento novoProtocolo = _aplicProtocolo.IniciaProtocolo("23", protocoloPai);
+            Atendimento novoProtocolo = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.SolicitacaoDeFornecimento, protocoloPai);
             // The request carries the new protocol's Id so the downstream record points at it.
             dto.CodigoAtendimento = novoProtocolo.Id;
 

@@ -30,7 +30,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
             var url = helper.MontaUrlE2Comercial("CrmDanosEletricosEquiptos", "Salvar");
 
-            var obj = new CrmDanosEletricosEquiptos()
+            var crmDanosEletricosEquiptos = new CrmDanosEletricosEquiptos()
             {
                 Id = dto.Id,
                 NumeroSerie = dto.NumeroSerie,
@@ -46,7 +46,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
             // The save response is ignored. The record is read back afterwards to return what was
             // stored.
-            helper.PostAsync<UseHttpResponse<object>, CrmDanosEletricosEquiptos>(url, obj);
+            helper.PostAsync<UseHttpResponse<object>, CrmDanosEletricosEquiptos>(url, crmDanosEletricosEquiptos);
 
             var urlListar = helper.MontaUrlE2Comercial("CrmDanosEletricosEquiptos", "Listar");
 

@@ -35,7 +35,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos {
             try {
                 // The protocol must be opened first, because its Id is the key the saved request
                 // is later looked up by.
-                var atendimento = _aplicProtocolo.IniciaProtocolo("21", dto.CodigoAtendimentoPai);
+                var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.EnvioDeFaturasPorEmail, dto.CodigoAtendimentoPai);
                 retorno.CodigoAtendimento = atendimento.Id;
             } catch (System.Exception ex) {
                 retorno.Exception = ex.Message;

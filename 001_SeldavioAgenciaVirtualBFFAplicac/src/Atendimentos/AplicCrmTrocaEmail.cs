@@ -36,7 +36,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos {
             try {
                 // The protocol comes first, because its Id links the change record and is the
                 // filter used to read it back.
-                var atendimento = _aplicProtocolo.IniciaProtocolo("5", dto.CodigoAtendimentoPai);
+                var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.AlteracaoDeEmail, dto.CodigoAtendimentoPai);
                 retorno.CodigoAtendimento = atendimento.Id;
             } catch (Exception ex) {
                 retorno.Exception = ex.Message;

@@ -35,7 +35,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos {
             try {
                 // Opening the protocol must come before saving, since its Id is what ties the
                 // change record to it.
-                var atendimento = _aplicProtocolo.IniciaProtocolo("20", dto.CodigoAtendimentoPai);
+                var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.AtualizacaoDeTelefone, dto.CodigoAtendimentoPai);
                 retorno.CodigoAtendimento = atendimento.Id;
             } catch (Exception ex) {
                 retorno.Exception = ex.Message;

@@ -36,7 +36,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos {
             var httpHelper = new HttpHelperE2Comercial(_context, _configuracao, 1, 1);
             var url = httpHelper.MontaUrlE2Comercial("CrmDuvidas", "Salvar");          
 
-            var atendimento = _aplicProtocolo.IniciaProtocolo("18", dto.CodigoAtendimentoPai);                   
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Duvidas, dto.CodigoAtendimentoPai);                   
 
             var codigoConsumidor = _aplicConsumidor.BuscarCodigoConsumidorUsuario();
             var inscricao = _aplicUsuarios.BuscarInscricaoUsuario();
@@ -68,7 +68,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos {
                         
             // Compliments use the same payload shape as questions; only the endpoint and protocol
             // type differ.
-            var atendimento = _aplicProtocolo.IniciaProtocolo("17", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Elogios, dto.CodigoAtendimentoPai);
 
             var codigoConsumidor = _aplicConsumidor.BuscarCodigoConsumidorUsuario();
             var inscricao = _aplicUsuarios.BuscarInscricaoUsuario();
@@ -97,7 +97,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos {
 
             // Complaints also carry UC, login and a Tipo equal to the protocol type, which the
             // question, compliment and suggestion payloads do not set.
-            var atendimento = _aplicProtocolo.IniciaProtocolo("15", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Reclamacoes, dto.CodigoAtendimentoPai);
 
             var codigoConsumidor = _aplicConsumidor.BuscarCodigoConsumidorUsuario();
             var inscricao = _aplicUsuarios.BuscarInscricaoUsuario();
@@ -134,7 +134,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos {
             // The consumer lookup runs before the protocol is opened, so a failing lookup leaves
             // no protocol behind.
             var codigoConsumidor = _aplicConsumidor.BuscarCodigoConsumidorUsuario();
-            var atendimento = _aplicProtocolo.IniciaProtocolo("15", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Reclamacoes, dto.CodigoAtendimentoPai);
             var inscricao = _aplicUsuarios.BuscarInscricaoUsuario();
 
             // An anonymous object is used so that all of these fields are sent exactly as set
@@ -166,7 +166,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos {
             var httpHelper = new HttpHelperE2Comercial(_context, _configuracao, 1, 1);
             var url = httpHelper.MontaUrlE2Comercial("CrmSugestoes", "Salvar");            
                                             
-            var atendimento = _aplicProtocolo.IniciaProtocolo("16", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Sugestoes, dto.CodigoAtendimentoPai);
             var codigoConsumidor = _aplicConsumidor.BuscarCodigoConsumidorUsuario();
             var inscricao = _aplicUsuarios.BuscarInscricaoUsuario();
 

@@ -418,7 +418,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                     {
                         Property = "Retificado",
                         Operator = "equal",
-                        Value = "N"
+                        Value = EnumRetificado.Normal
                     },
                     new QueryParamsFilter
                     {
@@ -472,7 +472,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
             int codigoProtocoloPai = dadosToken.RecuperarProtocoloPai();
 
-            Atendimento atendimento = _aplicProtocolo.IniciaProtocolo("26", codigoProtocoloPai);
+            Atendimento atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.DeclaracaoDeQuitacaoDeDebitos, codigoProtocoloPai);
 
             try
             {
@@ -486,7 +486,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                     CodigoAtendimentoPai = codigoProtocoloPai,
                     CodigoUc = dto.CodigoUc,
                     Descricao = "Impressão da Declaração de quitação de débitos",
-                    Procedente = "X",
+                    Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                     Classificacao = 70, // Débito (cód. Indger)
                     SubClassificacao = 29, // Declaração de quitação de débito - Impressão (cód. Indger)
                     CodigoConsumidor = retConsumidor.Consumidor.Id,
@@ -583,7 +583,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                 throw new Exception("Erro ao gerar documento. Link do PDF não gerado.");
             }
 
-            if (contratoMaisRecente.ContratoImpresso.Equals("N"))
+            if (contratoMaisRecente.ContratoImpresso.Equals(EnumContratoImpressoContratoAdesaoImpressao.Pendente))
             {
                 this.ConfirmarImpressaoContratoAneel(helperAv, contratoMaisRecente.CodigoSequencial);
             }
@@ -616,7 +616,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
             Atendimento atendimento = null;
             try
             {
-                atendimento = _aplicProtocolo.IniciaProtocolo("27", codigoAtendimentoPai);
+                atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.ImpressaoContratoAneel, codigoAtendimentoPai);
 
                 DadosConsumidorContratoAneelDTO dadosConsumidor = RecuperarConsumidorContratoAneel(codigoConsumidor);
 
@@ -631,7 +631,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                     SubClassificacao = 10, // Impressão de 2ª via (cód. Indger)                 
                     Detalhe = 10, // Atendimento Geral (cód. Indger)                   
                     Descricao = "Impressão do contrato ANEEL",
-                    Procedente = "X",
+                    Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                     CodigoConsumidor = codigoConsumidor,
                     Requerente = dadosConsumidor.Nome,
                     InscricaoRequerente = dadosConsumidor.Inscricao,

@@ -64,9 +64,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
             var listaResposta = resposta.Content.ListaRetServicosDto;
 
-            var listaRetorno = listaResposta.Take(4).ToList();
-
-            return listaRetorno;
+            return listaResposta.Take(4).ToList();
         }
 
         public RetServicosSolicitadosDTO RecuperarServicosSolicitados(RecuperarServicosSolicitadosDTO dto)
@@ -227,7 +225,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
         /// </summary>
         public RetSolicitarOutrosServicosDTO SolicitarOutrosServicos(SolicitarOutrosServicosDTO dto)
         {
-            var atendimento = _aplicProtocolo.IniciaProtocolo("11", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Servicos, dto.CodigoAtendimentoPai);
             try
             {
                 var gerarCrmSolicitacoesDTO = new GerarCrmSolicitacoesDTO
@@ -261,7 +259,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
         /// </summary>
         public RetSolicitarCopiaGravacaoTelefonica SolicitarCopiaGravacaoTelefonica(SolicitarCopiaGravacaoTelefonicaDTO dto)
         {
-            var atendimento = _aplicProtocolo.IniciaProtocolo("11", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Servicos, dto.CodigoAtendimentoPai);
             try
             {
                 var gerarCrmSolicitacoesDTO = new GerarCrmSolicitacoesDTO
@@ -323,7 +321,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
             if (dto.ListaDanosEletricosEquiptoDto == null || !dto.ListaDanosEletricosEquiptoDto.Any()) throw new Exception($"Informe os equipamentos danificados.");
 
-            var atendimento = _aplicProtocolo.IniciaProtocolo("14", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.DanosEletricos, dto.CodigoAtendimentoPai);
             try
             {
                 var salvarCrmDanosEletricosDTO = new SalvarCrmDanosEletricosDTO
@@ -417,7 +415,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
         /// </summary>
         public RetSalvarAfericaoDeMedidorDTO SalvarAfericaoDeMedidor(SalvarAfericaoDeMedidorDTO dto)
         {
-            var atendimento = _aplicProtocolo.IniciaProtocolo("11", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Servicos, dto.CodigoAtendimentoPai);
             try
             {
                 var httpHelperE2Comercial = new HttpHelperE2Comercial(_context, _configuracao, 1, 1);
@@ -489,7 +487,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                 {
                     if (dto.LeituraReservado > 0) { leitura += " Leitura irrig.: " + dto.LeituraReservado.ToString("###,###,##0.000"); }
                 }
-                if (dto.MicroGeracao.Equals("S"))
+                if (dto.MicroGeracao.Equals(EnumMicroGeracao.Sim))
                 {
                     if (dto.LeituraInjetada > 0) { leitura += " Leitura injetada: " + dto.LeituraInjetada.ToString("###,###,##0.000"); }
                     if (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao)
@@ -507,7 +505,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                 {
                     if (dto.LeituraReservado > 0) { leitura += " Leitura irrig.: " + dto.LeituraReservado.ToString("###,###,##0.000"); }
                 }
-                if (dto.MicroGeracao.Equals("S"))
+                if (dto.MicroGeracao.Equals(EnumMicroGeracao.Sim))
                 {
                     if (dto.LeituraInjetadaNaPonta > 0) { leitura += " Leitura injetada na ponta: " + dto.LeituraInjetadaNaPonta.ToString("###,###,##0.000"); }
                     if (dto.LeituraInjetadaIntermediario > 0) { leitura += " Leitura injetada int.: " + dto.LeituraInjetadaIntermediario.ToString("###,###,##0.000"); }
@@ -561,7 +559,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
         /// </summary>
         public RetSalvarAutoLeituraDTO SalvarAutoLeitura(SalvarAutoLeituraDTO dto)
         {
-            var atendimento = _aplicProtocolo.IniciaProtocolo("8", dto.CodigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.InformacaoDeAutoLeitura, dto.CodigoAtendimentoPai);
             try
             {
                 var httpHelperE2Comercial = new HttpHelperE2Comercial(_context, _configuracao, 1, 1);
@@ -819,8 +817,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
 
                 var urlIluminacao = httpHelperE2AgenciaVirtual.MontaUrlE2AgenciaVirtual("TarifasIlpParam", "RecuperarGerarServicoIluminacaoPublica");
                 var queryString = $"?codigoRegiao={dto.CodigoMunicipio.ToString()}";
-                var respGerarServicoIuminacaoPublica = httpHelperE2AgenciaVirtual.GetAsync<UseHttpResponse<string>>(urlIluminacao + queryString);
-                var gerarServicoIluminacaoPublica = respGerarServicoIuminacaoPublica.Content;
+                var respGerarServicoIluminacaoPublica = httpHelperE2AgenciaVirtual.GetAsync<UseHttpResponse<string>>(urlIluminacao + queryString);
+                var gerarServicoIluminacaoPublica = respGerarServicoIluminacaoPublica.Content;
 
                 if (gerarServicoIluminacaoPublica.Equals("S"))
                 {
@@ -846,12 +844,12 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                     codigoProcesso = insereSolicitacaoCrmSolicitacao.CodigoProcesso;
                 }
 
-                atendimento = _aplicProtocolo.IniciaProtocolo("11", dto.CodigoAtendimentoPai);
+                atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Servicos, dto.CodigoAtendimentoPai);
 
                 var classificacao = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.ReparoNaIluminacaoPublica);
                 var urlAtualizar = httpHelperE2AgenciaVirtual.MontaUrlE2AgenciaVirtual("Uc", "AtualizarAtendimentoCrmSolicitacoes");
-                var sbDescricaoCrmSolicitacoes = servicoDTO.NomeServico + " - " + descricao;
-                sbDescricaoCrmSolicitacoes = sbDescricaoCrmSolicitacoes.Length > 254 ? sbDescricaoCrmSolicitacoes.Substring(0, 254) : sbDescricaoCrmSolicitacoes;
+                var descricaoCrmSolicitacoes = servicoDTO.NomeServico + " - " + descricao;
+                descricaoCrmSolicitacoes = descricaoCrmSolicitacoes.Length > 254 ? descricaoCrmSolicitacoes.Substring(0, 254) : descricaoCrmSolicitacoes;
                 var codigoConsumidor = dto.CodigoUc == null ? (int?)null : uc.CodigoConsumidor;
                 var inscricao = dto.CodigoUc == null ? " " : uc.Consumidor.Inscricao;
 
@@ -864,8 +862,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Atendimentos
                     Detalhe = 000,
                     GerarServico = gerarServicoIluminacaoPublica,
                     CodigoServico = servicoDTO.CodigoServico,
-                    Descricao = sbDescricaoCrmSolicitacoes,
-                    Procedente = "X",
+                    Descricao = descricaoCrmSolicitacoes,
+                    Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                     CodigoSolicitacaoOrigem = null,
                     Origem = 3,
                     CodigoSolicitacao = codigoSolicitacao,

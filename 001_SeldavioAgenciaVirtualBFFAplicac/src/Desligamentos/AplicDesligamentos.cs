@@ -4,6 +4,7 @@ using System;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio;
 using Seldavio.AgenciaVirtual.BFF.Dominio.Atendimentos;
+using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.Desligamentos;
 using Seldavio.E2.PainelNF3e.Dominio.Infra.DTOs;
@@ -62,7 +63,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Desligamentos
 
             // Protocol type "13" is shared with EncerramentoDeContrato; both requests open the
             // same kind of protocol.
-            var protocolo = _aplicProtocolo.IniciaProtocolo("13", dto.CodigoAtendimentoPai);
+            var protocolo = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Desligamento, dto.CodigoAtendimentoPai);
 
             try
             {
@@ -125,7 +126,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.Desligamentos
         /// </summary>
         public Atendimento EncerramentoDeContrato(InserirEncerramentoDeContratoDTO dto)
         {
-            var protocolo = _aplicProtocolo.IniciaProtocolo("13", dto.CodigoAtendimentoPai);
+            var protocolo = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Desligamento, dto.CodigoAtendimentoPai);
 
             try
             {
