@@ -186,9 +186,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 #region Somando os valores Cob.Terceiros, Energia, OutrasCob
 
 
-                historicoFaturasMobileDto.TotEnergia += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao == 1).Sum(x => x.Valor));
-                historicoFaturasMobileDto.TotCobTerceiros += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao == 3).Sum(x => x.Valor));
-                historicoFaturasMobileDto.TotOutrasCob += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao != 1 && x.Classificacao != 3).Sum(x => x.Valor));
+                historicoFaturasMobileDto.TotEnergia += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao == (int)EnumClassificacao.Energia).Sum(x => x.Valor));
+                historicoFaturasMobileDto.TotCobTerceiros += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao == (int)EnumClassificacao.Convenios).Sum(x => x.Valor));
+                historicoFaturasMobileDto.TotOutrasCob += Convert.ToDecimal(dataResul.Content.Where(x => x.Classificacao != (int)EnumClassificacao.Energia && x.Classificacao != (int)EnumClassificacao.Convenios).Sum(x => x.Valor));
 
                 #endregion
 
@@ -198,8 +198,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             historicoFaturasMobileDto.Faturas = listHistoricoFaturasDadosFaturaDto;
 
-            var urlApi2 = httpHelper.MontaUrlE2Comercial("OutrasFaturas", "Listar");
-            var queryParams2 = new QueryParamsAv()
+            var urlApiOutrasFaturas = httpHelper.MontaUrlE2Comercial("OutrasFaturas", "Listar");
+            var queryParamsOutrasFaturas = new QueryParamsAv()
             {
                 Fields = new List<string> { "Id", "DataEmissao", "CodigoAgente", "DataPagto", "DataVencto", "TipoFatura", "ValorTotal" },
                 Filters = new List<QueryParamsFilter>{
@@ -211,12 +211,12 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 }
             };
 
-            var data = httpHelper.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<OutrasFaturasDTO>>, QueryParamsAv>(urlApi2, queryParams2);
+            var data = httpHelper.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<OutrasFaturasDTO>>, QueryParamsAv>(urlApiOutrasFaturas, queryParamsOutrasFaturas);
 
             var menorAnoOutrasFaturas = DateTime.Now.Year - quantAnos;
             DateTime menorAnoOf = new DateTime(menorAnoOutrasFaturas, 1, 1);
 
-            var traz = data.Content
+            var outrasFaturas = data.Content
                     .Select(fatura =>
                     {
                         return new HistoricoFaturasDadosFaturaDTO
@@ -235,7 +235,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     .Where(fatura => fatura.AnoMesOriginal >= menorAnoOf)
                     .OrderByDescending(x => x.AnoMesOriginal)
                     .ToList();
-            historicoFaturasMobileDto.Faturas.AddRange(traz);
+            historicoFaturasMobileDto.Faturas.AddRange(outrasFaturas);
             return historicoFaturasMobileDto;
         }
 
@@ -350,7 +350,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var urlApi = httpHelper.MontaUrlE2Comercial("Fatura", "Listar");
 
             int consumidorId = _aplicConsumidor.BuscarCodigoConsumidorUsuario();
-            var atualDate = anoMesUltimaFatura;
             var _11MesesAntesUltimaFatura = anoMesUltimaFatura.AddMonths(-11);
 
             var queryParams = new QueryParamsAv()
@@ -375,11 +374,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 new QueryParamsFilter{
                                 Property = "AnoMes",
                                 Operator = "lessOrEqual",
-                                Value = atualDate.ToString("dd/MM/yyyy")
+                                Value = anoMesUltimaFatura.ToString("dd/MM/yyyy")
                             },new QueryParamsFilter{
                                 Property = "Retificado",
                                 Operator = "equal",
-                                Value = "N"
+                                Value = Dominio.Infra.EnumRetificado.Normal
                             }
                 }
             };

@@ -180,7 +180,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
         public DadosRetornoUltimaFaturaUc RecuperarResumoUltimaFaturaUc(long codigoUc)
         {
-            var dadosRetornoFatura = new DadosRetornoUltimaFaturaUc();
             var dto = new RecuperarDadosUltimaFaturaUcDTO { CodigoUc = codigoUc, CodigoConsumidor = _aplicConsumidor.BuscarCodigoConsumidorUsuario() };
 
             var helper = new HttpHelperE2Comercial(_context, _configuracao);
@@ -193,7 +192,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
         public DadosRetornoFatura RecuperarResumoFatura(int codigoCodFatura)
         {
-            var dadosRetornoFatura = new DadosRetornoFatura();
             var dto = new RecuperarDadosFaturaDTO { CodigoCodFatura = codigoCodFatura };
 
             var helper = new HttpHelperE2Comercial(_context, _configuracao);
@@ -440,8 +438,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 }
             };
             var resultado = helper.PostAsync<UseHttpResponse<List<ConsumidorTrRestricaoCorte>>, QueryParamsAv>(urlRecuperarRestricaoConsumidor, filtroRestricaoConsumidor).Content.OrderByDescending(x => x.Id);
-            var ucTrRestricaoCorte = resultado.FirstOrDefault();
-            return ucTrRestricaoCorte;
+            var consumidorTrRestricaoCorte = resultado.FirstOrDefault();
+            return consumidorTrRestricaoCorte;
         }
 
         private FaturaRestricaoCorte RecuperarFaturaRestricaoCorte2ViaFatura(HttpHelperE2Comercial helper, int codigoFatura)
@@ -487,7 +485,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         public int SalvarAtendimento2ViaFatura(HttpHelperE2Comercial helper, HttpHelperE2AgenciaVirtual helperAv, Fatura fatura, string descricao, bool atendimentoChatBot)
         {
             var codigoAtendimentoPai = DadosTokenHelper.Dados().RecuperarProtocoloPai();
-            var salvarProtocolo = _aplicProtocolo.IniciaProtocolo("25", codigoAtendimentoPai);
+            var salvarProtocolo = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.Impressao2ViaDeFatura, codigoAtendimentoPai);
             try
             {
                 var consumidor = RecuperarConsumidor2ViaFatura(helper, fatura.CodigoConsumidor);
@@ -499,7 +497,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     CodigoAtendimentoPai = codigoAtendimentoPai,
                     CodigoUc = fatura.CodigoUc,
                     Descricao = descricao,
-                    Procedente = "X",
+                    Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                     Classificacao = 30,
                     SubClassificacao = 5,
                     CodigoConsumidor = fatura.CodigoConsumidor,
@@ -564,14 +562,14 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         }
         private string MontaLinkPdfFatura(long codigoUc, int codigoFatura)
         {
-            var urlUrlE2AgenciaVirtualBff = _configuracao.GetSection("UrlE2AgenciaVirtualBff").Value;
-            if (string.IsNullOrEmpty(urlUrlE2AgenciaVirtualBff))
+            var urlE2AgenciaVirtualBff = _configuracao.GetSection("UrlE2AgenciaVirtualBff").Value;
+            if (string.IsNullOrEmpty(urlE2AgenciaVirtualBff))
             {
                 throw new Exception("Não foi configurado a UrlE2AgenciaVirtualBff no appsettings.json para a geração do link da fatura.");
             }
             var ucEFatura = codigoUc + "-" + codigoFatura;
             var codificacao = AgenciaVirtualBffHelper.Base64Encode(ucEFatura + "-" + AssinaturaUcEFatura(ucEFatura));
-            return urlUrlE2AgenciaVirtualBff + "api/ImprimirFaturas/Pdf/" + codificacao;
+            return urlE2AgenciaVirtualBff + "api/ImprimirFaturas/Pdf/" + codificacao;
         }
 
         /// <summary>
@@ -678,7 +676,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             #endregion
             #region Atendimento
             var codigoAtendimentoPai = DadosTokenHelper.Dados().RecuperarProtocoloPai();
-            var atendimento = _aplicProtocolo.IniciaProtocolo("5", codigoAtendimentoPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.AlteracaoDeEmail, codigoAtendimentoPai);
 
             var helperAv = new HttpHelperE2AgenciaVirtual(_context, _configuracao);
             var urlAtualizarCrmAtendimento = helperAv.MontaUrlE2AgenciaVirtual("Uc", "AtualizarAtendimentoAlteracaoCadastral");
@@ -687,7 +685,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 CodigoAtendimento = atendimento.Id,
                 CodigoAtendimentoPai = codigoAtendimentoPai,
                 CodigoUc = dto.CodigoUc,
-                Procedente = "X",
+                Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                 CodigoConsumidor = codConsumidor,
                 InscricaoRequerente = inscricaoUsuario,
                 Requerente = dadosConsumidor.Nome,

@@ -66,7 +66,6 @@ namespace Aplicacao.Infra
                 var propertyNameController = "UseHelperMensageria";
                 var propertyNameAction = "RegistrarEmail";
                 var urlConcatenada = httpHelper.MontaUrlE2Comercial(propertyNameController, propertyNameAction);
-                var queryParams = new QueryParamsAv();
 
                 // Reading Content waits on the post; any error is rethrown below wrapped in a
                 // generic Exception.
@@ -98,7 +97,6 @@ namespace Aplicacao.Infra
                 var propertyNameController = "UseHelperMensageria";
                 var propertyNameAction = "RecuperarTokenMesageria";
                 var urlConcatenada = httpHelper.MontaUrlE2Comercial(propertyNameController, propertyNameAction);
-                var queryParams = new QueryParamsAv();
                 var retorno = httpHelper.PostAsync<UseHttpResponse<string>, object>(urlConcatenada, null);
 
                 return retorno.Content;

@@ -52,13 +52,13 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.DesligamentosProgr
                     );
             }
             else {
-                var cepDesligamentos = desligamentosProgramados.Select(desligamento => desligamento.CodigoUc).ToList();
+                var codigosUcDesligamentos = desligamentosProgramados.Select(desligamento => desligamento.CodigoUc).ToList();
                 queryParam.Filters.Add(
                     new QueryParamsFilter()
                     {
                         Property = "Id",
                         Operator = "in",
-                        Value = cepDesligamentos
+                        Value = codigosUcDesligamentos
                     }
                    );
             }

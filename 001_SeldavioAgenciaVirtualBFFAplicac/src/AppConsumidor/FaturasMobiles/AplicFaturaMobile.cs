@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
+using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.NetCore.Infra.Base.Integracao;
 using static Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.FaturasMobiles.DTO;
@@ -134,7 +135,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.FaturasMobiles
                 var urlBase = httpHelper.MontaUrlE2AgenciaVirtual("Uc", "EmissaoDocumentos");
 
                 EmissaoDocumentosDTO emissaoDTO = new EmissaoDocumentosDTO();
-                emissaoDTO.Tipo = 3;
+                emissaoDTO.Tipo = (int)EnumTipoDocImpressaoDoc.BarraDeArrecadacao;
                 emissaoDTO.CodigoUc = codigoUc;
                 emissaoDTO.Id = codigoFatura;
                 var dto = httpHelper.PostAsync<UseHttpResponse<RetEmissaoDocumentosDTO>, EmissaoDocumentosDTO>(urlBase, emissaoDTO).Content;

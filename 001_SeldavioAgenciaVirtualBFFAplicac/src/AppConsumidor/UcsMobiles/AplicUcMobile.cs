@@ -123,9 +123,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.UcsMobiles
             retorno.BandeiraAtual = _aplicBandeiraTarifariaMensal.RecuperarBandeiraTarifariaMesAtual();
 
             var parametros = "?codigoUc=" + codigoUc;
-            var baseUrlInformacoesContas = httpHelperAgenciaVirtual.MontaUrlE2AgenciaVirtual("Notificacao/RecuperaNotificacoes", parametros);
+            var baseUrlNotificacoes = httpHelperAgenciaVirtual.MontaUrlE2AgenciaVirtual("Notificacao/RecuperaNotificacoes", parametros);
             // Only the count of notifications is returned; a null Content throws.
-            retorno.QtdeNotificacoes = httpHelperAgenciaVirtual.GetAsync<UseHttpResponse<List<NotificacoesPush>>>(baseUrlInformacoesContas).Content.Count;
+            retorno.QtdeNotificacoes = httpHelperAgenciaVirtual.GetAsync<UseHttpResponse<List<NotificacoesPush>>>(baseUrlNotificacoes).Content.Count;
 
             retorno.UcPossuiLeituraReativa = _aplicUc.VerificaTipoMedQh(codigoUc);
 
@@ -204,11 +204,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.UcsMobiles
         {
             try
             {
-                // This helper talks to the commercial backend despite the variable name; the two
-                // extra arguments are passed as they stand.
-                var httpHelperAgenciaVirtual = new HttpHelperE2Comercial(_context, _configuracao, 1, 1);
+                // This helper talks to the commercial backend; the two extra arguments are passed
+                // as they stand.
+                var httpHelperComercial = new HttpHelperE2Comercial(_context, _configuracao, 1, 1);
 
-                var baseUrl = httpHelperAgenciaVirtual.MontaUrlE2Comercial("CrmUcAutoleitura", "Salvar");
+                var baseUrl = httpHelperComercial.MontaUrlE2Comercial("CrmUcAutoleitura", "Salvar");
 
                 // Id 0 and status Solicitado create a new pending self-reading; all the other
                 // reading fields are sent as zero.
@@ -237,7 +237,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.UcsMobiles
                     LeituraGeracaoC4 = 0
                 };
                 // The response is not inspected, so true only means no exception was thrown.
-                var salvar = httpHelperAgenciaVirtual.PostAsync<UseHttpResponse<dynamic>, CrmUcAutoleitura>(baseUrl, crmAutoleitura);
+                var salvar = httpHelperComercial.PostAsync<UseHttpResponse<dynamic>, CrmUcAutoleitura>(baseUrl, crmAutoleitura);
                 return true;
             }
             catch (Exception ex )
