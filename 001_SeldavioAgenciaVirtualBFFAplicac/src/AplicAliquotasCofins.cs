@@ -49,9 +49,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var retorno = httpHelper.PostAsync<UseHttpResponse<List<AliquotasPisCofins>>, QueryParamsAv>(urlConcatenada, queryParams);
 
             var aliquotasPisCofins = retorno.Content.ToList();
-            var response = GetAliquotasPisCofins(aliquotasPisCofins, quant);
-
-            return response;
+            return GetAliquotasPisCofins(aliquotasPisCofins, quant);
 
         }
 

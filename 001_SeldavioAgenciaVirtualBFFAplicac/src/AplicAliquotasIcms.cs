@@ -55,7 +55,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var retorno = httpHelper.PostAsync<UseHttpResponse<List<AliquotasIcms>>, QueryParamsAv>(urlConcatenada, queryParams);
 
             // Content is used without a null check, so an empty response body throws here.
-            List<RetAliquotasDTO> response = retorno.Content.ToList().Select(item => new RetAliquotasDTO()
+            return retorno.Content.ToList().Select(item => new RetAliquotasDTO()
             {
                 NomeClasse = item.Classe.Nome,
                 NumeroFaixas = item.NumFaixas,
@@ -63,7 +63,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 AliquotaFaixa1 = item.NumFaixas > 1 ? item.AliquotaF2 : item.AliquotaF1,
                 AliquotaFaixa2 = item.NumFaixas > 1 ? item.AliquotaF1 : item.AliquotaF2
             }).ToList();
-            return response;
         }
 
     }

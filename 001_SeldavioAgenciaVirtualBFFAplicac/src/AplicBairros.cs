@@ -45,7 +45,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     Id = x.Id,
                     Nome = x.Nome,
                     CodigoMunicipio = x.CodigoRegiao,
-                    Perimetro = x.Perimetro == "R" ? "Rural" : "Urbano",
+                    Perimetro = x.Perimetro == EnumPerimetro.Rural ? "Rural" : "Urbano",
                     AtendServPostal = x.AtendServPostal == "S" ? "Sim" : "Não"
                 })
                 .ToList();

@@ -28,7 +28,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             string url = httpHelperE2Comercial.MontaUrlE2Comercial("DiasVenc", "Listar");
 
-            QueryParamsAv q4 = new QueryParamsAv
+            QueryParamsAv consulta = new QueryParamsAv
             {
                 Fields = new List<string> { "Id" },
                 Filters = new List<QueryParamsFilter>
@@ -45,14 +45,14 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // every active day. An inactive or unknown day gives an empty list.
             if (dto.DiaVencimento > 0)
             {
-                q4.Filters.Add(new QueryParamsFilter
+                consulta.Filters.Add(new QueryParamsFilter
                 {
                     Property = "Id",
                     Operator = "equal",
                     Value = dto.DiaVencimento
                 });
             }
-            var retList = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<DiasVenc>>, QueryParamsAv>(url, q4).Content.ToList();
+            var retList = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<DiasVenc>>, QueryParamsAv>(url, consulta).Content.ToList();
 
             return retList.Select(item => new RetDiasVencDTO
             {

@@ -31,7 +31,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             string url = httpHelperE2Comercial.MontaUrlE2Comercial("ConfigDocsIntegracao", "Listar");
 
-            QueryParamsAv q4 = new QueryParamsAv
+            QueryParamsAv consulta = new QueryParamsAv
             {
                 Fields = new List<string>
                 {
@@ -50,7 +50,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     new QueryParamsFilter{
                         Property = "CodigoCodIntegracao",
                         Operator = "in",
-                        Value = new List<int>{604},
+                        Value = new List<int>{(int)EnumCodigoIntegracao.DocConsumidor},
                         And = true,
                     }
                 },
@@ -61,9 +61,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 }
             };
 
-            var retList = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<DocsIntegracao>>, QueryParamsAv>(url, q4).Content.ToList();
+            var retList = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<DocsIntegracao>>, QueryParamsAv>(url, consulta).Content.ToList();
 
-            var docsIntegracaoSemBairro = new List<DocsIntegracao>();
+            var docsIntegracaoAplicaveis = new List<DocsIntegracao>();
 
             // A document applies to everyone when its neighbourhood requirement is N; otherwise it
             // is kept only when one of its linked entries matches both the region and the
@@ -73,16 +73,16 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 //Verifica se docInt é comum os dois usuarios
                 if (e.ObrigatoriedadeBairros.Equals(EnumeradoresHelper.EnumSimNao.Nao))
                 {
-                    docsIntegracaoSemBairro.Add(e);
+                    docsIntegracaoAplicaveis.Add(e);
                 }
                 //Se nao for, verifica se tem algum bairro e regiao vinculado ao consumidor que esta tentando salvar
                 else if (e.ConfigDocsIntBairros.ToList().Where(x=> x.CodigoRegiao.Equals(codigoRegiao) && x.CodigoBairro.Equals(codigoBairro)).ToList().Count() > 0)
                 {
-                    docsIntegracaoSemBairro.Add(e);
+                    docsIntegracaoAplicaveis.Add(e);
                 }
             }
 
-            return docsIntegracaoSemBairro;
+            return docsIntegracaoAplicaveis;
         }
     }
 }

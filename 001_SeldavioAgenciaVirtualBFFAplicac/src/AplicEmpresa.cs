@@ -34,7 +34,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             string url = httpHelperE2AgenciaVirtual.MontaUrlE2AgenciaVirtual("ParamCrm", "BuscaInformacoesEmpresa");
             InformacoesEmpresaDTO informacoesEmpresaDTO = httpHelperE2AgenciaVirtual.GetAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<InformacoesEmpresaDTO>>(url).Content;
 
-            var infoEmpDTO = new RetBuscaInformacoesEmpresa
+            return new RetBuscaInformacoesEmpresa
             {
                 Endereco = new Endereco
                 {
@@ -88,8 +88,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     CorTexto2 = informacoesEmpresaDTO.CorTexto2Av
                 }
             };
-
-            return infoEmpDTO;
         }
 
         /// <summary>
@@ -101,7 +99,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             HttpHelperE2AgenciaVirtual httpHelperE2AgenciaVirtual = new HttpHelperE2AgenciaVirtual(_context, _configuracao);
 
             string url = httpHelperE2Comercial.MontaUrlE2Comercial("UseEmpresas", "Listar");
-            QueryParamsAv q4 = new QueryParamsAv
+            QueryParamsAv consulta = new QueryParamsAv
             {
                 Fields = new List<string> { "CodigoEmpresaTenant", "Nome", "DddFone", "Fone", "Fone0800", "Email", "Cep", "Bairro", "NumeroEnd", "Endereco", "ComplEndereco", "Cidade.Nome", "Cidade.Uf", "Apelido", "PaginaWeb", "RazaoSocial", "Inscricao" },
                 Filters = new List<QueryParamsFilter>
@@ -114,17 +112,17 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 },
             };
             
-            var uschRes = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<Empresa>>, QueryParamsAv>(url, q4);
-            var ret = uschRes.Content;
+            var retornoPost = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<Empresa>>, QueryParamsAv>(url, consulta);
+            var empresas = retornoPost.Content;
             // First throws when no company with Id 1 exists.
-            var retTeste = ret.First();
+            var empresa = empresas.First();
 
             // Empty 0800 phone and web page values become a single space, so these fields are
             // never returned empty.
-            retTeste.Fone0800 = string.IsNullOrEmpty(retTeste.Fone0800) ? " " : retTeste.Fone0800;
-            retTeste.PaginaWeb = string.IsNullOrEmpty(retTeste.PaginaWeb) ? " " : retTeste.PaginaWeb;
+            empresa.Fone0800 = string.IsNullOrEmpty(empresa.Fone0800) ? " " : empresa.Fone0800;
+            empresa.PaginaWeb = string.IsNullOrEmpty(empresa.PaginaWeb) ? " " : empresa.PaginaWeb;
 
-            return retTeste;
+            return empresa;
         }
 
     }

@@ -29,8 +29,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var queryParamsAv = GetQueryParamsFechamentoFaturamento();
             // Takes the entry with the highest Id as the most recent closing. FirstOrDefault
             // returns null when the back end lists none, so callers must handle null.
-            var fechamentoFaturamento = httpHelperE2Comercial.PostAsync<UseHttpResponse<List<FechamentoFaturamento>>, QueryParamsAv>(url, queryParamsAv).Content.ToList().OrderByDescending(x => x.Id);
-            return fechamentoFaturamento.FirstOrDefault();
+            var fechamentos = httpHelperE2Comercial.PostAsync<UseHttpResponse<List<FechamentoFaturamento>>, QueryParamsAv>(url, queryParamsAv).Content.ToList().OrderByDescending(x => x.Id);
+            return fechamentos.FirstOrDefault();
         }
 
         private QueryParamsAv GetQueryParamsFechamentoFaturamento()
@@ -38,11 +38,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // Fields limits the columns the back end returns. Any property of
             // FechamentoFaturamento read by callers must be listed here, including Id, which the
             // ordering depends on.
-            var queryParamsAv = new QueryParamsAv()
+            return new QueryParamsAv()
             {
                 Fields = new List<string>() { "Bandeira", "Id", "InicioVigencia", "BandeiraPatamar" }
             };
-            return queryParamsAv;
         }
     }
 }

@@ -53,13 +53,13 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                               {
                                     Property = "FormaValor",
                                     Operator = "in",
-                                    Value = new int[]{2,3},
+                                    Value = new int[]{(int)EnumFormaValor.Fixo,(int)EnumFormaValor.FixoPorFaseEGrupo},
                               },
                               new QueryParamsFilter()
                               {
                                     Property = "Classificacao",
                                     Operator = "in",
-                                    Value = new int[]{2,3},
+                                    Value = new int[]{(int)EnumClassificacao.Servicos,(int)EnumClassificacao.Convenios},
                               }
                   }
                   };

@@ -29,8 +29,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                   
                   string url = helper.MontaUrlE2AgenciaVirtual("ParamCrm", "RecuperarUrlPoliticaPrivacidade");
 
-                  string result = helper.GetAsync<UseHttpResponse<string>>(url).Content;
-                  return result;
+                  return helper.GetAsync<UseHttpResponse<string>>(url).Content;
             }
       }
 }

@@ -62,48 +62,48 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             if (ucInfo == null) { throw new Exception("Erro ao ler dados da UC " + codigoUc + "."); }
 			else
 			{
-                if(ucInfo.Grupo.Equals("A"))
+                if(ucInfo.Grupo.Equals(EnumGrupo.Alta))
 				{
                     
                     // Newest AnoMes first, so the first row holds the latest contracted demand.
-                    var excecao = ucInfo.UcDemanda.OrderByDescending(x => x.AnoMes).ToList();
-					if (excecao.Any())
+                    var excecoes = ucInfo.UcDemanda.OrderByDescending(x => x.AnoMes).ToList();
+					if (excecoes.Any())
 					{
-                        var excecaoUorder = excecao.FirstOrDefault();
-						if (ucInfo.LeituraSazonal.Equals("C"))
+                        var ultimaExcecao = excecoes.FirstOrDefault();
+						if (ucInfo.LeituraSazonal.Equals(EnumLeituraSazonal.Convencional))
 						{
-                            consumoSazKwNp = excecaoUorder.QtdeContratadaNp;
-                            consumoSazDmcrNp = excecaoUorder.LimiteContratadaNp;
+                            consumoSazKwNp = ultimaExcecao.QtdeContratadaNp;
+                            consumoSazDmcrNp = ultimaExcecao.LimiteContratadaNp;
                             consumoSazKwFp = 0;
                             consumoSazDmcrFp = 0;
                         }
-                        else if (ucInfo.LeituraSazonal.Equals("A"))
+                        else if (ucInfo.LeituraSazonal.Equals(EnumLeituraSazonal.Azul))
                         {
-                            consumoSazKwNp = excecaoUorder.QtdeContratadaNp;
-                            consumoSazDmcrNp = excecaoUorder.LimiteContratadaNp;
-                            consumoSazKwFp = excecaoUorder.QtdeContratadaFp;
-                            consumoSazDmcrFp = excecaoUorder.LimiteContratadaFp;
+                            consumoSazKwNp = ultimaExcecao.QtdeContratadaNp;
+                            consumoSazDmcrNp = ultimaExcecao.LimiteContratadaNp;
+                            consumoSazKwFp = ultimaExcecao.QtdeContratadaFp;
+                            consumoSazDmcrFp = ultimaExcecao.LimiteContratadaFp;
                         }
                         else
                         {
                             consumoSazKwNp = 0;
                             consumoSazDmcrNp = 0;
-                            consumoSazKwFp = excecaoUorder.QtdeContratadaFp;
-                            consumoSazDmcrFp = excecaoUorder.LimiteContratadaFp;
+                            consumoSazKwFp = ultimaExcecao.QtdeContratadaFp;
+                            consumoSazDmcrFp = ultimaExcecao.LimiteContratadaFp;
                         }
                     }
                     else
 					{
 						// With no demand history, the defaults are 30 for the quantity and 32 for
 						// the limit in each period used.
-						if (ucInfo.LeituraSazonal.Equals("C"))
+						if (ucInfo.LeituraSazonal.Equals(EnumLeituraSazonal.Convencional))
 						{
                             consumoSazKwNp = 30;
                             consumoSazDmcrNp = 32;
                             consumoSazKwFp = 0;
                             consumoSazDmcrFp = 0;
                         }
-						else if (ucInfo.LeituraSazonal.Equals("A"))
+						else if (ucInfo.LeituraSazonal.Equals(EnumLeituraSazonal.Azul))
 						{
                             consumoSazKwNp = 30;
                             consumoSazDmcrNp = 32;
@@ -152,7 +152,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var helperE2AgenciaVirtual = new HttpHelperE2AgenciaVirtual(_context, _configuracao);
 
             var protocoloPai = DadosTokenHelper.Dados().RecuperarProtocoloPai();
-            var atendimento = _aplicProtocolo.IniciaProtocolo("28", protocoloPai);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.TarifasFaturaFaturamentoCobranca, protocoloPai);
             // Only failures while recording the service remove the protocol again. Errors later in
             // the simulation leave it open.
             try
@@ -169,7 +169,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     CodigoAtendimentoPai = protocoloPai,
                     CodigoUc = dto.CodigoUc,
                     Descricao = "Simulação de faturamento",
-                    Procedente = "X",
+                    Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                     Classificacao = 10,
                     SubClassificacao = 1,
                     CodigoConsumidor = consumidor.Consumidor.Id,
@@ -198,7 +198,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var tipoBeneficioTsee = 0;
             // B2, or a group "B" unit with any irrigation setting other than Nao, is forced to
             // class 4, subclass 1.
-            if (tarifa.Equals("B2") || (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao && dto.Grupo.Equals("B")))
+            if (tarifa.Equals("B2") || (dto.EnergiaIrrigacao != EnumEnergiaIrrigacao.Nao && dto.Grupo.Equals(EnumGrupo.Baixa)))
             {
                 dto.CodigoClasse = 4;
                 dto.CodigoSubclasse = 1;
@@ -226,7 +226,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             // Group "B" has no demand inputs, so every seasonal and contracted limit is cleared
             // and PerdaTrans is set to "N".
-            if (dto.Grupo.Equals("B"))
+            if (dto.Grupo.Equals(EnumGrupo.Baixa))
             {
                 dto.PerdaTrans = "N";
 
@@ -253,7 +253,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             {
                 // Any group other than "B" is simulated as Convencional, whatever the caller sent.
                 dto.Modalidade = EnumModalidadeTarifa.Convencional;
-                if (dto.LeituraSazonal.Equals("C"))
+                if (dto.LeituraSazonal.Equals(EnumLeituraSazonal.Convencional))
                 {
                     dto.ConsumoSazKwFp = 0;
                     dto.ConsumoSazDmcrFp = 0;
@@ -263,7 +263,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     dto.LimiteContratadaNp = Convert.ToInt32(Math.Round(dto.QtdeContratadaNp * 1.05m, 0));
                     dto.LimiteContratadaFp = 0;
                 }
-                else if (dto.LeituraSazonal.Equals("V"))
+                else if (dto.LeituraSazonal.Equals(EnumLeituraSazonal.Verde))
                 {
                     dto.ConsumoSazKwNp = 0;
                     dto.ConsumoSazDmcrNp = 0;

@@ -56,7 +56,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var retornoPost = httpHelper.PostAsync<UseHttpResponse<List<SubClasse>>, QueryParamsAv>(url, consulta);
             // Each subclass maps to one DTO. Classe must be present in the response or
             // item.Classe.Id throws, which is why "Classe" is in the requested fields.
-            var retorno = retornoPost.Content.ToList().Select(item =>
+            return retornoPost.Content.ToList().Select(item =>
             {
                 return new RetSubClasseDTO
                 {
@@ -65,7 +65,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     NomeClasse = item.Nome,
                 };
             }).ToList();
-            return retorno;
         }
     }
 }

@@ -35,10 +35,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // per flag comes back.
             var consulta = GetQueryParamsTarifasAzul(codigoTabela, uc.CodigoTarifa);
 
-            var retornoTarifaVerdePost = httpHelper.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<TarifasAzul>>, QueryParamsAv>(url, consulta);
-            var tarifasVerde = retornoTarifaVerdePost.Content.ToList();
-            var dadosTarifasResidencial = MontaDadosTarifasAtAzulBandeiras(uc, tarifasVerde, ref tarifasBandeiras);
-            return dadosTarifasResidencial;
+            var retornoPost = httpHelper.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<TarifasAzul>>, QueryParamsAv>(url, consulta);
+            var tarifasAzul = retornoPost.Content.ToList();
+            return MontaDadosTarifasAtAzulBandeiras(uc, tarifasAzul, ref tarifasBandeiras);
         }
 
         /// <summary>
@@ -47,7 +46,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         /// </summary>
         private QueryParamsAv GetQueryParamsTarifasAzul(int codigoTabela, string codigoTarifa)
         {
-            var consulta = new QueryParamsAv
+            return new QueryParamsAv
             {
                 Fields = new List<string>
                 {
@@ -95,7 +94,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     }
                 },
             };
-            return consulta;
         }
 
         /// <summary>

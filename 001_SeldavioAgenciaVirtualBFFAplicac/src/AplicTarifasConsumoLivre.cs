@@ -35,10 +35,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // tariffs.
             var consulta = GetQueryParamsTarifasAtConsumoLivre(codigoTabela, uc.CodigoTarifa);
 
-            var retornoTarifaVerdePost = httpHelper.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<TarifasConsumoLivre>>, QueryParamsAv>(url, consulta);
-            var tarifasVerde = retornoTarifaVerdePost.Content.ToList();
-            var dadosTarifasResidencial = MontaDadosTarifasAtConsumoLivre(uc, tarifasVerde, ref tarifasBandeiras);
-            return dadosTarifasResidencial;
+            var retornoPost = httpHelper.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<List<TarifasConsumoLivre>>, QueryParamsAv>(url, consulta);
+            var tarifasConsumoLivre = retornoPost.Content.ToList();
+            return MontaDadosTarifasAtConsumoLivre(uc, tarifasConsumoLivre, ref tarifasBandeiras);
         }
 
         /// <summary>
@@ -46,7 +45,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         /// </summary>
         private QueryParamsAv GetQueryParamsTarifasAtConsumoLivre(int codigoTabela, string codigoTarifa)
         {
-            var consulta = new QueryParamsAv
+            return new QueryParamsAv
             {
                 Fields = new List<string>
                 {
@@ -76,7 +75,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     }
                 },
             };
-            return consulta;
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Seldavio.AgenciaVirtual.BFF.Aplicacao.Infra;
-
+using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
 using Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral;
 using Seldavio.AgenciaVirtual.BFF.Infra;
 using Seldavio.NetCore.Domain.Base;
@@ -63,17 +63,17 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // The enquiry is recorded only when no matching record exists under the same parent
             // protocol; the tariff values are already built by this point, so a failure below
             // still discards them by throwing.
-            var atendimento = _aplicProtocolo.IniciaProtocolo("28", protocolo);
+            var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.TarifasFaturaFaturamentoCobranca, protocolo);
             try
             {
                 var atualizarUrl = httpE2.MontaUrlE2AgenciaVirtual("Uc", "AtualizarAtendimentoTarifasFaturaFaturamentoCobranca");
-                var retornoTarifas = new AtualizarAtendimentoTarifasFaturaFaturamentoCobrancaDTO
+                var dadosAtendimento = new AtualizarAtendimentoTarifasFaturaFaturamentoCobrancaDTO
                 {
                     CodigoAtendimento = atendimento.Id,
                     CodigoAtendimentoPai = protocolo,
                     CodigoUc = codigoUc,
                     Descricao = "Informação de taxas e tarifas",
-                    Procedente = "X",
+                    Procedente = EnumProcedenteAtendimento.NaoSeAplica,
                     Classificacao = 10,
                     SubClassificacao = 1,
                     CodigoConsumidor = uc.Consumidor.Id,
@@ -85,7 +85,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 };
                 // The response of this post is not inspected; only an exception reaches the catch
                 // block and triggers removal of the protocol.
-                var atualiza = httpE2.PostAsync<UseHttpResponse<object>, AtualizarAtendimentoTarifasFaturaFaturamentoCobrancaDTO>(atualizarUrl, retornoTarifas);
+                httpE2.PostAsync<UseHttpResponse<object>, AtualizarAtendimentoTarifasFaturaFaturamentoCobrancaDTO>(atualizarUrl, dadosAtendimento);
                 return dadosTarifas;
             }
             catch (Exception ex)
@@ -335,7 +335,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             // Equals throws when Grupo is null; any value other than "B" falls to the other-group
             // branch.
-            if (uc.Grupo.Equals("B"))
+            if (uc.Grupo.Equals(EnumGrupo.Baixa))
             {
                 if (uc.CodigoClasse == 1 && uc.CodigoSubclasse > 1)
                 {
@@ -368,11 +368,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                         // "C" uses the conventional rows already fetched, "V" delegates to the
                         // green-modality service, and any other value, including null, goes to the
                         // blue-modality service.
-                        if (uc.LeituraSazonal == "C")
+                        if (uc.LeituraSazonal == EnumLeituraSazonal.Convencional)
                         {
                             BuscarTarifasAtConvBandeiras(tarifasConv, ref tarifasBandeiras);
                         }
-                        else if (uc.LeituraSazonal == "V")
+                        else if (uc.LeituraSazonal == EnumLeituraSazonal.Verde)
                         {
                             _aplicTarifasVerde.BuscarTarifasAtVerdeBandeiras(uc, codigoTabela, ref tarifasBandeiras);
                         }
@@ -393,7 +393,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 {
                     // Type "L" goes to free consumption; any other type is handled as free TUSD
                     // from distribution companies.
-                    if (uc.UcLivre.Tipo == "L")
+                    if (uc.UcLivre.Tipo == EnumTipoFormaUcLivre.Livre)
                     {
                         _aplicTarifasConsumoLivre.BuscarTarifasAtConsumoLivre(uc, codigoTabela, ref tarifasBandeiras);
                     }

@@ -35,9 +35,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             
             // Any row whose Bandeira is not Verde, Amarela or Vermelha is ignored below; an empty
             // result leaves the caller's values untouched except for TipoPreco.
-            var tarifasVerde = _httpHelperE2Comercial.PostAsync<UseHttpResponse<List<Dominio.ModuloGeral.TarifasEspecial>>, QueryParamsAv>(urlE2, queryParamsAv).Content.ToList();
+            var tarifasEspecial = _httpHelperE2Comercial.PostAsync<UseHttpResponse<List<Dominio.ModuloGeral.TarifasEspecial>>, QueryParamsAv>(urlE2, queryParamsAv).Content.ToList();
             
-            return MontaDadosTarifasAtEspecial(uc, tarifasVerde, ref tarifasBandeiras);
+            return MontaDadosTarifasAtEspecial(uc, tarifasEspecial, ref tarifasBandeiras);
         }
         /// <summary>
         /// Both filters must match, so rows come back only for this table Id and this tariff code;

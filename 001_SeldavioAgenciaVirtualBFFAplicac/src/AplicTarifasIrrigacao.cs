@@ -32,9 +32,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var urlE2 = _httpHelperE2Comercial.MontaUrlE2Comercial("TarifasIrrigacao", "Listar");
             var queryParamsAv = GetQueryParamsTarifasAtIrrigacao(codigoTabela, uc.CodigoTarifa);
 
-            var tarifasVerde = _httpHelperE2Comercial.PostAsync<UseHttpResponse<List<Dominio.ModuloGeral.TarifasIrrigacao>>, QueryParamsAv>(urlE2, queryParamsAv).Content.ToList();
+            var tarifasIrrigacao = _httpHelperE2Comercial.PostAsync<UseHttpResponse<List<Dominio.ModuloGeral.TarifasIrrigacao>>, QueryParamsAv>(urlE2, queryParamsAv).Content.ToList();
 
-            return MontaDadosTarifasAtIrrigacao(uc, tarifasVerde, ref tarifasBandeiras);
+            return MontaDadosTarifasAtIrrigacao(uc, tarifasIrrigacao, ref tarifasBandeiras);
         }
         private QueryParamsAv GetQueryParamsTarifasAtIrrigacao(int codigoTabela, string codigoTarifa)
         {

@@ -32,9 +32,9 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var urlE2 = _httpHelperE2Comercial.MontaUrlE2Comercial("TarifasLivreTusd", "Listar");
             var queryParamsAv = GetQueryParamsTarifasAtLivreConcessionarias(codigoTabela, uc.CodigoTarifa);
 
-            var tarifasVerde = _httpHelperE2Comercial.PostAsync<UseHttpResponse<List<Dominio.ModuloGeral.TarifasLivreTusd>>, QueryParamsAv>(urlE2, queryParamsAv).Content.ToList();
+            var tarifasLivreTusd = _httpHelperE2Comercial.PostAsync<UseHttpResponse<List<Dominio.ModuloGeral.TarifasLivreTusd>>, QueryParamsAv>(urlE2, queryParamsAv).Content.ToList();
 
-            return MontaDadosTarifasAtLivreConcessionarias(uc, tarifasVerde, ref tarifasBandeiras);
+            return MontaDadosTarifasAtLivreConcessionarias(uc, tarifasLivreTusd, ref tarifasBandeiras);
         }
         private QueryParamsAv GetQueryParamsTarifasAtLivreConcessionarias(int codigoTabela, string codigoTarifa)
         {
