@@ -156,7 +156,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
         // The protocol is created before the CRM payload is built. If a later step throws, this
         // protocol already exists.
-        var novoAtendimento = _aplicProtocolo.IniciaProtocolo("28", codAtendimentoPai);
+        var novoAtendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.TarifasFaturaFaturamentoCobranca, codAtendimentoPai);
 
         // Buscar classificação correta
         var classificacao = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.WebChatBot);
@@ -175,7 +175,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
           Detalhe = 0,
           GerarServico = "N",
           Descricao = descricao,
-          Procedente = "X",
+          Procedente = EnumProcedenteAtendimento.NaoSeAplica,
           CodigoSolicitacaoOrigem = null,
           Origem = 13,
           CodigoSolicitacao = null,
@@ -468,7 +468,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         var descricao = $"Chatbot - Pix Copia e Cola. Uc: {codigoUc} Fatura: {codigoFatura}";
 
         // Same protocol type as the debt query. The Pix query differs only in the description.
-        var novoAtendimento = _aplicProtocolo.IniciaProtocolo("28", codAtendimentoPai);
+        var novoAtendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.TarifasFaturaFaturamentoCobranca, codAtendimentoPai);
 
         // Buscar classificação correta
         var classificacao = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.WebChatBot);
@@ -485,7 +485,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
           Detalhe = 0,
           GerarServico = "N",
           Descricao = descricao,
-          Procedente = "X",
+          Procedente = EnumProcedenteAtendimento.NaoSeAplica,
           CodigoSolicitacaoOrigem = null,
           Origem = 13,
           CodigoSolicitacao = null,
@@ -529,7 +529,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         // Descrição do atendimento informando que foi gerado pelo ChatBot
         var descricao = $"Chatbot - Informação de auto leitura. UC: {codigoUc}, Leitura: {leituraKwh} kWh";
 
-        var novoAtendimento = _aplicProtocolo.IniciaProtocolo("8", codAtendimentoPai);
+        var novoAtendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.InformacaoDeAutoLeitura, codAtendimentoPai);
 
         // Buscar classificação correta
         var classificacao = _aplicProtocolo.TrazClassificacaoAtendimentoPorTipo(EnumCrmSolicitacoesTipo.WebChatBot);
@@ -546,7 +546,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
           Detalhe = 0,
           GerarServico = "N",
           Descricao = descricao,
-          Procedente = "X",
+          Procedente = EnumProcedenteAtendimento.NaoSeAplica,
           CodigoSolicitacaoOrigem = null,
           Origem = 13,
           CodigoSolicitacao = null,

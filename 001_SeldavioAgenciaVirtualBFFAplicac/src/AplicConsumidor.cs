@@ -119,10 +119,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             else
             {
                 var idPerfilUsuario = DadosTokenHelper.Dados().RecuperarId();
-                var dadosPefilUsuario = _aplicUsuarios.RecuperarUsuario(idPerfilUsuario);
-                retorno.Nome = dadosPefilUsuario.Nome;
-                retorno.Inscricao = dadosPefilUsuario.Inscricao;
-                retorno.DataNascimento = dadosPefilUsuario.DataNascimento;
+                var dadosPerfilUsuario = _aplicUsuarios.RecuperarUsuario(idPerfilUsuario);
+                retorno.Nome = dadosPerfilUsuario.Nome;
+                retorno.Inscricao = dadosPerfilUsuario.Inscricao;
+                retorno.DataNascimento = dadosPerfilUsuario.DataNascimento;
                 return retorno;
             }
             var perfilUsuarioUc = _aplicUc.BuscarPerfilUsuarioUcCarrossel(codigoConsumidor);

@@ -62,7 +62,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             helperE2Comercial.PostAsync<UseHttpResponse<object>, CrmDanosEletricos>(urlDanosEletricos, crmDanosEletricos);
 
             // BUSCAR CRM DANOS ELÉTRICOS PELO CÓDIGO ATENDIMENTO
-            string urlDanosEletricosLister = helperE2Comercial.MontaUrlE2Comercial("CrmDanosEletricos", "Listar");
+            string urlDanosEletricosListar = helperE2Comercial.MontaUrlE2Comercial("CrmDanosEletricos", "Listar");
 
             QueryParamsAv query = new QueryParamsAv
             {
@@ -76,7 +76,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 },
             };
 
-            return helperE2Comercial.PostAsync<UseHttpResponse<System.Collections.Generic.List<CrmDanosEletricos>>, QueryParamsAv>(urlDanosEletricosLister, query).Content.ToList().FirstOrDefault();
+            return helperE2Comercial.PostAsync<UseHttpResponse<System.Collections.Generic.List<CrmDanosEletricos>>, QueryParamsAv>(urlDanosEletricosListar, query).Content.ToList().FirstOrDefault();
         }
 
         public void RemoverCrmDanosEletricos(CrmDanosEletricos crmDanosEletricos)

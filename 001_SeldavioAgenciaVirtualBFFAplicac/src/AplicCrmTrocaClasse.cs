@@ -32,7 +32,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             
             try
             {
-                var atendimento = _aplicProtocolo.IniciaProtocolo("3", dto.CodigoAtendimentoPai);
+                var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.AlteracaoClasse, dto.CodigoAtendimentoPai);
                 retorno.CodigoAtendimento = atendimento.Id;
             }
             catch (Exception ex)

@@ -32,7 +32,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             try
             {
-                var atendimento = _aplicProtocolo.IniciaProtocolo("2", dto.CodigoAtendimentoPai);
+                var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.AlteracaoDiaVencimento, dto.CodigoAtendimentoPai);
                 retorno.CodigoAtendimento = atendimento.Id;
             }
             catch (Exception ex)

@@ -32,7 +32,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             try
             {
-                var atendimento = _aplicProtocolo.IniciaProtocolo("4", dto.CodigoAtendimentoPai);
+                var atendimento = _aplicProtocolo.IniciaProtocolo(EnumTipoAtendWeb.AlteracaoEnderecoDeEntrega, dto.CodigoAtendimentoPai);
                 retorno.CodigoAtendimento = atendimento.Id;
             }
             catch (Exception ex)

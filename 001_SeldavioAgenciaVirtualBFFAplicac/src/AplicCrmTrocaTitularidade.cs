@@ -41,13 +41,13 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         {
             // Opens the parent protocol before anything is validated, so a unit that turns out not
             // to exist still consumes a protocol.
-            Atendimento atendimento = _aplicProtocolo.IniciaProtocoloPaiAntesLogin("30");
+            Atendimento atendimento = _aplicProtocolo.IniciaProtocoloPaiAntesLogin(EnumTipoAtendWeb.TrocaTitularidade);
 
             HttpHelperE2Comercial httpHelperE2Comercial = new HttpHelperE2Comercial(_context, _configuracao);
 
             #region Busca dados do novo titular
             string url = httpHelperE2Comercial.MontaUrlE2Comercial("Uc", "Listar");
-            QueryParamsAv q4 = new QueryParamsAv
+            QueryParamsAv queryParams = new QueryParamsAv
             {
                 Fields = new System.Collections.Generic.List<string> { "Id", "CodigoConsumidor", "CodigoTarifa" },
                 Filters = new System.Collections.Generic.List<QueryParamsFilter>
@@ -62,7 +62,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             
             // FirstOrDefault yields null when the filter by Id matches no unit, which the next
             // check turns into an error.
-            Uc ucNovaTitularidade = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<System.Collections.Generic.List<Uc>>, QueryParamsAv>(url, q4).Content.FirstOrDefault();
+            Uc ucNovaTitularidade = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<System.Collections.Generic.List<Uc>>, QueryParamsAv>(url, queryParams).Content.FirstOrDefault();
 
             if (ucNovaTitularidade == null)
             {
@@ -70,7 +70,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             }
 
             url = httpHelperE2Comercial.MontaUrlE2Comercial("Consumidor", "Listar");
-            q4 = new QueryParamsAv
+            queryParams = new QueryParamsAv
             {
                 Fields = new System.Collections.Generic.List<string> { "Id", "Ativo", "Nome", "Inscricao" },
                 Filters = new System.Collections.Generic.List<QueryParamsFilter>
@@ -84,7 +84,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             };
             // The record is read by the unit's CodigoConsumidor; if none matches, rsnovoConsumidor
             // is null and reading its Inscricao below throws.
-            ResCodigoNovoConsumidor rsnovoConsumidor = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<System.Collections.Generic.List<ResCodigoNovoConsumidor>>, QueryParamsAv>(url, q4).Content.FirstOrDefault();
+            ResCodigoNovoConsumidor rsnovoConsumidor = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<System.Collections.Generic.List<ResCodigoNovoConsumidor>>, QueryParamsAv>(url, queryParams).Content.FirstOrDefault();
 
             #endregion
 
@@ -249,7 +249,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
                 string url = httpHelperE2Comercial.MontaUrlE2Comercial("Uc", "Listar");
 
-                QueryParamsAv q4 = new QueryParamsAv
+                QueryParamsAv queryParams = new QueryParamsAv
                 {
                     Fields = new System.Collections.Generic.List<string> { "Id", "Cep", "Consumidor.Nome", "Complemento", "CodigoDiaVencto", "NumeroEndereco", "CodigoRegiao", "CodigoBairro", "Ruas.Nome", "Bairros.Nome", "Regiao.Nome", "Ligado", "MotivoDesligamento.DesligamentoProgramado" },
                     Filters = new System.Collections.Generic.List<QueryParamsFilter>
@@ -262,7 +262,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                     },
                 };
                 
-                var uc = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<System.Collections.Generic.List< UcModel>>, QueryParamsAv>(url, q4).Content.FirstOrDefault();
+                var uc = httpHelperE2Comercial.PostAsync<Seldavio.NetCore.Infra.Base.Integracao.UseHttpResponse<System.Collections.Generic.List< UcModel>>, QueryParamsAv>(url, queryParams).Content.FirstOrDefault();
 
                 if (uc == null)
                 {

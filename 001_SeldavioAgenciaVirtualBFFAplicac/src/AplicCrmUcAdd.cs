@@ -37,7 +37,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // CodigoAtendimento for both the request and the attachments, so both posts point to
             // the same service record.
             var codigoProtocoloPai = DadosTokenHelper.Dados().RecuperarProtocoloPai();
-            var protocoloDto = _aplicProtocolo.IniciaProtocolo("11", codigoProtocoloPai);
+            var protocoloDto = _aplicProtocolo.IniciaProtocolo(Dominio.Infra.EnumTipoAtendWeb.Servicos, codigoProtocoloPai);
             
             var helper = new HttpHelperE2AgenciaVirtual(_context, _configuracao);
             
@@ -48,7 +48,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             
             // A new request always starts with status Salvo and analyst "AGENCIA VIRTUAL".
             // DataHora is the server's local time, not UTC.
-            var obj = new CrmUcAdd
+            var crmUcAdd = new CrmUcAdd
             {
                 CodigoUsuario = codigoUsuario,
                 CodigoAtendimento = protocoloDto.Id,
@@ -66,7 +66,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             // The request is posted first and the attachments second. The attachments are linked
             // to it only through the shared CodigoAtendimento.
             var url = helper.MontaUrlE2AgenciaVirtual("CrmUcAdd", "InserirCrmUcAdd");
-            helper.PostAsync<UseHttpResponse<object>, CrmUcAdd>(url, obj);
+            helper.PostAsync<UseHttpResponse<object>, CrmUcAdd>(url, crmUcAdd);
             
             // The attachments carry the consumer code of the signed-in user, not anything taken
             // from the unit being added.

@@ -34,7 +34,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var inscricao = _usuarios.BuscarInscricaoUsuario();
 
             var urlBase = httpHelper.MontaUrlE2Comercial("CrmUcAutoleitura", "Salvar");
-            var crmTrocaLe = new CrmUcAutoleitura
+            var crmUcAutoleitura = new CrmUcAutoleitura
             {
                 Id = 0,
                 UsuarioAnalise = " ",
@@ -60,7 +60,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 Inscricao = inscricao
             };
 
-            httpHelper.PostAsync<UseHttpResponse<object>, CrmUcAutoleitura>(urlBase, crmTrocaLe);
+            httpHelper.PostAsync<UseHttpResponse<object>, CrmUcAutoleitura>(urlBase, crmUcAutoleitura);
 
             var urlBase2 = httpHelper.MontaUrlE2Comercial("CrmUcAutoleitura", "Listar");
             var paramsAv = new QueryParamsAv

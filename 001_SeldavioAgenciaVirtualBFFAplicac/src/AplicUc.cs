@@ -52,8 +52,8 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             string inscricao = _usuarios.BuscarInscricaoUsuario();
 
             //identifica se a uc é de inscricao do usuario ou é uma uc adicional
-            var ucsDoUsuario = httpHelperAV.MontaUrlE2AgenciaVirtual("Usuarios", "RecuperarUCsAdcionaisConsumidor");
-            List<long> ucsUsuario = httpHelperAV.GetAsync<UseHttpResponse<List<UcsAnterioresUsuarioDTO>>>(ucsDoUsuario + $"?inscricao={inscricao}").Content.Select(x => x.CodigoUc).ToList();
+            var urlUcsDoUsuario = httpHelperAV.MontaUrlE2AgenciaVirtual("Usuarios", "RecuperarUCsAdcionaisConsumidor");
+            List<long> ucsUsuario = httpHelperAV.GetAsync<UseHttpResponse<List<UcsAnterioresUsuarioDTO>>>(urlUcsDoUsuario + $"?inscricao={inscricao}").Content.Select(x => x.CodigoUc).ToList();
 
             string url = httpHelperComercial.MontaUrlE2Comercial("VAtendimentoUc", "Listar");
             QueryParamsAv queryParams = new QueryParamsAv()
@@ -142,8 +142,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         {
             var httpHelperAV = new HttpHelperE2AgenciaVirtual(_context, _configuracao, 1, 1);
             string urlAV = httpHelperAV.MontaUrlE2AgenciaVirtual("Uc", "RecuperarAvUc");
-            var ucs = httpHelperAV.PostAsync<UseHttpResponse<List<AvUcDTO>>, List<long>>(urlAV, new List<long> { codigoUc }).Content.ToList().FirstOrDefault();
-            return ucs;
+            return httpHelperAV.PostAsync<UseHttpResponse<List<AvUcDTO>>, List<long>>(urlAV, new List<long> { codigoUc }).Content.ToList().FirstOrDefault();
         }
 
         public RetAvUcDTO SalvarAvUc(AvUcDTO dto)

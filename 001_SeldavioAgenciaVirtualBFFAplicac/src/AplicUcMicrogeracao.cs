@@ -40,26 +40,26 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var retorno = new DadosUcMicrogeracaoDTO();
             var urlBusca = httpHelper.MontaUrlE2Comercial("UcMicrogeracao", "Listar");
 
-            var querParams = new QueryParamsAv();
+            var queryParams = new QueryParamsAv();
             var fieldsGenerico = new List<string>() { "Id", "GrupoTransicaoLei14300", "PotenciaInstalada", "Modalidade", "FonteUtilizadaGd", "FormaCreditoMicrogeracao", "PercentualFatUcGeradora", "UcMicrogeracaoVinc", "Uc.Modalidade", "Uc.Grupo", "Uc.Consumidor.Nome" };
-            var filters1 = new List<QueryParamsFilter>() { new QueryParamsFilter { Property = "Id", Operator = "equal", Value = codigoUc } };
-            querParams.Fields = fieldsGenerico;
-            querParams.Filters = filters1;
+            var filtersGenerico = new List<QueryParamsFilter>() { new QueryParamsFilter { Property = "Id", Operator = "equal", Value = codigoUc } };
+            queryParams.Fields = fieldsGenerico;
+            queryParams.Filters = filtersGenerico;
             // Only the first match is used. Content must be non-null, or ToList throws before the
             // null check below.
-            var dadosUcMicrogeracao = httpHelper.PostAsync<UseHttpResponse<List<UcMicrogeracao>>, QueryParamsAv>(urlBusca, querParams).Content.ToList().FirstOrDefault();
+            var dadosUcMicrogeracao = httpHelper.PostAsync<UseHttpResponse<List<UcMicrogeracao>>, QueryParamsAv>(urlBusca, queryParams).Content.ToList().FirstOrDefault();
             if (dadosUcMicrogeracao != null)
             {
                 urlBusca = httpHelper.MontaUrlE2Comercial("UcMicrogeracaoVinc", "Listar");
 
-                querParams = new QueryParamsAv();
+                queryParams = new QueryParamsAv();
                 var fieldsUcVinc = new List<string>() { "Id", "CodigoUcVinc", "PercentualFatMicroger", "CodigoUcExterna" };
-                var filters2 = new List<QueryParamsFilter>() { new QueryParamsFilter { Property = "Id", Operator = "equal", Value = codigoUc } };
-                querParams.Fields = fieldsUcVinc;
-                querParams.Filters = filters2;
+                var filtersUcVinc = new List<QueryParamsFilter>() { new QueryParamsFilter { Property = "Id", Operator = "equal", Value = codigoUc } };
+                queryParams.Fields = fieldsUcVinc;
+                queryParams.Filters = filtersUcVinc;
                 // The linked units are fetched with the same Id filter as the generator. The
                 // returned list feeds the balance lookup for linked units.
-                var dadosUcMicrogeracaoVinc = httpHelper.PostAsync<UseHttpResponse<List<UcMicrogeracaoVinc>>, QueryParamsAv>(urlBusca, querParams).Content.ToList();
+                var dadosUcMicrogeracaoVinc = httpHelper.PostAsync<UseHttpResponse<List<UcMicrogeracaoVinc>>, QueryParamsAv>(urlBusca, queryParams).Content.ToList();
 
                 var totalGrupo = "N";
                 retorno.CodigoUc = dadosUcMicrogeracao.Id;
@@ -92,29 +92,29 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
             urlBusca = httpHelper.MontaUrlE2Comercial("UcMicrogeracaoVinc", "Listar");
 
-            querParams = new QueryParamsAv();
+            queryParams = new QueryParamsAv();
             var fieldsUcVincVinc = new List<string>() { "Id", "CodigoUcVinc", "PercentualFatMicroger" };
             var filtersVinc = new List<QueryParamsFilter>() { new QueryParamsFilter { Property = "CodigoUcVinc", Operator = "equal", Value = codigoUc } };
-            querParams.Fields = fieldsUcVincVinc;
-            querParams.Filters = filtersVinc;
-            var dadosUcMicrogeracaoVincVinc = httpHelper.PostAsync<UseHttpResponse<List<UcMicroVinc>>, QueryParamsAv>(urlBusca, querParams).Content.ToList().FirstOrDefault();
+            queryParams.Fields = fieldsUcVincVinc;
+            queryParams.Filters = filtersVinc;
+            var dadosUcMicrogeracaoVincVinc = httpHelper.PostAsync<UseHttpResponse<List<UcMicroVinc>>, QueryParamsAv>(urlBusca, queryParams).Content.ToList().FirstOrDefault();
             if (dadosUcMicrogeracaoVincVinc != null)
             {
                 urlBusca = httpHelper.MontaUrlE2Comercial("Uc", "Listar");
-                var querParams2 = new QueryParamsAv();
-                var fieldsUcVincVinc2 = new List<string>() { "Modalidade", "Grupo" };
-                querParams2.Fields = fieldsUcVincVinc2;
-                var filters3 = new List<QueryParamsFilter>() { new QueryParamsFilter { Property = "Id", Operator = "equal", Value = codigoUc } };
-                querParams2.Filters = filters3;
+                var queryParamsUc = new QueryParamsAv();
+                var fieldsUc = new List<string>() { "Modalidade", "Grupo" };
+                queryParamsUc.Fields = fieldsUc;
+                var filtersUc = new List<QueryParamsFilter>() { new QueryParamsFilter { Property = "Id", Operator = "equal", Value = codigoUc } };
+                queryParamsUc.Filters = filtersUc;
                 // The linked unit's own modality and group, read from its unit record.
-                var dadosUcMicrogeracaoVincVinc2 = httpHelper.PostAsync<UseHttpResponse<List<UcMicroVinc>>, QueryParamsAv>(urlBusca, querParams2).Content.ToList().FirstOrDefault();
+                var dadosUc = httpHelper.PostAsync<UseHttpResponse<List<UcMicroVinc>>, QueryParamsAv>(urlBusca, queryParamsUc).Content.ToList().FirstOrDefault();
                 retorno.CodigoUc = codigoUc;
-                retorno.Modalidade = dadosUcMicrogeracaoVincVinc2.Modalidade;
+                retorno.Modalidade = dadosUc.Modalidade;
                 // A linked unit reports the billing percentage it receives from the generator as
                 // its own PercentualFatUcGeradora.
                 retorno.PercentualFatUcGeradora = dadosUcMicrogeracaoVincVinc.PercentualFatMicroger;
                 var totalGrupo = "S";
-                var dadosSaldos = BuscarDadosSaldosGd(retorno, (EnumModalidadeTarifa)dadosUcMicrogeracaoVincVinc2.Modalidade, dadosUcMicrogeracaoVincVinc2.Grupo, totalGrupo);
+                var dadosSaldos = BuscarDadosSaldosGd(retorno, (EnumModalidadeTarifa)dadosUc.Modalidade, dadosUc.Grupo, totalGrupo);
                 retorno.DadosSaldoCompetencia = dadosSaldos.DadosSaldoCompetencia;
                 return dadosSaldos;
             }
@@ -197,9 +197,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 qs += string.IsNullOrEmpty(qs) ? "?" : "&";
                 qs += "codigoUc=" + codigoUc.ToString();
             }
-            var retorno2 = httpHelper.GetAsync<UseHttpResponse<RetornoDadosHistoricoGeracaoCanais>>(url + qs).Content;
-
-            return retorno2;
+            return httpHelper.GetAsync<UseHttpResponse<RetornoDadosHistoricoGeracaoCanais>>(url + qs).Content;
         }
 
         public DadosRecuperarNovoUcTrMicrogerecaoDTO RecuperarNovaTrocaMicrogeracao(long codigoUc)
@@ -226,12 +224,12 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
         public RetDadosInformativoMicrogeracaoDTO DadosInformativoMicrogeracao(long codigoUc)
         {
             // Listar UcMicroGeracaoInfInjecao
-            var ListaAnoMesFim = ListarUcMicroGeracaoInfInjecao(codigoUc);
+            var listaUcMicroGeracaoInfInjecao = ListarUcMicroGeracaoInfInjecao(codigoUc);
 
             var retorno = new RetDadosInformativoMicrogeracaoDTO();
             // Lists each end year-month once, newest first, from the statements recorded for this
             // unit and the current consumer.
-            retorno.ListaAnoMes = ListaAnoMesFim.GroupBy(x => x.AnoMesFim).Select(x => x.Key).OrderByDescending(x => x).ToList();
+            retorno.ListaAnoMes = listaUcMicroGeracaoInfInjecao.GroupBy(x => x.AnoMesFim).Select(x => x.Key).OrderByDescending(x => x).ToList();
 
             return retorno;
         }
@@ -247,7 +245,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             var httpHelper = new HttpHelperApiQuery(_context, _configuracao, 1, 1);
             var codigoUsuario = _aplicConsumidor.BuscarCodigoConsumidorUsuario();
             // Starts at 0. Every branch below replaces it before the export runs.
-            var idGerarSequencia = new long();
+            long idGerarSequencia = 0;
 
             // An exact, case-sensitive comparison. Any value other than "S", such as "s", takes
             // the reuse path. A null value throws.
@@ -262,12 +260,12 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             else
             {
                 // Listar UcMicroGeracaoInfInjecao
-                var ListaUcMicroGeracaoInfInjecao = ListarUcMicroGeracaoInfInjecao(dto.CodigoUc);
-                var ucMicroGeracaoInfInjecaoVdq = ListaUcMicroGeracaoInfInjecao.Where(p => p.AnoMesFim == dto.AnoMes).OrderByDescending(x => x.DataHora).FirstOrDefault();
+                var listaUcMicroGeracaoInfInjecao = ListarUcMicroGeracaoInfInjecao(dto.CodigoUc);
+                var ucMicroGeracaoInfInjecao = listaUcMicroGeracaoInfInjecao.Where(p => p.AnoMesFim == dto.AnoMes).OrderByDescending(x => x.DataHora).FirstOrDefault();
 
-                if (ucMicroGeracaoInfInjecaoVdq != null)
+                if (ucMicroGeracaoInfInjecao != null)
                 {
-                    idGerarSequencia = ucMicroGeracaoInfInjecaoVdq.Id;
+                    idGerarSequencia = ucMicroGeracaoInfInjecao.Id;
                 }
                 else
                 {
@@ -316,8 +314,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
             queryParams.Fields = fields;
             queryParams.Filters = filters;
 
-            var dadosUcMicrogeracao = httpHelper.PostAsync<UseHttpResponse<List<UcMicroGeracaoInfInjecao>>, QueryParamsAv>(url, queryParams).Content;
-            return dadosUcMicrogeracao.ToList();
+            return httpHelper.PostAsync<UseHttpResponse<List<UcMicroGeracaoInfInjecao>>, QueryParamsAv>(url, queryParams).Content.ToList();
         }
 
         private long GerarUcMicroGeracaoInfInjecao(GerarUcMicroGeracaoInfInjecaoDTO dto)
@@ -343,9 +340,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 qs += string.IsNullOrEmpty(qs) ? "?" : "&";
                 qs += "codigoUc=" + codigoUc.ToString();
             }
-            var retorno2 = httpHelper.GetAsync<UseHttpResponse<RetornoDadosHistoricoGeracaoConsumoCanais>>(url + qs).Content;
-
-            return retorno2;
+            return httpHelper.GetAsync<UseHttpResponse<RetornoDadosHistoricoGeracaoConsumoCanais>>(url + qs).Content;
         }
     }
 }

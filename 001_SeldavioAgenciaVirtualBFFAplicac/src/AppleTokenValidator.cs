@@ -26,8 +26,8 @@ public class AppleTokenValidator
 
         // The key set is downloaded on every call, so each validation makes one HTTP request.
         using var client = new HttpClient();
-        var setHaves = await client.GetStringAsync(AppleKeysUrl);
-        using var documento = JsonDocument.Parse(setHaves);
+        var jsonChaves = await client.GetStringAsync(AppleKeysUrl);
+        using var documento = JsonDocument.Parse(jsonChaves);
         var keys = documento.RootElement.GetProperty("keys").EnumerateArray();
         
         foreach (var key in keys)
