@@ -1,3 +1,5 @@
+using Seldavio.AgenciaVirtual.BFF.Dominio.Infra;
+
 namespace Seldavio.AgenciaVirtual.BFF.Dominio
 {
     /// <summary>
@@ -6,6 +8,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio
     public class AlteracaoCadastralDTO
     {
         public EnumValidacaoToken TipoVerificacao { get; set; }
-        public string CorDoTema { get; set; } = "#022840";
+        public string CorDoTema { get; set; } = Cores.AzulForte;
     }
 }

@@ -139,7 +139,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio
                 titulo = "Confirme sua Conta - Ação necessária para alterar seu endereço de e-mail de acesso ao Agência Virtual";
             }
 
-            string remetente, urlBase;
+            string urlFrontAgenciaVirtual, urlBase;
 
             string bodyMessage = string.Empty;
 
@@ -148,10 +148,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio
             // Every message is sent in the name of the portal followed by the given sender name.
             nomeRemetente = "Agência Virtual - " + nomeRemetente;
 
-            remetente = _configuration.GetSection("UrlFrontAgenciaVirtual").Value;
+            urlFrontAgenciaVirtual = _configuration.GetSection("UrlFrontAgenciaVirtual").Value;
 
             // Links point to the local front end only when ASPNETCORE_ENVIRONMENT is Development.
-            urlBase = ambienteDesenvolvimento ? "http://localhost:5173/agenciavirtual3" : remetente;
+            urlBase = ambienteDesenvolvimento ? "http://localhost:5173/agenciavirtual3" : urlFrontAgenciaVirtual;
 
             if (tipoVerificacao == EnumValidacaoToken.RedefinicaoSenha)
             {

@@ -9,8 +9,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
     {
         public static string Base64Encode(string data)
         {
-            byte[] inArray = Encoding.UTF8.GetBytes(data);
-            return Convert.ToBase64String(inArray);
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(data));
         }
 
         public static string Base64Decode(string base64EncodedData)

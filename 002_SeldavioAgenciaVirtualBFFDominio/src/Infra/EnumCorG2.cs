@@ -9,11 +9,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Infra
     public enum EnumCorG2
     {
         [Description("Azul")]
-        [HexColors("#022840", "#074770")]
+        [HexColors(Cores.AzulForte, Cores.Azul)]
         Azul = 1,
 
         [Description("Verde")]
-        [HexColors("#2C5739", "#007511")]
+        [HexColors(Cores.VerdeForte, Cores.Verde)]
         Verde = 2
     }
 }

@@ -36,7 +36,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Usuarios
                     new Claim("Origem",dto.OrigemAtendimento.ToString()),
                 }),
                 Expires = DateTime.UtcNow.AddDays(1),
-                SigningCredentials = new SigningCredentials(new SymmetricSecurityKey(chaveCriptografia), "http://www.w3.org/2001/04/xmldsig-more#hmac-sha256")
+                SigningCredentials = new SigningCredentials(new SymmetricSecurityKey(chaveCriptografia), SecurityAlgorithms.HmacSha256Signature)
             };
 
             var token = tokenHandler.CreateToken(tokenDescriptor);
@@ -65,7 +65,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.Usuarios
 
                 }),
                 Expires = DateTime.UtcNow.AddDays(1),
-                SigningCredentials = new SigningCredentials(new SymmetricSecurityKey(chaveCriptografia), "http://www.w3.org/2001/04/xmldsig-more#hmac-sha256")
+                SigningCredentials = new SigningCredentials(new SymmetricSecurityKey(chaveCriptografia), SecurityAlgorithms.HmacSha256Signature)
             };
 
             var token = tokenHandler.CreateToken(tokenDescriptor);

@@ -120,11 +120,11 @@ namespace Seldavio.AgenciaVirtual.BFF.Dominio.ModuloGeral.MotivoDesligamento
         {
             if (situacaoUc == EnumSituacaoUc.Suspenso)
             {
-                if (desligamentoTecnico == "S" && impedimentoAcesso == "N") { return 2; }
+                if (desligamentoTecnico == EnumDesligamentoTecnico.DesligamentoTecnico && impedimentoAcesso == EnumSimNaoString.Nao) { return (int)EnumSuspenso.DesligamentoTecnico; }
 
-                if (desligamentoTecnico == "N" && impedimentoAcesso == "S") { return 3; }
+                if (desligamentoTecnico == EnumDesligamentoTecnico.FaltaDePagamento && impedimentoAcesso == EnumSimNaoString.Sim) { return (int)EnumSuspenso.ImpedimentoDeAcesso; }
 
-                return 1;
+                return (int)EnumSuspenso.FaltaDePagamento;
             }
 
             return 0;
