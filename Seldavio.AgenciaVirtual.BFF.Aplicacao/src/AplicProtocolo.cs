@@ -90,10 +90,10 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                   {
                         AtendimentoWeb = dto.AtendimentoWeb,
                         TipoAtendWeb = dto.TipoAtendWeb,
-                        CodigoAtendimentoPai = dto.CodigoAtendimentoPai != null ? dto.CodigoAtendimentoPai : dto.CodigoAtendimentoPai,
-                        Email = dto.Email != null ? dto.Email : null,
-                        Requerente = dto.Requerente != null ? dto.Requerente : null,
-                        FormaContatoEscolhida = dto.FormaContatoEscolhida != null ? dto.FormaContatoEscolhida : null,
+                        CodigoAtendimentoPai = dto.CodigoAtendimentoPai,
+                        Email = dto.Email,
+                        Requerente = dto.Requerente,
+                        FormaContatoEscolhida = dto.FormaContatoEscolhida,
                         OrigemAtendimentoAgencia = DadosTokenHelper.Dados().RecuperarOrigem() > 0 ? DadosTokenHelper.Dados().RecuperarOrigem() : dto.OrigemAtendimentoAgencia
                   };
 

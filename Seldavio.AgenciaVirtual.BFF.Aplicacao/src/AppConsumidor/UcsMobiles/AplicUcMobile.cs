@@ -41,7 +41,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao.AppConsumidor.UcsMobiles
             _configuracao = configuracao;
             _context = context;
             _aplicUcSemEnergia = aplicUcSemEnergia;
-            _aplicUcSemEnergia = aplicUcSemEnergia;
             _aplicImprimirFaturas = aplicImprimirFaturas;
             _aplicDesligProgramado = aplicDesligProgramado;
             _aplicBandeiraTarifariaMensal = aplicBandeiraTarifariaMensal;
