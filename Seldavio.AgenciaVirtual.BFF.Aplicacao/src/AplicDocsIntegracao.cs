@@ -25,8 +25,6 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
 
         public List<DocsIntegracao> ListarDocsIntegracaoFornec(int codigoRegiao, int codigoBairro)
         {
-            // This helper is built with two extra arguments, 1 and 1, unlike the others in this
-            // file set.
             HttpHelperE2Comercial httpHelperE2Comercial = new HttpHelperE2Comercial(_context, _configuracao, 1, 1);
 
             string url = httpHelperE2Comercial.MontaUrlE2Comercial("ConfigDocsIntegracao", "Listar");
