@@ -438,8 +438,7 @@ namespace Seldavio.AgenciaVirtual.BFF.Aplicacao
                 }
             };
             var resultado = helper.PostAsync<UseHttpResponse<List<ConsumidorTrRestricaoCorte>>, QueryParamsAv>(urlRecuperarRestricaoConsumidor, filtroRestricaoConsumidor).Content.OrderByDescending(x => x.Id);
-            var consumidorTrRestricaoCorte = resultado.FirstOrDefault();
-            return consumidorTrRestricaoCorte;
+            return resultado.FirstOrDefault();
         }
 
         private FaturaRestricaoCorte RecuperarFaturaRestricaoCorte2ViaFatura(HttpHelperE2Comercial helper, int codigoFatura)
